@@ -1,0 +1,20 @@
+using Otter;
+
+namespace BubbleGame.entities
+{
+    class BossWalls : Entity
+    {
+        public BossWalls(float x, float y, int colliderx, int collidery)
+        {
+            X = x;
+            Y = y;
+
+            SetHitbox(colliderx, collidery, new int[] { 82 });
+        }
+
+        public override void Render()
+        {
+            base.Render();
+        }
+    }
+}

@@ -1,0 +1,2674 @@
+using Otter;
+using BubbleGame.entities.Enemies;
+using BubbleGame.entities.bubbles;
+using BubbleGame.entities.effects;
+using BubbleGame.particles;
+using BubbleGame.scenes;
+using BubbleGame.ui.FruitScores;
+using BubbleGame.Utility;
+
+namespace BubbleGame.entities
+{
+    class Player2 : Entity
+    {
+        #region Properties
+        private Spritemap<string> _spriteMap;
+        private bool _hMove, _vMove, _first, _falling, _jumping, _bubbled;
+        private float _radius;
+        private float _angle;
+        private float _rotationSpeed;
+        private double _angleInRadians;
+        private double _angleInDegrees;
+        private bool _isAngle;
+        private bool _isRight;
+        private bool _isLeft;
+        private bool _isDoubleUp;
+        private float _startingLocationY;
+        /// <summary>
+        /// This is mainly used to animate once through every sprite sheet before allowing animation to switch.
+        /// </summary>
+        private int animationDelay;
+        private bool _soundReset;
+        private int _soundResetTimer;
+        private bool _soundPlayed;
+        public static bool canPlayer2Collide = true;
+        private bool _isPlayer2MovingToStartPosition;
+        private bool _playedDeathSoundOnce;
+        private int _colorChanger;
+        private bool _cyan;
+        public static bool Player2IsReady = false;
+        private bool _died;
+        private bool _invincibility;
+        private int _invincibilityTimer;
+        private bool _stunned;
+        public static bool CanJumpSound = true;
+        public static int FireTimerMax = 1;
+        private int _fireTimer;
+        public static bool IsShoesActive = false;
+        public static bool TemporaryBoost = false;
+        public static bool BlowLightningBubbles = false;
+        public static int FireballAmount = 0;
+        private PlatformingMovement movement;
+        public int JumpTimer;
+        private Collider jumpingCollider;
+        private int _stunnedTimer, _stunTimerMax;
+        private int _zapTimer;
+        private bool _isInWater;
+        private bool _isInFire;
+        private Water _water;
+        private int tempTimer;
+
+        private bool _amICollidingWithBubbles;
+        private BasicMovement bubbleMovement;
+        private float _forcedBubbleSpeed;
+        private double bubbleAngleInRadians;
+        private double reverseAngleInRadians;
+        private int firstTimer;
+        private int bubbleTimer;
+        public bool isPlayerOnePopped;
+        public bool isPlayerTwoPopped;
+        public bool isPlayerThreePopped;
+        public bool isPlayerFourPopped;
+        private double angleInRadians;
+        private bool _scoreP1Once;
+        private bool _scoreP3Once;
+        private bool _scoreP4Once;
+        private bool _onlySetOnce;
+        #endregion
+
+        public override void Update()
+        {
+            base.Update();
+            Controller c = Global.Player2Session.Controller;
+            Global.Player2X = X;
+            Global.Player2Y = Y;
+            Global.Player2CurrentAnim = _spriteMap.CurrentAnim;
+
+            if (_invincibilityTimer > 0 && !Global.IsChaknHeart)
+            {
+                if (_colorChanger <= 0)
+                {
+                    if (_cyan)
+                    {
+                        _cyan = false;
+                    }
+                    else
+                    {
+                        _cyan = true;
+                    }
+                    _colorChanger = 3;
+                }
+                if (_cyan)
+                {
+                    _spriteMap.Color = new Color(Color.Black);
+                }
+                else
+                {
+                    _spriteMap.Color = new Color(Color.White);
+                }
+                if (_colorChanger > 0)
+                {
+                    _colorChanger--;
+                }
+            }
+            else
+            {
+                _invincibility = false;
+                _spriteMap.Color = new Color(Color.White);
+            }
+
+            if (IsShoesActive || TemporaryBoost)
+            {
+                movement.SpeedScale = 50;
+            }
+            else
+            {
+                movement.SpeedScale = 100;
+            }
+
+            if (Global.IsChaknHeart)
+            {
+                if (_colorChanger <= 0)
+                {
+                    if (_cyan)
+                    {
+                        _cyan = false;
+                    }
+                    else
+                    {
+                        _cyan = true;
+                    }
+                    _colorChanger = 8;
+                }
+                if (_cyan)
+                {
+                    _spriteMap.Color = new Color(Color.Cyan);
+                }
+                else
+                {
+                    _spriteMap.Color = new Color(Color.Magenta);
+                }
+                if (_colorChanger > 0)
+                {
+                    _colorChanger--;
+                }
+            }
+            else
+            if (!_invincibility)
+            {
+                _spriteMap.Color = new Color(Color.White);
+            }
+
+            if (_first)
+            {
+                _first = false;
+                if (Global.Level == 0)
+                    _spriteMap.Play("bubbleAnimation");
+            }
+            if (!_bubbled && !_died && !_stunned && !Global.IsPlayer2DeathBubbled)
+            {
+
+                if (c.Button("P2Fire").Down && _fireTimer <= 0)
+                {
+                    _fireTimer = FireTimerMax;
+                    animationDelay = 25;
+                 
+                    // fireball 
+                    if (FireballAmount > 0)
+                    {
+                        Scene.Add(new Fireball(X, Y, _isLeft, Global.Player2BubbleSpeed, false));
+                    }
+                    else if(BlowLightningBubbles)
+                    {
+                        Scene.Add(new FiredBubble2(X, Y, _isLeft, true)); 
+                        Global.bubblesBlown++;
+                    }
+                    else
+                    {
+                        Scene.Add(new FiredBubble2(X, Y, _isLeft, false));
+                        Global.bubblesBlown++;
+                    }
+                    if (Global.DoesPlayer2GetPointsWhileBlowingBubbles)
+                    {
+                        Global.Score2 += 100;
+                    }
+                    if (FireballAmount > 0)
+                    {
+                        FireballAmount--;
+                        SoundManager.PlayRequestedSound("_fireBlast", 0.7f);
+                    }
+                    else
+                    {
+                        SoundManager.PlayRequestedSound("_blowBubble", 0.7f);
+                    }
+                    if (_isLeft && _spriteMap.CurrentAnim != "fireLeft" && FireTimerMax == 30)
+                    {
+                        _spriteMap.Play("fireLeft");
+                    }
+                    else if (!_isLeft && _spriteMap.CurrentAnim != "fireRight" && FireTimerMax == 30)
+                    {
+                        _spriteMap.Play("fireRight");
+                    }
+                    else if (_isLeft && _spriteMap.CurrentAnim != "fireFastLeft" && FireTimerMax == 15)
+                    {
+                        _spriteMap.Play("fireFastLeft");
+                    }
+                    else if (!_isLeft && _spriteMap.CurrentAnim != "fireFastRight" && FireTimerMax == 15)
+                    {
+                        _spriteMap.Play("fireFastRight");
+                    }
+                }
+            }
+
+            #region Left Right Jump Animations
+                if (!_bubbled && !_died && !_stunned && !Global.IsPlayer2DeathBubbled)
+                {
+                    if (c.Button("P2Left").Pressed)
+                    {
+
+                        _isRight = false;
+                        _isLeft = true;
+                        if (!_falling)
+                        {
+                            _spriteMap.Play("walkLeft");
+                        }
+                        else
+                        {
+                            _spriteMap.Play("fallLeft");
+                        }
+                    }
+                    else if (c.Button("P2Right").Pressed)
+                    {
+
+                        _isRight = true;
+                        _isLeft = false;
+                        if (!_falling)
+                        {
+                            _spriteMap.Play("walkRight");
+                        }
+                        else
+                        {
+                            _spriteMap.Play("fallRight");
+                        }
+                    }
+                    else if (c.Button("P2Jump").Pressed && !_isInFire)
+                    {
+                        if (CanJumpSound)
+                        {
+                            CanJumpSound = false;
+                        }
+                        if (_isRight)
+                        {
+                            _spriteMap.Play("jumpRight");
+                        }
+                        else
+                        {
+                            _spriteMap.Play("jumpLeft");
+                        }
+                    }
+                }
+
+                if (!_bubbled && !_died && !_stunned && !_isInFire && !Global.IsPlayer2DeathBubbled)
+                {
+                    if (c.Button("P2Left").Released)
+                    {
+                        if (c.Button("P2Jump").Down)
+                        {
+                            _spriteMap.Play("jumpLeft");
+                        }
+                        else if (c.Button("P2Right").Down)
+                        {
+                            _spriteMap.Play("walkRight");
+                            _isRight = true;
+                            _isLeft = false;
+                        }
+                    }
+                    if (c.Button("P2Right").Released)
+                    {
+                        if (c.Button("P2Jump").Down)
+                        {
+                            _spriteMap.Play("jumpRight");
+                        }
+                        else if (c.Button("P2Left").Down)
+                        {
+                            _spriteMap.Play("walkLeft");
+                            _isRight = false;
+                            _isLeft = true;
+                        }
+                    }
+                    if (c.Button("P2Jump").Released)
+                    {
+                        if (c.Button("P2Right").Down)
+                        {
+                            _isRight = true;
+                            _isLeft = false;
+                            _spriteMap.Play("fallRight");
+                        }
+                        else if (c.Button("P2Left").Down)
+                        {
+                            _isRight = false;
+                            _isLeft = true;
+                            _spriteMap.Play("fallLeft");
+                        }
+                        else if (_isRight)
+                        {
+                            _spriteMap.Play("fallRight");
+                        }
+                        else
+                        {
+                            _spriteMap.Play("fallLeft");
+                        }
+                    }
+                }
+            #endregion Left Right Jump Animations
+
+            //player 2 hitbox when happy
+            if (Global.IsPlayer2DeathBubbled == false)
+            {
+                if (this.Collider.X != 9)
+                {
+                    this.Collider.X = 9;
+                    this.Collider.Y = 9;
+                    this.Collider.Width = 14;
+                    this.Collider.Height = 14;
+                }
+            }
+
+            if (_died)
+            {
+                Player2NoMove();
+            }
+            else
+            if (_stunned)
+            {
+                if (_isLeft)
+                {
+                    ChangeAnimTo("stunnedLeft");
+                }
+                else
+                {
+                    ChangeAnimTo("stunnedRight");
+                }
+                Player2NoMove();
+            }
+            else
+            if (Global.IsPlayer2DeathBubbled && !_bubbled)
+            {
+                RunBubbleMovementCode();
+            }
+            else
+                if (!_bubbled) //not in bubble
+                {
+                    Collider fireCollider = Collide((int)X, (int)Y, (int)CollisionType.Fire);
+                    if (fireCollider != null)
+                    {
+                        movement.SpeedScale = 300;
+                        _isInFire = true;
+                        if (tempTimer > 0)
+                        {
+                            tempTimer--;
+                            movement.JumpEnabled = false;
+                        }
+                        if (tempTimer <= 0)
+                        {
+                            movement.JumpEnabled = true;
+                        }
+
+                        if (_isLeft)
+                        {
+                            ChangeAnimTo("stunnedLeft");
+                        }
+                        else
+                        {
+                            ChangeAnimTo("stunnedRight");
+                        }
+                    }
+                    if (fireCollider == null)
+                    {
+                        _isInFire = false;
+                        tempTimer = 50;
+                        movement.JumpEnabled = true;
+                    }
+
+                    #region Player2 Inside Water Code
+                    if (_isInWater && _water.Y < 480)
+                    {
+                        _invincibility = true;
+
+                        if (!_jumping && !c.Button("P2Jump").Down)
+                        {
+                            X = _water.X;
+                            Y = (_water.Y - 11);
+                        }
+                        if (c.Button("P2Jump").Pressed || Global.HasLastFruitLanded)
+                        {
+                            _isInWater = false;
+                            _water = null;
+                        }
+                    }
+                    else
+                    if (!_isInWater && _invincibilityTimer <= 0)
+                    {
+                        _invincibility = false;
+                    }
+                    #endregion
+
+                    #region Player 2 scoring
+                    if (System.Math.Abs(movement.SumSpeedY) > 0 || System.Math.Abs(movement.SumSpeedX) > 0)
+                    {
+                        if (!IsShoesActive)
+                        {
+                            Global.distanceRun++;
+                        }
+
+                        if (Global.DoesPlayer2GetPointsWhileMoving)
+                        {
+                            Global.Score2 += 1;
+                        }
+                    }
+                    #endregion
+
+                    movement.Acceleration[AccelType.Ground] = 65;
+
+                    if (!movement.OnGround && System.Math.Abs(movement.SumSpeedY) <= 0)
+                    {
+                        _falling = true;
+                        _jumping = false;
+                    }
+                    if (movement.JustJumped)
+                    {
+                        _falling = false;
+                        _jumping = true;
+                    }
+                    if (movement.JustJumped && _soundReset)
+                    {
+                        _soundPlayed = true;
+                        _soundReset = false;
+                        SoundManager.PlayRequestedSound("_jump", 0.5f);
+                        Global.timesJumped++;
+                        if (Global.DoesPlayer2GetPointsWhileJumping)
+                        {
+                            Global.Score2 += 500;
+                        }
+                    }
+                    if (_soundResetTimer > 0 && _soundPlayed)
+                    {
+                        _soundResetTimer--;
+                    }
+                    if (_soundResetTimer <= 0 && _soundPlayed)
+                    {
+                        _soundReset = true;
+                        _soundPlayed = false;
+                        _soundResetTimer = 5;
+                    }
+                    if (movement.OnGround)
+                    {
+                        _falling = false;
+                    }
+                    if (!movement.OnGround && !_jumping)
+                    {
+                        _falling = true;
+                    }
+                    if (System.Math.Abs(movement.SumSpeedY) > 100 && !_falling)
+                    {
+                        _jumping = true;
+                    }
+                    if (_falling)
+                    {
+                        if (JumpTimer <= 0)
+                        {
+                            movement.Speed.Y = 100;
+                        }
+                        if (IsShoesActive || TemporaryBoost)
+                        {
+                            movement.Gravity = 20;
+                        }
+                        else
+                        {
+                            movement.Gravity = 10;
+                        }
+                        movement.Speed.X = 0;
+                        CheckDoubleUpBlockLeftAndRight(c);
+                        if (!AmICollidingWithWalls(jumpingCollider) && !movement.CollisionsSolid.Contains((int)CollisionType.Wall))
+                        {
+                            movement.AddCollision((int)CollisionType.Wall);
+                        }
+                    }
+                    if (_jumping)
+                    {
+                        JumpTimer = 32;
+                        movement.Speed.X = 0;
+                        if (IsShoesActive || TemporaryBoost)
+                        {
+                            movement.Gravity = 20;
+                        }
+                        else
+                        {
+                            movement.Gravity = 10;
+                        }
+                        movement.RemoveCollision((int)CollisionType.Wall);
+
+                        if ((AmICollidingRightUp((int)System.Math.Abs(8), (int)System.Math.Abs(movement.SumSpeedX + 8), jumpingCollider) && AmICollidingRight((int)System.Math.Abs(movement.SumSpeedX + 8), jumpingCollider) && c.Button("P2Right").Down) ||
+                            (AmICollidingLeftUp((int)System.Math.Abs(8), (int)System.Math.Abs(movement.SumSpeedX + 8), jumpingCollider) && AmICollidingLeft((int)System.Math.Abs(movement.SumSpeedX + 8), jumpingCollider) && c.Button("P2Left").Down))
+                        {
+                            movement.Acceleration[AccelType.Air] = 0;
+                            _isDoubleUp = true;
+                        }
+                        else
+                        if (AmICollidingUp((int)System.Math.Abs(1), jumpingCollider) && AmICollidingUp((int)System.Math.Abs(9), jumpingCollider))
+                        {
+                            movement.Acceleration[AccelType.Air] = 0;
+                            _isDoubleUp = true;
+                        }
+                        else
+                        {
+                            movement.Acceleration[AccelType.Air] = 50;
+                            _isDoubleUp = false;
+                        }
+                        CheckDoubleUpBlockLeftAndRight(c);
+                    }
+                    else
+                    if (!_falling)
+                    {
+                        movement.Acceleration[AccelType.Air] = 0;
+                        movement.Gravity = 0;
+                    }
+                    CheckRightLeftBubbleCollisions(c);
+                    if (!c.Button("P2Jump").Down)
+                    {
+                        SetCollidingBubble((int)System.Math.Abs(4), jumpingCollider);
+                    }
+                    SetCollidingBubble((int)System.Math.Abs(8), jumpingCollider, true);
+                    if (movement.JustJumped)
+                    {
+                        JumpTimer = 32;
+                        movement.RemoveCollision((int)CollisionType.Wall);
+                    }
+                    int offScreenLimit = 24; //for characters
+                    if (X < -offScreenLimit)
+                    {
+                        X = 711;
+                    }
+                    else
+                    if (X > 711)
+                    {
+                        X = -offScreenLimit;
+                    }
+                    if (Y < -offScreenLimit)
+                    {
+                        Y = 471;
+                    }
+                    else
+                    if (Y > 471)
+                    {
+                        Y = -offScreenLimit;
+                        Global.b2t++;
+                    }
+                }
+            #region Run Away from Enemies after level and before level
+            if (IntroScreen.IntroTimer > 0 && Global.Level == 0)
+            {
+                _bubbled = true;
+                X = 400 + _radius * (float)System.Math.Cos(_angle * System.Math.PI / 180);
+                Y = 50 + _radius * (float)System.Math.Sin(_angle * System.Math.PI / 180);
+                _angle += _rotationSpeed;
+            }
+            else
+                if (_bubbled)
+                {
+                    if (_isAngle)
+                    {
+                        if (Global.IsBossDead)
+                        {
+                            if (Global.NumberOfPlayers == 2)
+                            {
+                                GetStartingLocationAngle(672, 438);
+                                Global.FourthStartingLocationX = 672;
+                            }
+                            else if (Global.NumberOfPlayers == 3 || Global.NumberOfPlayers == 4)
+                            {
+                                GetStartingLocationAngle(200, 438);
+                                Global.SecondStartingLocationX = 200;
+                            }
+                            _startingLocationY = 438;
+                        }
+                        else
+                        if (Global.Warp == 0)
+                        {
+                            if (Global.NumberOfPlayers == 2)
+                            {
+                                GetStartingLocationAngle(Global.FourthStartingLocationX, Global.PlayerStartingLocationY);
+                            }
+                            else if (Global.NumberOfPlayers == 3 || Global.NumberOfPlayers == 4)
+                            {
+                                GetStartingLocationAngle(Global.SecondStartingLocationX, Global.PlayerStartingLocationY);
+                            }
+                        }
+                        else
+                        if (Global.Warp == 1)
+                        {
+                            if (Global.NumberOfPlayers == 2)
+                            {
+                                GetStartingLocationAngle(Global.FourthStartingLocationX, Global.PlayerStartingLocationY1);
+                            }
+                            else if (Global.NumberOfPlayers == 3 || Global.NumberOfPlayers == 4)
+                            {
+                                GetStartingLocationAngle(Global.SecondStartingLocationX, Global.PlayerStartingLocationY1);
+                            }
+                        }
+                        else
+                      if (Global.Warp == 2)
+                        {
+                            if (Global.NumberOfPlayers == 2)
+                            {
+                                GetStartingLocationAngle(Global.FourthStartingLocationX, Global.PlayerStartingLocationY2);
+                            }
+                            else if (Global.NumberOfPlayers == 3 || Global.NumberOfPlayers == 4)
+                            {
+                                GetStartingLocationAngle(Global.SecondStartingLocationX, Global.PlayerStartingLocationY2);
+                            }
+                        }
+                        else
+                      if (Global.Warp == 3)
+                        {
+                            if (Global.NumberOfPlayers == 2)
+                            {
+                                GetStartingLocationAngle(Global.FourthStartingLocationX, Global.PlayerStartingLocationY3);
+                            }
+                            else if (Global.NumberOfPlayers == 3 || Global.NumberOfPlayers == 4)
+                            {
+                                GetStartingLocationAngle(Global.SecondStartingLocationX, Global.PlayerStartingLocationY3);
+                            }
+                        }
+                        else
+                      if (Global.Warp == 4)
+                        {
+                            if (Global.NumberOfPlayers == 2)
+                            {
+                                GetStartingLocationAngle(Global.FourthStartingLocationX, Global.PlayerStartingLocationY4);
+                            }
+                            else if (Global.NumberOfPlayers == 3 || Global.NumberOfPlayers == 4)
+                            {
+                                GetStartingLocationAngle(Global.SecondStartingLocationX, Global.PlayerStartingLocationY4);
+                            }
+                        }
+                        else
+                      if (Global.Warp == 5)
+                        {
+                            if (Global.NumberOfPlayers == 2)
+                            {
+                                GetStartingLocationAngle(Global.FourthStartingLocationX, Global.PlayerStartingLocationY5);
+                            }
+                            else if (Global.NumberOfPlayers == 3 || Global.NumberOfPlayers == 4)
+                            {
+                                GetStartingLocationAngle(Global.SecondStartingLocationX, Global.PlayerStartingLocationY5);
+                            }
+                        }
+                        else
+                      if (Global.Warp == 6)
+                        {
+                            if (Global.NumberOfPlayers == 2)
+                            {
+                                GetStartingLocationAngle(Global.FourthStartingLocationX, Global.PlayerStartingLocationY6);
+                            }
+                            else if (Global.NumberOfPlayers == 3 || Global.NumberOfPlayers == 4)
+                            {
+                                GetStartingLocationAngle(Global.SecondStartingLocationX, Global.PlayerStartingLocationY6);
+                            }
+                        }
+                    }
+
+                    GoToStartingLocation();
+                }
+            StopWalkingAnimations();
+
+            if (IntroScreen.IntroTimer <= 0 && Global.Level == 0)
+            {
+                _bubbled = true;
+            }
+
+            if (Global.CollectionTimer <= 0)
+            {
+                _bubbled = true;
+            }
+
+            if (Global.IsBossDead && _onlySetOnce)
+            {
+                _onlySetOnce = false;
+                _bubbled = true;
+                _isAngle = true;
+            }
+            #endregion
+            //Timers
+            if (_invincibilityTimer > 0)
+            {
+                _invincibilityTimer--;
+            }
+            if (_stunnedTimer > 0)
+            {
+                _stunnedTimer--;
+            }
+            if (_stunnedTimer <= 0)
+            {
+                _stunned = false;
+            }
+            if (_zapTimer > 0)
+            {
+                _zapTimer--;
+            }
+
+            //reset to starting location after death
+            if ((_spriteMap.CurrentAnim == "deathRight" && _spriteMap.CurrentFrameIndex == 9) ||
+                (_spriteMap.CurrentAnim == "deathLeft" && _spriteMap.CurrentFrameIndex == 9))
+            {
+                if (Global.Player2Lives > 0)
+                {
+                    float startingX = Global.NumberOfPlayers == 2 ? Global.FourthStartingLocationX : Global.SecondStartingLocationX;
+                    X = startingX;
+                    Y = 440;
+                    if (Global.NumberOfPlayers >= 3)
+                    {
+                        ChangeAnimTo("standLeft");
+                        _isLeft = true;
+                        _isRight = false;
+                    }
+                    else
+                    {
+                        ChangeAnimTo("standRight");
+                        _isLeft = false;
+                        _isRight = true;
+                    }
+                    _invincibility = true;
+                    _invincibilityTimer = 200;
+                    _died = false;
+                    _playedDeathSoundOnce = true;
+                    TemporaryBoost = false;
+                    IsShoesActive = false;
+                    Global.DoesPlayer2GetPointsWhileJumping = false;
+                    Global.DoesPlayer2GetPointsWhileMoving = false;
+                    Global.DoesPlayer2GetPointsWhileBlowingBubbles = false; //leaving this on causes issues
+                    foreach (Particle p in GetEntities<Particle>())
+                    {
+                        if (p.IsPlayer2)
+                        {
+                            p.Destroy();
+                        }
+                    }
+                    Global.Player2Lives--;
+                }
+                else
+                {
+                    TemporaryBoost = false;
+                    IsShoesActive = false;
+                    Global.DoesPlayer2GetPointsWhileJumping = false;
+                    Global.DoesPlayer2GetPointsWhileMoving = false;
+                    Global.DoesPlayer2GetPointsWhileBlowingBubbles = false;
+                    foreach (Particle p in GetEntities<Particle>())
+                    {
+                        if (p.IsPlayer2)
+                        {
+                            p.Destroy();
+                        }
+                    }
+                    Global.IsPlayer2DeathBubbled = true;
+                    _died = false;
+                    ChangeAnimTo("deathBubble");
+                    bubbleMovement.Freeze = false;
+                    _playedDeathSoundOnce = true;
+                    Global.ArePlayersEliminated(Scene);
+                }
+            }
+            if (!_bubbled && !_died && !_stunned && !_isInFire && !Global.IsPlayer2DeathBubbled)
+            {
+                if (JumpTimer >= 0)
+                {
+                    JumpTimer--;
+                }
+
+                if ((_jumping && _falling) || System.Math.Abs(movement.SumSpeedY) >= 350)
+                {
+                    _falling = true;
+                    _jumping = false;
+                }
+
+                if (_fireTimer > 0)
+                {
+                    _fireTimer--;
+                }
+
+                if (animationDelay > 0)
+                {
+                    animationDelay--;
+                }
+                if (animationDelay <= 0)
+                {
+                    if (_isLeft && _spriteMap.CurrentAnim != "standLeft" && !_falling && !_jumping)
+                    {
+                        _spriteMap.Play("standLeft");
+                    }
+                    else
+                    if (!_isLeft && _spriteMap.CurrentAnim != "standRight" && !_falling && !_jumping)
+                    {
+                        _spriteMap.Play("standRight");
+                    }
+                    else
+                    if (_isLeft && _spriteMap.CurrentAnim != "fallLeft" && _falling && !_jumping)
+                    {
+                        _spriteMap.Play("fallLeft");
+                    }
+                    else
+                    if (!_isLeft && _spriteMap.CurrentAnim != "fallRight" && _falling && !_jumping)
+                    {
+                        _spriteMap.Play("fallRight");
+                    }
+                    else
+                    if (_isLeft && _spriteMap.CurrentAnim != "jumpLeft" && !_falling && _jumping)
+                    {
+                        _spriteMap.Play("jumpLeft");
+                    }
+                    else
+                    if (!_isLeft && _spriteMap.CurrentAnim != "jumpRight" && !_falling && _jumping)
+                    {
+                        _spriteMap.Play("jumpRight");
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// prevents multiple colliding bubbles
+        /// </summary>
+        /// <param name="cn"></param>
+        private void CheckRightLeftBubbleCollisions(Controller cn)
+        {
+            Collider dCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Dbubble);
+            if (dCollider != null)
+            {
+                D player2Dbubble = (D)dCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    player2Dbubble.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    player2Dbubble.X -= 5;
+                }
+
+            }
+
+            Collider nCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Nbubble);
+            if (nCollider != null)
+            {
+                N player2Nbubble = (N)nCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    player2Nbubble.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    player2Nbubble.X -= 5;
+                }
+            }
+
+            Collider eGreenCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.EGreenBubble);
+            if (eGreenCollider != null)
+            {
+                Egreen player2Egreenbubble = (Egreen)eGreenCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    player2Egreenbubble.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    player2Egreenbubble.X -= 5;
+                }
+            }
+
+            Collider tCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.TBubble);
+            if (tCollider != null)
+            {
+                T player2Tbubble = (T)tCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    player2Tbubble.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    player2Tbubble.X -= 5;
+                }
+            }
+
+            Collider xCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.XBubble);
+            if (xCollider != null)
+            {
+                X player2Xbubble = (X)xCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    player2Xbubble.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    player2Xbubble.X -= 5;
+                }
+            }
+
+            Collider redCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.EredBubble);
+            if (redCollider != null)
+            {
+                Ered player2Ebubble = (Ered)redCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    player2Ebubble.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    player2Ebubble.X -= 5;
+                }
+            }
+
+            Collider greenBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.GreenBubble);
+            if (greenBubbleCollider != null)
+            {
+                GreenBubble green = (GreenBubble)greenBubbleCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    green.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    green.X -= 5;
+                }
+            }
+
+            Collider cyanBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.CyanBubble);
+            if (cyanBubbleCollider != null)
+            {
+                CyanBubble cyan = (CyanBubble)cyanBubbleCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    cyan.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    cyan.X -= 5;
+                }
+            }
+
+            Collider purpleBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.PurpleBubble);
+            if (purpleBubbleCollider != null)
+            {
+                PurpleBubble purple = (PurpleBubble)purpleBubbleCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    purple.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    purple.X -= 5;
+                }
+            }
+
+            Collider orangeBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.OrangeBubble);
+            if (orangeBubbleCollider != null)
+            {
+                OrangeBubble orange = (OrangeBubble)orangeBubbleCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    orange.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    orange.X -= 5;
+                }
+            }
+
+            Collider lightningBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.LightningBubble);
+            if (lightningBubbleCollider != null)
+            {
+                LightningBubble lightning = (LightningBubble)lightningBubbleCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    lightning.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    lightning.X -= 5;
+                }
+            }
+
+            Collider waterBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.WaterBubble);
+            if (waterBubbleCollider != null)
+            {
+                WaterBubble water = (WaterBubble)waterBubbleCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    water.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    water.X -= 5;
+                }
+            }
+
+            Collider fireBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.FireBubble);
+            if (fireBubbleCollider != null)
+            {
+                FireBubble fire = (FireBubble)fireBubbleCollider.Entity;
+                if (cn.Button("P2Right").Down)
+                {
+                    fire.X += 5;
+                }
+                else
+                if (cn.Button("P2Left").Down)
+                {
+                    fire.X -= 5;
+                }
+            }
+
+            #region Enemy Hurt Player2
+            Collider chomperCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Chomper);
+            if (chomperCollider != null)
+            {
+                Chomper chomper = (Chomper)chomperCollider.Entity;
+                if (chomper.IsTrapped == true)
+                {
+                    if (cn.Button("P2Right").Down)
+                    {
+                        chomper.X += 5;
+                    }
+                    else
+                    if (cn.Button("P2Left").Down)
+                    {
+                        chomper.X -= 5;
+                    }
+                }
+                else
+                {
+                    if (!chomper.IsFlashingHeart && !_invincibility)
+                    {
+                        Player2DeathCode();
+                    }
+                }
+            }
+
+            Collider ghostCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Ghost);
+            if (ghostCollider != null)
+            {
+                Ghost ghost = (Ghost)ghostCollider.Entity;
+                if (ghost.IsTrapped == true)
+                {
+                    if (cn.Button("P2Right").Down)
+                    {
+                        ghost.X += 5;
+                    }
+                    else
+                    if (cn.Button("P2Left").Down)
+                    {
+                        ghost.X -= 5;
+                    }
+                }
+                else
+                {
+                    if (!ghost.IsFlashingHeart && !_invincibility)
+                    {
+                        Player2DeathCode();
+                    }
+                }
+            }
+
+            Collider springyCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Springy);
+            if (springyCollider != null)
+            {
+                Springy springy = (Springy)springyCollider.Entity;
+                if (springy.IsTrapped == true)
+                {
+                    if (cn.Button("P2Right").Down)
+                    {
+                        springy.X += 5;
+                    }
+                    else
+                    if (cn.Button("P2Left").Down)
+                    {
+                        springy.X -= 5;
+                    }
+                }
+                else
+                {
+                    if (!springy.IsFlashingHeart && !_invincibility)
+                    {
+                        Player2DeathCode();
+                    }
+                }
+            }
+
+            Collider grumpyCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Grumpy);
+            if (grumpyCollider != null)
+            {
+                Grumpy grumpy = (Grumpy)grumpyCollider.Entity;
+                if (grumpy.IsTrapped == true)
+                {
+                    if (cn.Button("P2Right").Down)
+                    {
+                        grumpy.X += 5;
+                    }
+                    else
+                    if (cn.Button("P2Left").Down)
+                    {
+                        grumpy.X -= 5;
+                    }
+                }
+                else
+                {
+                    if (!grumpy.IsFlashingHeart && !_invincibility)
+                    {
+                        Player2DeathCode();
+                    }
+                }
+            }
+
+            Collider pulpulCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Pulpul);
+            if (pulpulCollider != null)
+            {
+                Pulpul pulpul = (Pulpul)pulpulCollider.Entity;
+                if (pulpul.IsTrapped == true)
+                {
+                    if (cn.Button("P2Right").Down)
+                    {
+                        pulpul.X += 5;
+                    }
+                    else
+                    if (cn.Button("P2Left").Down)
+                    {
+                        pulpul.X -= 5;
+                    }
+                }
+                else
+                {
+                    if (!pulpul.IsFlashingHeart && !_invincibility)
+                    {
+                        Player2DeathCode();
+                    }
+                }
+            }
+
+            Collider whaleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Whale);
+            if (whaleCollider != null)
+            {
+                Whale whale = (Whale)whaleCollider.Entity;
+                if (whale.IsTrapped == true)
+                {
+                    if (cn.Button("P2Right").Down)
+                    {
+                        whale.X += 5;
+                    }
+                    else
+                    if (cn.Button("P2Left").Down)
+                    {
+                        whale.X -= 5;
+                    }
+                }
+                else
+                {
+                    if (!whale.IsFlashingHeart && !_invincibility)
+                    {
+                        Player2DeathCode();
+                    }
+                }
+            }
+
+            Collider invaderCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Invader);
+            if (invaderCollider != null)
+            {
+                Invader invader = (Invader)invaderCollider.Entity;
+                if (invader.IsTrapped == true)
+                {
+                    if (cn.Button("P2Right").Down)
+                    {
+                        invader.X += 5;
+                    }
+                    else
+                    if (cn.Button("P2Left").Down)
+                    {
+                        invader.X -= 5;
+                    }
+                }
+                else
+                {
+                    if (!invader.IsFlashingHeart && !_invincibility)
+                    {
+                        Player2DeathCode();
+                    }
+                }
+            }
+
+            Collider drunkCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Drunk);
+            if (drunkCollider != null)
+            {
+                Drunk drunk = (Drunk)drunkCollider.Entity;
+                if (drunk.IsTrapped == true)
+                {
+                    if (cn.Button("P2Right").Down)
+                    {
+                        drunk.X += 5;
+                    }
+                    else
+                    if (cn.Button("P2Left").Down)
+                    {
+                        drunk.X -= 5;
+                    }
+                }
+                else
+                {
+                    if (!drunk.IsFlashingHeart && !_invincibility)
+                    {
+                        Player2DeathCode();
+                    }
+                }
+            }
+
+            Collider bossCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Boss);
+            if (bossCollider != null)
+            {
+                Boss boss = (Boss)bossCollider.Entity;
+                if (!boss.IsTrapped)
+                {
+                    Player2DeathCode();
+                }
+            }
+
+            Collider skullCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Skulls);
+            if (skullCollider != null)
+            {
+                Skulls death = (Skulls)skullCollider.Entity;
+                if (death.WhatPlayer == "player2" && _invincibility == false)
+                {
+                    Player2DeathCode();
+                    death.IsDead = true;
+
+                    if (!Shared.IsSkullsReset)
+                    {
+                        Shared.IsPlayRegularLevelMusic = true;
+                        Shared.IsSkullsReset = true;
+                        Shared.IsSkullsAdded = false;
+                        Shared.HurryTimer = 4700;
+                        Shared.IsHurryAdded = false;
+                        Shared.IsSkullsAppearingTimer = Rand.Int(600, 700);
+                        foreach (Chomper c2 in Scene.GetEntities<Chomper>())
+                        {
+                            c2.IsAngry = false;
+                        }
+                        foreach (Ghost g in Scene.GetEntities<Ghost>())
+                        {
+                            g.IsAngry = false;
+                        }
+                        foreach (Springy s in Scene.GetEntities<Springy>())
+                        {
+                            s.IsAngry = false;
+                        }
+                        foreach (Grumpy g2 in Scene.GetEntities<Grumpy>())
+                        {
+                            g2.IsAngry = false;
+                        }
+                        foreach (Pulpul p in Scene.GetEntities<Pulpul>())
+                        {
+                            p.IsAngry = false;
+                        }
+                        foreach (Whale w in Scene.GetEntities<Whale>())
+                        {
+                            w.IsAngry = false;
+                        }
+                        foreach (Invader i in Scene.GetEntities<Invader>())
+                        {
+                            i.IsAngry = false;
+                        }
+                        foreach (Drunk d in Scene.GetEntities<Drunk>())
+                        {
+                            d.IsAngry = false;
+                        }
+                    }
+                }
+            }
+
+            Collider charCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Player);
+            if (charCollider != null)
+            {
+                Player character = (Player)charCollider.Entity;
+                if (Global.IsPlayerDeathBubbled)
+                {
+                    if (cn.Button("P2Right").Down)
+                    {
+                        character.X += 5;
+                    }
+                    else
+                    if (cn.Button("P2Left").Down)
+                    {
+                        character.X -= 5;
+                    }
+                }
+            }
+
+            Collider char3Collider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Player3);
+            if (char3Collider != null)
+            {
+                Player3 character3 = (Player3)char3Collider.Entity;
+                if (Global.IsPlayer3DeathBubbled)
+                {
+                    if (cn.Button("P2Right").Down)
+                    {
+                        character3.X += 5;
+                    }
+                    else
+                    if (cn.Button("P2Left").Down)
+                    {
+                        character3.X -= 5;
+                    }
+                }
+            }
+
+            Collider char4Collider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Player4);
+            if (char4Collider != null)
+            {
+                Player4 character4 = (Player4)char4Collider.Entity;
+                if (Global.IsPlayer4DeathBubbled)
+                {
+                    if (cn.Button("P2Right").Down)
+                    {
+                        character4.X += 5;
+                    }
+                    else
+                    if (cn.Button("P2Left").Down)
+                    {
+                        character4.X -= 5;
+                    }
+                }
+            }
+
+            Collider piercerCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Piercer);
+            if (piercerCollider != null)
+            {
+                Redrock rb = (Redrock)piercerCollider.Entity;
+                rb.ChangeAnimTo("death");
+                if(_invincibility == false)
+                { 
+                    Player2DeathCode();
+                }
+            }
+
+            Collider fireballCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Fireball);
+            if (fireballCollider != null)
+            {
+                Fireball fireball = (Fireball)fireballCollider.Entity;
+                fireball.RemoveSelf();
+                if (_invincibility == false)
+                {
+                    Player2DeathCode();
+                }
+            }
+
+            if (this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Lightning) != null)
+            {
+                if (_invincibility == false)
+                {
+                    Player2DeathCode();
+                } 
+            }
+
+            if (this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Projectile) != null)
+            {
+                if (_invincibility == false)
+                {
+                    Player2DeathCode();
+                }
+            }
+            #endregion
+
+            #region Water
+            Collider waterCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Water);
+            if (waterCollider != null)
+            {
+                if (!cn.Button("P2Jump").Down)
+                {
+                    Water water = (Water)waterCollider.Entity;
+                    if (_water != null && _water.Y >= 480)
+                    {
+                        _isInWater = false;
+                    }
+
+                    if (!_isInWater)
+                    {
+                        _isInWater = true;
+                        _water = water;
+                    }
+                }
+            }
+            #endregion
+        }
+
+        private void Player2DeathCode()
+        {
+            _died = true;
+            if (_playedDeathSoundOnce)
+            {
+                _playedDeathSoundOnce = false;
+                FireballAmount = 0;
+                Global.Player2BubbleSpeed = 3;
+                BlowLightningBubbles = false;
+                FireTimerMax = 30;
+                SoundManager.PlayRequestedSound("_death");
+                if (_isRight)
+                {
+                    ChangeAnimTo("deathRight");
+                }
+                else
+                {
+                    ChangeAnimTo("deathLeft");
+                }
+            }
+            if (Shared.HurryTimer <= 0 && !Shared.IsSkullsReset)
+            {
+                Shared.IsPlayRegularLevelMusic = true;
+                Shared.IsSkullsReset = true;
+                Shared.IsSkullsAdded = false;
+                Shared.HurryTimer = 4700;
+                Shared.IsHurryAdded = false;
+                Shared.IsSkullsAppearingTimer = Rand.Int(600, 700);
+                foreach (Chomper c in Scene.GetEntities<Chomper>())
+                {
+                    c.IsAngry = false;
+                }
+                foreach (Ghost g in Scene.GetEntities<Ghost>())
+                {
+                    g.IsAngry = false;
+                }
+                foreach (Springy s in Scene.GetEntities<Springy>())
+                {
+                    s.IsAngry = false;
+                }
+                foreach (Grumpy g in Scene.GetEntities<Grumpy>())
+                {
+                    g.IsAngry = false;
+                }
+                foreach (Pulpul p in Scene.GetEntities<Pulpul>())
+                {
+                    p.IsAngry = false;
+                }
+                foreach (Whale w in Scene.GetEntities<Whale>())
+                {
+                    w.IsAngry = false;
+                }
+                foreach (Invader i in Scene.GetEntities<Invader>())
+                {
+                    i.IsAngry = false;
+                }
+                foreach (Drunk d in Scene.GetEntities<Drunk>())
+                {
+                    d.IsAngry = false;
+                }
+            }
+        }
+
+        private void CheckDoubleUpBlockLeftAndRight(Controller cn)
+        {
+            if (AmICollidingWithWalls(jumpingCollider) && _isLeft)
+            {
+                movement.RemoveCollision((int)CollisionType.Wall);
+                jumpingCollider.Width = 4;
+                jumpingCollider.X = 15;
+                if (_isDoubleUp && !AmICollidingLeft(7, jumpingCollider))
+                {
+                    movement.Acceleration[AccelType.Air] = 50;
+                }
+                jumpingCollider.Width = 14;
+                jumpingCollider.X = 9;
+            }
+            else
+            if (AmICollidingWithWalls(jumpingCollider) && _isRight)
+            {
+                movement.RemoveCollision((int)CollisionType.Wall);
+                jumpingCollider.Width = 4;
+                jumpingCollider.X = 15;
+                if (_isDoubleUp && !AmICollidingRight(7, jumpingCollider))
+                {
+                    movement.Acceleration[AccelType.Air] = 50;
+                }
+                jumpingCollider.Width = 14;
+                jumpingCollider.X = 9;
+            }
+            else
+                if (AmICollidingRight((int)System.Math.Abs(movement.SumSpeedX + 2), jumpingCollider) && _isRight)
+            {
+                movement.Acceleration[AccelType.Air] = 0;
+            }
+            else
+                if (AmICollidingLeft((int)System.Math.Abs(movement.SumSpeedX + 2), jumpingCollider) && _isLeft)
+            {
+                movement.Acceleration[AccelType.Air] = 0;
+            }
+            else
+            {
+                movement.Acceleration[AccelType.Air] = 50;
+            }
+        }
+
+        private void Player2NoMove()
+        {
+            movement.Speed.Y = 0;
+            movement.Speed.X = 0;
+            movement.Acceleration[AccelType.Air] = 0;
+            movement.Acceleration[AccelType.Ground] = 0;
+            movement.Gravity = 0;
+        }
+
+        public void ChangeAnimTo(string desiredAnimation)
+        {
+            if (_spriteMap.CurrentAnim != desiredAnimation)
+            {
+                _spriteMap.Play(desiredAnimation);
+            }
+        }
+
+        public void AddNewSprites()
+        {
+            float _e = 14;
+            _spriteMap.Add("bubbleAnimation", new int[] { 0, 1 }, new float[] { _e, _e });
+            _spriteMap.Add("bubbleAnimationBreak", new int[] { 1, 2, 1, 2, 1, 2, 1, 2 }, new float[] { 4, 4 });
+            _spriteMap.Add("standRight", new int[] { 3, 4 }, new float[] { _e, _e });
+            _spriteMap.Add("standLeft", new int[] { 14, 15 }, new float[] { _e, _e });
+            _spriteMap.Add("walkRight", new int[] { 5, 4, 3 }, new float[] { _e, _e });
+            _spriteMap.Add("walkLeft", new int[] { 16, 15, 14 }, new float[] { _e, _e });
+            _spriteMap.Add("jumpRight", new int[] { 6 }, new float[] { _e, _e });
+            _spriteMap.Add("jumpLeft", new int[] { 17 }, new float[] { _e, _e });
+            _spriteMap.Add("fallRight", new int[] { 7, 8 }, new float[] { _e, _e });
+            _spriteMap.Add("fallLeft", new int[] { 18, 19 }, new float[] { _e, _e });
+            _spriteMap.Add("fireFastRight", new int[] { 9, 3 }, new float[] { 7, 7 });
+            _spriteMap.Add("fireFastLeft", new int[] { 20, 14 }, new float[] { 7, 7 });
+            _spriteMap.Add("fireRight", new int[] { 9 }, new float[] { 10, 10 });
+            _spriteMap.Add("fireLeft", new int[] { 20 }, new float[] { 10, 10 });
+            _spriteMap.Add("deathRight", new int[] { 10, 11, 12, 13, 10, 11, 12, 13, 25, 26 }, new float[] { 10, 10 });
+            _spriteMap.Add("deathLeft", new int[] { 21, 22, 23, 24, 21, 22, 23, 24, 25, 26 }, new float[] { 10, 10 });
+            _spriteMap.Add("stunnedRight", new int[] { 10 }, new float[] { 10, 10 });
+            _spriteMap.Add("stunnedLeft", new int[] { 21 }, new float[] { 10, 10 });
+            _spriteMap.Add("deathBubble", new int[] { 27, 28 }, new float[] { 10, 10 });
+            _spriteMap.Add("pop", new int[] { 26, 25 }, new float[] { 10, 10 });
+        }
+
+        /// <summary>
+        /// Stops all player walking animations
+        /// </summary>
+        public void StopWalkingAnimations()
+        {
+            if (!_hMove && !_vMove && !Global.IsPlayer2DeathBubbled)
+            {
+                switch (_spriteMap.CurrentAnim)
+                {
+                    case "walkLeft":
+                        _spriteMap.Play("standLeft");
+                        break;
+                    case "walkRight":
+                        _spriteMap.Play("standRight");
+                        break;
+                    case "walkUp":
+                        _spriteMap.Play("standUp");
+                        break;
+                    case "stunnedRight":
+                        if (_stunnedTimer <= 0)
+                        {
+                            _spriteMap.Play("standRight");
+                        }
+                        break;
+                    case "stunnedLeft":
+                        if (_stunnedTimer <= 0)
+                        {
+                            _spriteMap.Play("standLeft");
+                        }
+                        break;
+                }//switch player anims
+            }
+            if (_spriteMap.CurrentAnim == "fireFastRight" && _spriteMap.CurrentFrameIndex == 1)
+            {
+                _spriteMap.Play("standRight");
+            }
+            if (_spriteMap.CurrentAnim == "fireFastLeft" && _spriteMap.CurrentFrameIndex == 1)
+            {
+                _spriteMap.Play("standLeft");
+            }
+        }
+
+        /// <summary>
+        /// Sets the bool value on any bubble to true when all conditions are met.
+        /// Trigger normal bubble falling.
+        /// 
+        /// Speed 8 is falling speed but upwards
+        /// Speed 4 is falling speed middle
+        /// </summary>
+        /// <param name="speed"></param>
+        /// <param name="c"></param>
+        public void SetCollidingBubble(int speed, Collider c, bool isCharacterGoingUp = false)
+        {
+            if (canPlayer2Collide)
+            {
+                #region Change Bubble's Property Condition
+                Collider dCollider;
+                if (isCharacterGoingUp)
+                {
+                    dCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Dbubble);
+                }
+                else
+                {
+                    dCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Dbubble);
+                }
+                if (dCollider != null)
+                {
+                    D player2Dbubble = (D)dCollider.Entity;
+                    player2Dbubble.isPlayerTwoPopped = true;
+                    player2Dbubble.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                Collider nCollider;
+                if (isCharacterGoingUp)
+                {
+                    nCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Nbubble);
+                }
+                else
+                {
+                    nCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Nbubble);
+                }
+                if (nCollider != null)
+                {
+                    N player2Nbubble = (N)nCollider.Entity;
+                    player2Nbubble.isPlayerTwoPopped = true;
+                    player2Nbubble.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                Collider eGreenCollider;
+                if (isCharacterGoingUp)
+                {
+                    eGreenCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.EGreenBubble);
+                }
+                else
+                {
+                    eGreenCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.EGreenBubble);
+                }
+                if (eGreenCollider != null)
+                {
+                    Egreen player2Egreenbubble = (Egreen)eGreenCollider.Entity;
+                    player2Egreenbubble.isPlayerTwoPopped = true;
+                    player2Egreenbubble.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                Collider tCollider;
+                if (isCharacterGoingUp)
+                {
+                    tCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.TBubble);
+                }
+                else
+                {
+                    tCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.TBubble);
+                }
+                if (tCollider != null)
+                {
+                    T player2Tbubble = (T)tCollider.Entity;
+                    player2Tbubble.isPlayerTwoPopped = true;
+                    player2Tbubble.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                Collider xCollider;
+                if (isCharacterGoingUp)
+                {
+                    xCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.XBubble);
+                }
+                else
+                {
+                    xCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.XBubble);
+                }
+                if (xCollider != null)
+                {
+                    X player2Xbubble = (X)xCollider.Entity;
+                    player2Xbubble.isPlayerTwoPopped = true;
+                    player2Xbubble.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                Collider redCollider;
+                if (isCharacterGoingUp)
+                {
+                    redCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.EredBubble);
+                }
+                else
+                {
+                    redCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.EredBubble);
+                }
+                if (redCollider != null)
+                {
+                    Ered player2Ebubble = (Ered)redCollider.Entity;
+                    player2Ebubble.isPlayerTwoPopped = true;
+                    player2Ebubble.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                Collider greenBubbleCollider;
+                if (isCharacterGoingUp)
+                {
+                    greenBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.GreenBubble);
+                }
+                else
+                {
+                    greenBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.GreenBubble);
+                }
+                if (greenBubbleCollider != null)
+                {
+                    GreenBubble green = (GreenBubble)greenBubbleCollider.Entity;
+                    green.isPlayerTwoPopped = true;
+                    Global.emptyBubblesPopped++;
+                    green.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                Collider cyanBubbleCollider;
+                if (isCharacterGoingUp)
+                {
+                    cyanBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.CyanBubble);
+                }
+                else
+                {
+                    cyanBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.CyanBubble);
+                }
+                if (cyanBubbleCollider != null)
+                {
+                    CyanBubble cyan = (CyanBubble)cyanBubbleCollider.Entity;
+                    cyan.isPlayerTwoPopped = true;
+                    Global.emptyBubblesPopped++;
+                    cyan.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                Collider purpleBubbleCollider;
+                if (isCharacterGoingUp)
+                {
+                    purpleBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.PurpleBubble);
+                }
+                else
+                {
+                    purpleBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.PurpleBubble);
+                }
+                if (purpleBubbleCollider != null)
+                {
+                    PurpleBubble purple = (PurpleBubble)purpleBubbleCollider.Entity;
+                    purple.isPlayerTwoPopped = true;
+                    Global.emptyBubblesPopped++;
+                    purple.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                Collider orangeBubbleCollider;
+                if (isCharacterGoingUp)
+                {
+                    orangeBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.OrangeBubble);
+                }
+                else
+                {
+                    orangeBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.OrangeBubble);
+                }
+                if (orangeBubbleCollider != null)
+                {
+                    OrangeBubble orange = (OrangeBubble)orangeBubbleCollider.Entity;
+                    orange.isPlayerTwoPopped = true;
+                    Global.emptyBubblesPopped++;
+                    orange.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                Collider lightningBubbleCollider;
+                if (isCharacterGoingUp)
+                {
+                    lightningBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.LightningBubble);
+                }
+                else
+                {
+                    lightningBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.LightningBubble);
+                }
+                if (lightningBubbleCollider != null)
+                {
+                    LightningBubble lightning = (LightningBubble)lightningBubbleCollider.Entity;
+                    lightning.isPlayerTwoPopped = true;
+                    lightning.isLeft = _isLeft;
+                    _stunned = true;
+                    _stunnedTimer = _stunTimerMax;
+                    Global.Score2 += 10;
+                }
+
+                Collider lightningCollider;
+                if (isCharacterGoingUp)
+                {
+                    lightningCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Lightning);
+                }
+                else
+                {
+                    lightningCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Lightning);
+                }
+                if (lightningCollider != null)
+                {
+                    _stunned = true;
+                    _stunnedTimer = _stunTimerMax;
+                    if (_zapTimer <= 0)
+                    {
+                        _zapTimer = 20;
+                        SoundManager.PlayRequestedSound("_zap", 0.7f);
+                    }
+                }
+
+                Collider waterBubbleCollider;
+                if (isCharacterGoingUp)
+                {
+                    waterBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.WaterBubble);
+                }
+                else
+                {
+                    waterBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.WaterBubble);
+                }
+                if (waterBubbleCollider != null)
+                {
+                    WaterBubble water = (WaterBubble)waterBubbleCollider.Entity;
+                    water.isPlayerTwoPopped = true;
+                    water.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                Collider fireBubbleCollider;
+                if (isCharacterGoingUp)
+                {
+                    fireBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.FireBubble);
+                }
+                else
+                {
+                    fireBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.FireBubble);
+                }
+                if (fireBubbleCollider != null)
+                {
+                    FireBubble fire = (FireBubble)fireBubbleCollider.Entity;
+                    fire.isPlayerTwoPopped = true;
+                    fire.isLeft = _isLeft;
+                    Global.Score2 += 10;
+                }
+
+                #region Collider for Enemies Popped By Player 2
+                Collider chomperCollider;
+                if (isCharacterGoingUp)
+                {
+                    chomperCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Chomper);
+                }
+                else
+                {
+                    chomperCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Chomper);
+                }
+                if (chomperCollider != null)
+                {
+                    Chomper chomper = (Chomper)chomperCollider.Entity;
+                    if (chomper.IsTrapped == true)
+                    {
+                        Global.CheckIfYouAreLastChomper(chomper);
+                        Shared.AreAllEnemiesDead(Scene);
+                        chomper.isPlayerTwoPopped = true;
+                        chomper.Destroy();
+                        Global.Score2 += 10;
+
+                        Global.PlayerTwoEnemyPoppedX = X;
+                        Global.PlayerTwoEnemyPoppedY = Y;
+                    }
+                    else
+                    {
+                        if (chomper.IsFlashingHeart == true)
+                        {
+                            Global.CheckIfYouAreLastChomper(chomper);
+                            Shared.AreAllEnemiesDead(Scene);
+                            chomper.isPlayerTwoPopped = true;
+                            chomper.Destroy();
+                            Global.Score2 += 10;
+
+                            Global.PlayerTwoEnemyPoppedX = X;
+                            Global.PlayerTwoEnemyPoppedY = Y;
+                        }
+                        else
+                        {
+                            chomper.isPlayerTwoPopped = false;
+                        }
+                    }
+                }
+
+                Collider ghostCollider;
+                if (isCharacterGoingUp)
+                {
+                    ghostCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Ghost);
+                }
+                else
+                {
+                    ghostCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Ghost);
+                }
+                if (ghostCollider != null)
+                {
+                    Ghost ghost = (Ghost)ghostCollider.Entity;
+                    if (ghost.IsTrapped == true)
+                    {
+                        Global.CheckIfYouAreLastGhost(ghost);
+                        Shared.AreAllEnemiesDead(Scene);
+                        ghost.isPlayerTwoPopped = true;
+                        ghost.Destroy();
+                        Global.Score2 += 10;
+
+                        Global.PlayerTwoEnemyPoppedX = X;
+                        Global.PlayerTwoEnemyPoppedY = Y;
+                    }
+                    else
+                    {
+                        if (ghost.IsFlashingHeart == true)
+                        {
+                            Global.CheckIfYouAreLastGhost(ghost);
+                            Shared.AreAllEnemiesDead(Scene);
+                            ghost.isPlayerTwoPopped = true;
+                            ghost.Destroy();
+                            Global.Score2 += 10;
+
+                            Global.PlayerTwoEnemyPoppedX = X;
+                            Global.PlayerTwoEnemyPoppedY = Y;
+                        }
+                        else
+                        {
+                            ghost.isPlayerTwoPopped = false;
+                        }
+                    }
+                }
+
+                Collider springyCollider;
+                if (isCharacterGoingUp)
+                {
+                    springyCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Springy);
+                }
+                else
+                {
+                    springyCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Springy);
+                }
+                if (springyCollider != null)
+                {
+                    Springy springy = (Springy)springyCollider.Entity;
+                    if (springy.IsTrapped == true)
+                    {
+                        Global.CheckIfYouAreLastSpringy(springy);
+                        Shared.AreAllEnemiesDead(Scene);
+                        springy.isPlayerTwoPopped = true;
+                        springy.Destroy();
+                        Global.Score2 += 10;
+
+                        Global.PlayerTwoEnemyPoppedX = X;
+                        Global.PlayerTwoEnemyPoppedY = Y;
+                    }
+                    else
+                    {
+                        if (springy.IsFlashingHeart == true)
+                        {
+                            Global.CheckIfYouAreLastSpringy(springy);
+                            Shared.AreAllEnemiesDead(Scene);
+                            springy.isPlayerTwoPopped = true;
+                            springy.Destroy();
+                            Global.Score2 += 10;
+
+                            Global.PlayerTwoEnemyPoppedX = X;
+                            Global.PlayerTwoEnemyPoppedY = Y;
+                        }
+                        else
+                        {
+                            springy.isPlayerTwoPopped = false;
+                        }
+                    }
+                }
+
+                Collider grumpyCollider;
+                if (isCharacterGoingUp)
+                {
+                    grumpyCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Grumpy);
+                }
+                else
+                {
+                    grumpyCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Grumpy);
+                }
+                if (grumpyCollider != null)
+                {
+                    Grumpy grumpy = (Grumpy)grumpyCollider.Entity;
+                    if (grumpy.IsTrapped == true)
+                    {
+                        Global.CheckIfYouAreLastGrumpy(grumpy);
+                        Shared.AreAllEnemiesDead(Scene);
+                        grumpy.isPlayerTwoPopped = true;
+                        grumpy.Destroy();
+                        Global.Score2 += 10;
+
+                        Global.PlayerTwoEnemyPoppedX = X;
+                        Global.PlayerTwoEnemyPoppedY = Y;
+                    }
+                    else
+                    {
+                        if (grumpy.IsFlashingHeart == true)
+                        {
+                            Global.CheckIfYouAreLastGrumpy(grumpy);
+                            Shared.AreAllEnemiesDead(Scene);
+                            grumpy.isPlayerTwoPopped = true;
+                            grumpy.Destroy();
+                            Global.Score2 += 10;
+
+                            Global.PlayerTwoEnemyPoppedX = X;
+                            Global.PlayerTwoEnemyPoppedY = Y;
+                        }
+                        else
+                        {
+                            grumpy.isPlayerTwoPopped = false;
+                        }
+                    }
+                }
+
+                Collider pulpulCollider;
+                if (isCharacterGoingUp)
+                {
+                    pulpulCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Pulpul);
+                }
+                else
+                {
+                    pulpulCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Pulpul);
+                }
+                if (pulpulCollider != null)
+                {
+                    Pulpul pulpul = (Pulpul)pulpulCollider.Entity;
+                    if (pulpul.IsTrapped == true)
+                    {
+                        Global.CheckIfYouAreLastPulpul(pulpul);
+                        Shared.AreAllEnemiesDead(Scene);
+                        pulpul.isPlayerTwoPopped = true;
+                        pulpul.Destroy();
+                        Global.Score2 += 10;
+
+                        Global.PlayerTwoEnemyPoppedX = X;
+                        Global.PlayerTwoEnemyPoppedY = Y;
+                    }
+                    else
+                    {
+                        if (pulpul.IsFlashingHeart == true)
+                        {
+                            Global.CheckIfYouAreLastPulpul(pulpul);
+                            Shared.AreAllEnemiesDead(Scene);
+                            pulpul.isPlayerTwoPopped = true;
+                            pulpul.Destroy();
+                            Global.Score2 += 10;
+
+                            Global.PlayerTwoEnemyPoppedX = X;
+                            Global.PlayerTwoEnemyPoppedY = Y;
+                        }
+                        else
+                        {
+                            pulpul.isPlayerTwoPopped = false;
+                        }
+                    }
+                }
+
+                Collider whaleCollider;
+                if (isCharacterGoingUp)
+                {
+                    whaleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Whale);
+                }
+                else
+                {
+                    whaleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Whale);
+                }
+                if (whaleCollider != null)
+                {
+                    Whale whale = (Whale)whaleCollider.Entity;
+                    if (whale.IsTrapped == true)
+                    {
+                        Global.CheckIfYouAreLastWhale(whale);
+                        Shared.AreAllEnemiesDead(Scene);
+                        whale.isPlayerTwoPopped = true;
+                        whale.Destroy();
+                        Global.Score2 += 10;
+
+                        Global.PlayerTwoEnemyPoppedX = X;
+                        Global.PlayerTwoEnemyPoppedY = Y;
+                    }
+                    else
+                    {
+                        if (whale.IsFlashingHeart == true)
+                        {
+                            Global.CheckIfYouAreLastWhale(whale);
+                            Shared.AreAllEnemiesDead(Scene);
+                            whale.isPlayerTwoPopped = true;
+                            whale.Destroy();
+                            Global.Score2 += 10;
+
+                            Global.PlayerTwoEnemyPoppedX = X;
+                            Global.PlayerTwoEnemyPoppedY = Y;
+                        }
+                        else
+                        {
+                            whale.isPlayerTwoPopped = false;
+                        }
+                    }
+                }
+
+                Collider invaderCollider;
+                if (isCharacterGoingUp)
+                {
+                    invaderCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Invader);
+                }
+                else
+                {
+                    invaderCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Invader);
+                }
+                if (invaderCollider != null)
+                {
+                    Invader invader = (Invader)invaderCollider.Entity;
+                    if (invader.IsTrapped == true)
+                    {
+                        Global.CheckIfYouAreLastInvader(invader);
+                        Shared.AreAllEnemiesDead(Scene);
+                        invader.isPlayerTwoPopped = true;
+                        invader.Destroy();
+                        Global.Score2 += 10;
+
+                        Global.PlayerTwoEnemyPoppedX = X;
+                        Global.PlayerTwoEnemyPoppedY = Y;
+                    }
+                    else
+                    {
+                        if (invader.IsFlashingHeart == true)
+                        {
+                            Global.CheckIfYouAreLastInvader(invader);
+                            Shared.AreAllEnemiesDead(Scene);
+                            invader.isPlayerTwoPopped = true;
+                            invader.Destroy();
+                            Global.Score2 += 10;
+
+                            Global.PlayerTwoEnemyPoppedX = X;
+                            Global.PlayerTwoEnemyPoppedY = Y;
+                        }
+                        else
+                        {
+                            invader.isPlayerTwoPopped = false;
+                        }
+                    }
+                }
+
+                Collider drunkCollider;
+                if (isCharacterGoingUp)
+                {
+                    drunkCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Drunk);
+                }
+                else
+                {
+                    drunkCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Drunk);
+                }
+                if (drunkCollider != null)
+                {
+                    Drunk drunk = (Drunk)drunkCollider.Entity;
+                    if (drunk.IsTrapped == true)
+                    {
+                        Global.CheckIfYouAreLastDrunk(drunk);
+                        Shared.AreAllEnemiesDead(Scene);
+                        drunk.isPlayerTwoPopped = true;
+                        drunk.Destroy();
+                        Global.Score2 += 10;
+
+                        Global.PlayerTwoEnemyPoppedX = X;
+                        Global.PlayerTwoEnemyPoppedY = Y;
+                    }
+                    else
+                    {
+                        if (drunk.IsFlashingHeart == true)
+                        {
+                            Global.CheckIfYouAreLastDrunk(drunk);
+                            Shared.AreAllEnemiesDead(Scene);
+                            drunk.isPlayerTwoPopped = true;
+                            drunk.Destroy();
+                            Global.Score2 += 10;
+
+                            Global.PlayerTwoEnemyPoppedX = X;
+                            Global.PlayerTwoEnemyPoppedY = Y;
+                        }
+                        else
+                        {
+                            drunk.isPlayerTwoPopped = false;
+                        }
+                    }
+                }
+                #endregion
+
+                #region Player1 Bubble Interaction
+                Collider charCollider;
+                if (isCharacterGoingUp)
+                {
+                    charCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Player);
+                }
+                else
+                {
+                    charCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Player);
+                }
+                if (charCollider != null)
+                {
+                    Player character = (Player)charCollider.Entity;
+                    if (Global.IsPlayerDeathBubbled)
+                    {
+                        character.isPlayerTwoPopped = true;
+                        if (_scoreP1Once)
+                        {
+                            _scoreP1Once = false;
+                            Scene.Add(new FruitScore(X, Y, 2, 1000, false));
+                        }
+                        Global.PlayerTwoEnemyPoppedX = X;
+                        Global.PlayerTwoEnemyPoppedY = Y;
+                    }
+                    else
+                    {
+                        _scoreP1Once = true;
+                        character.isPlayerTwoPopped = false;
+                    }
+                }
+
+                Collider char3Collider;
+                if (isCharacterGoingUp)
+                {
+                    char3Collider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Player3);
+                }
+                else
+                {
+                    char3Collider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Player3);
+                }
+                if (char3Collider != null)
+                {
+                    Player3 character = (Player3)char3Collider.Entity;
+                    if (Global.IsPlayer3DeathBubbled)
+                    {
+                        character.isPlayerTwoPopped = true;
+                        if (_scoreP3Once)
+                        {
+                            _scoreP3Once = false;
+                            Scene.Add(new FruitScore(X, Y, 2, 1000, false));
+                        }
+                        Global.PlayerTwoEnemyPoppedX = X;
+                        Global.PlayerTwoEnemyPoppedY = Y;
+                    }
+                    else
+                    {
+                        _scoreP3Once = true;
+                        character.isPlayerTwoPopped = false;
+                    }
+                }
+
+                Collider char4Collider;
+                if (isCharacterGoingUp)
+                {
+                    char4Collider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Player4);
+                }
+                else
+                {
+                    char4Collider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Player4);
+                }
+                if (char4Collider != null)
+                {
+                    Player4 character4 = (Player4)char4Collider.Entity;
+                    if (Global.IsPlayer4DeathBubbled)
+                    {
+                        character4.isPlayerTwoPopped = true;
+                        if (_scoreP4Once)
+                        {
+                            _scoreP4Once = false;
+                            Scene.Add(new FruitScore(X, Y, 2, 1000, false));
+                        }
+                        Global.PlayerTwoEnemyPoppedX = X;
+                        Global.PlayerTwoEnemyPoppedY = Y;
+                    }
+                    else
+                    {
+                        _scoreP4Once = true;
+                        character4.isPlayerTwoPopped = false;
+                    }
+                }
+                #endregion
+                #endregion
+            }
+        }
+
+        /// <summary>
+        /// Checks if character is colliding with walls
+        /// </summary>
+        /// <returns></returns>
+        public bool AmICollidingWithWalls(Collider c)
+        {
+            if (c.Collide((int)X, (int)Y, (int)CollisionType.Wall) != null)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Checks if character is colliding with walls "during showing animation" before allowing character to move on
+        /// </summary>
+        /// <param name="speed"></param>
+        /// <param name="c"></param>
+        /// <returns></returns>
+        public bool AmICollidingRight(int speed, Collider c)
+        {
+            if (canPlayer2Collide)
+            {
+                if (c.Collide((int)X + speed, (int)Y, (int)CollisionType.Wall) != null)
+                {
+                    return true;
+                }
+                return false;
+            }
+            return false;
+        }
+        /// <summary>
+        /// Checks if character is colliding with walls "during showing animation" before allowing character to move on
+        /// </summary>
+        /// <param name="speed"></param>
+        /// <param name="c"></param>
+        /// <returns></returns>
+        public bool AmICollidingLeft(int speed, Collider c)
+        {
+            if (canPlayer2Collide)
+            {
+                if (c.Collide((int)X - speed, (int)Y, (int)CollisionType.Wall) != null)
+                {
+                    return true;
+                }
+                return false;
+            }
+            return false;
+        }
+        /// <summary>
+        /// Checks if character is colliding with walls "during showing animation" before allowing character to move on
+        /// </summary>
+        /// <param name="speed"></param>
+        /// <param name="c"></param>
+        /// <returns></returns>
+        public bool AmICollidingUp(int speed, Collider c)
+        {
+            if (canPlayer2Collide)
+            {
+                if (c.Collide((int)X, (int)Y - speed, (int)CollisionType.Wall) != null)
+                {
+                    return true;
+                }
+                return false;
+            }
+            return false;
+        }
+        /// <summary>
+        /// Checks if character is colliding with walls "during showing animation" before allowing character to move on
+        /// </summary>
+        /// <param name="speed"></param>
+        /// <param name="c"></param>
+        /// <returns></returns>
+        public bool AmICollidingDown(int speed, Collider c)
+        {
+            if (canPlayer2Collide)
+            {
+                if (c.Collide((int)X, (int)Y + speed, (int)CollisionType.Wall) != null)
+                {
+                    return true;
+                }
+                return false;
+            }
+            return false;
+        }
+        /// <summary>
+        /// Checks if character is colliding with walls "during showing animation" before allowing character to move on
+        /// </summary>
+        /// <param name="yspeed"></param>
+        /// <param name="xspeed"></param>
+        /// <param name="c"></param>
+        /// <returns></returns>
+        public bool AmICollidingRightUp(int yspeed, int xspeed, Collider c)
+        {
+            if (canPlayer2Collide)
+            {
+                if (c.Collide((int)X + xspeed, (int)Y - yspeed, (int)CollisionType.Wall) != null)
+                {
+                    return true;
+                }
+                return false;
+            }
+            return false;
+        }
+        /// <summary>
+        /// Checks if character is colliding with walls "during showing animation" before allowing character to move on
+        /// </summary>
+        /// <param name="yspeed"></param>
+        /// <param name="xspeed"></param>
+        /// <param name="c"></param>
+        /// <returns></returns>
+        public bool AmICollidingLeftUp(int yspeed, int xspeed, Collider c)
+        {
+            if (canPlayer2Collide)
+            {
+                if (c.Collide((int)X - xspeed, (int)Y - yspeed, (int)CollisionType.Wall) != null)
+                {
+                    return true;
+                }
+                return false;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// this method returns player into the level
+        /// </summary>
+        public void GoToStartingLocation()
+        {
+            movement.Speed.Y = 0;
+            movement.Speed.X = 0;
+            movement.Acceleration[AccelType.Air] = 0;
+            movement.Acceleration[AccelType.Ground] = 0;
+            movement.Gravity = 0;
+
+            if (Global.NumberOfPlayers == 2)
+            {
+                if ((int)X != Global.FourthStartingLocationX && (int)X < 673)
+                {
+                    X -= int.Parse(Global.Player2Speed.ToString()) * 6 * (float)System.Math.Cos(_angleInRadians);
+                }
+                else
+                if (X >= Global.FourthStartingLocationX)
+                {
+                    X = Global.FourthStartingLocationX;
+                }
+            }
+            else
+                if ((int)X > Global.SecondStartingLocationX)
+            {
+                X -= int.Parse(Global.Player2Speed.ToString()) * 2;
+            }
+            else
+            if ((int)X < Global.SecondStartingLocationX)
+            {
+                X += int.Parse(Global.Player2Speed.ToString()) * 2;
+            }
+            else
+            {
+                X += 0;
+            }
+            if (Y > Global.GAME.Scene.CameraY + 480 - 40 && _isPlayer2MovingToStartPosition)
+            {
+                Y += 4;
+            }
+            else
+                if ((int)Y < _startingLocationY)
+            {
+                Y -= int.Parse(Global.Player2Speed.ToString()) * 6 * (float)System.Math.Sin(_angleInRadians);
+            }
+            else
+                if ((int)Y > _startingLocationY)
+            {
+                Y--;
+            }
+            else
+            if ((int)Y == _startingLocationY)
+            {
+                Y = _startingLocationY;
+            }
+
+            if (Y >= _startingLocationY)
+            {
+                if (_spriteMap.CurrentAnim != "bubbleAnimationBreak" && !Player2IsReady)
+                {
+                    ChangeAnimTo("bubbleAnimationBreak");
+                }
+                _isPlayer2MovingToStartPosition = false;
+            }
+            if (_spriteMap.CurrentAnim == "bubbleAnimationBreak" && _spriteMap.CurrentFrameIndex == 7)
+            {
+                Player2IsReady = true;
+                if (Global.IsPlayer2DeathBubbled)
+                {
+                    ChangeAnimTo("deathBubble");
+                }
+                else
+                    if (Global.NumberOfPlayers > 2)
+                {
+                    ChangeAnimTo("standRight");
+                }
+                else
+                {
+                    ChangeAnimTo("standLeft");
+                }
+
+                if (!Global.IsBossDead)
+                {
+                    Global.CheckIfPlayersAreReady();
+                }
+            }
+            if (_isPlayer2MovingToStartPosition)
+            {
+                ChangeAnimTo("bubbleAnimation");
+            }
+        }
+
+        public void GetStartingLocationAngle(float locationX, float locationY)
+        {
+            _isAngle = false;
+            Point start = new Point((int)locationX, (int)locationY);
+            Point end = new Point((int)X, (int)Y);
+            _angleInRadians = System.Math.Atan2(end.Y - start.Y + 4, end.X - start.X + 4) + Rand.Float(0.1f);
+            //negative makes mc go around the opposite way
+            if (_angleInRadians < 0)
+            {
+                _angleInRadians += 2 * System.Math.PI;
+            }
+            _angleInDegrees = MathHelper.ToDegrees((float)_angleInRadians);
+            _startingLocationY = locationY;
+        }
+
+        /// <summary>
+        /// Movement code during player death bubble mode.
+        /// </summary>
+        private void RunBubbleMovementCode()
+        {
+            movement.Speed.Y = 0;
+            movement.Speed.X = 0;
+            movement.Acceleration[AccelType.Air] = 0;
+            movement.Acceleration[AccelType.Ground] = 0;
+            movement.Gravity = 0;
+
+            if (movement.JumpButton.Enabled)
+            {
+                movement.JumpButton.Enabled = false;
+            }
+            if (bubbleTimer <= 0)
+            {
+                bubbleTimer = Rand.Int(1000, 2000);
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+            }
+            if (_amICollidingWithBubbles)
+            {
+                float force = _forcedBubbleSpeed * 7;
+                X -= force * (float)System.Math.Cos(bubbleAngleInRadians);
+                Y -= force * (float)System.Math.Sin(bubbleAngleInRadians);
+            }
+            if (Shared.AmICollidingWithAirLeft(Collider, X, Y))
+            {
+                bubbleMovement.Axis.ForceState(-_forcedBubbleSpeed, 0);
+            }
+            else
+            if (Shared.AmICollidingWithAirRight(Collider, X, Y))
+            {
+                bubbleMovement.Axis.ForceState(_forcedBubbleSpeed, 0);
+            }
+            else
+            if (Shared.AmICollidingWithAirUp(Collider, X, Y))
+            {
+                bubbleMovement.Axis.ForceState(0, -_forcedBubbleSpeed);
+            }
+            else
+            if (Shared.AmICollidingWithAirDown(Collider, X, Y))
+            {
+                bubbleMovement.Axis.ForceState(0, _forcedBubbleSpeed);
+            }
+
+            if (isPlayerOnePopped || isPlayerThreePopped || isPlayerFourPopped)
+            {
+                bubbleMovement.Freeze = true;
+                ChangeAnimTo("pop");
+            }
+            if (_spriteMap.CurrentAnim == "pop" && _spriteMap.CurrentFrameIndex == 1)
+            {
+                Shared.CheckIfImNextToAnother(isPlayerOnePopped, isPlayerTwoPopped, isPlayerThreePopped, isPlayerFourPopped, this.Collider, this, _isLeft, Scene);
+                Global.IsPlayer2DeathBubbled = false;
+                isPlayerOnePopped = false;
+                isPlayerTwoPopped = false;
+                isPlayerThreePopped = false;
+                isPlayerFourPopped = false;
+                _died = false;
+                if (_isLeft)
+                {
+                    ChangeAnimTo("standLeft");
+                }
+                else
+                {
+                    ChangeAnimTo("standRight");
+                }
+            }
+            if (firstTimer > 0)
+            {
+                firstTimer--;
+            }
+            if (firstTimer <= 0 && _amICollidingWithBubbles)
+            {
+                angleInRadians = GetAngle(Rand.Float(0, 359));
+                firstTimer = Rand.Int(100, 200);
+            }
+            if (bubbleTimer > 0)
+            {
+                bubbleTimer--;
+            }
+            int offScreenLimit = 24; //for characters
+            if (X < -offScreenLimit)
+            {
+                X = 711;
+            }
+            else
+            if (X > 711)
+            {
+                X = -offScreenLimit;
+            }
+            if (Y < -offScreenLimit)
+            {
+                Y = 471;
+            }
+            else
+            if (Y > 471)
+            {
+                Y = -offScreenLimit;
+            }
+            if (Y < -20 && Global.IsAirAtTopGoingUp)
+            {
+                Y = Y - 5;
+                return;
+            }
+            else
+            if (Y < -20)
+            {
+                Y = Y + 5;
+                return;
+            }
+        }
+        
+        public double GetAngle(float angle)
+        {
+            double angleInRadians1 = MathHelper.ToRadians(angle);
+            reverseAngleInRadians = MathHelper.ToRadians(angle + 180);
+            return angleInRadians1;
+        }
+
+        public override void Render()
+        {
+            base.Render();
+        }
+
+        public void Destroy()
+        {
+            base.RemoveSelf();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Otter;
+
+namespace BubbleGame.entities.extend {
+    class MakeshiftWalls : Entity {
+
+        public MakeshiftWalls(float x, float y, int colliderx, int collidery) : base() {
+            X = x;
+            Y = y;
+
+            SetHitbox(colliderx, collidery, 9);
+        }
+
+        public override void Render() {
+            base.Render();
+        }
+
+    }
+
+}

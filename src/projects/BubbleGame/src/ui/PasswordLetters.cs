@@ -1,0 +1,443 @@
+using Otter;
+
+namespace BubbleGame.ui
+{
+    class PasswordLetters : Entity
+    {
+        private Spritemap<string> sprite;
+        public string c = "";
+        private float x_;
+
+        public static bool IsPasswordLettersShown = false;
+
+        public PasswordLetters(float x, float y, string charToDisplay, Color color)
+        {
+            X = x;
+            Y = y;
+            c = charToDisplay;
+            x_ = x;
+
+            SetHitbox(16, 16, 12);
+
+            sprite = new Spritemap<string>("assets/gfx/ui/WhiteNumbers.png", 10, 10);
+            addSprites();
+            sprite.Play("12", true);
+
+            sprite.Color = new Color(color);
+            Graphic = sprite;
+        }
+
+        public override void Update()
+        {
+            base.Update();
+
+            if (IsPasswordLettersShown == true)
+            {
+                Graphic.Alpha = 1.0f;
+            }
+            else
+            {
+                Graphic.Alpha = 0.0f;
+            }
+
+            var controller = Global.PlayerSession.Controller;
+            var collider = Collider.Collide(X, Y, 11);
+            if (collider != null && controller.Button("P1Up").Pressed)
+            {
+                if (c == "b" || c == "B")
+                {
+                    c = "a";
+                }
+                else if (c == "c" || c == "C")
+                {
+                    c = "b";
+                }
+                else if (c == "d" || c == "D")
+                {
+                    c = "c";
+                }
+                else if (c == "e" || c == "E")
+                {
+                    c = "d";
+                }
+                else if (c == "f" || c == "F")
+                {
+                    c = "e";
+                }
+                else if (c == "g" || c == "G")
+                {
+                    c = "f";
+                }
+                else if (c == "h" || c == "H")
+                {
+                    c = "g";
+                }
+                else if (c == "i" || c == "I")
+                {
+                    c = "h";
+                }
+                else if (c == "j" || c == "J")
+                {
+                    c = "i";
+                }
+            }
+            else if (collider != null && controller.Button("P1Down").Pressed)
+            {
+                if (c == "a" || c == "A")
+                {
+                    c = "b";
+                }
+                else if (c == "b" || c == "B")
+                {
+                    c = "c";
+                }
+                else if (c == "c" || c == "C")
+                {
+                    c = "d";
+                }
+                else if (c == "d" || c == "D")
+                {
+                    c = "e";
+                }
+                else if (c == "e" || c == "E")
+                {
+                    c = "f";
+                }
+                else if (c == "f" || c == "F")
+                {
+                    c = "g";
+                }
+                else if (c == "g" || c == "G")
+                {
+                    c = "h";
+                }
+                else if (c == "h" || c == "H")
+                {
+                    c = "i";
+                }
+                else if (c == "i" || c == "I")
+                {
+                    c = "j";
+                }
+            }
+
+            if (c == "")
+            {
+                sprite.Play("12", true);
+            }
+            if (c == " ")
+            {
+                sprite.Play("12", true);
+            }
+
+            // Numbers
+            if (c == "0")
+            {
+                sprite.Play("0", true);
+            }
+            if (c == "1")
+            {
+                sprite.Play("1", true);
+            }
+            if (c == "2")
+            {
+                sprite.Play("2", true);
+            }
+            if (c == "3")
+            {
+                sprite.Play("3", true);
+            }
+            if (c == "4")
+            {
+                sprite.Play("4", true);
+            }
+            if (c == "5")
+            {
+                sprite.Play("5", true);
+            }
+            if (c == "6")
+            {
+                sprite.Play("6", true);
+            }
+            if (c == "7")
+            {
+                sprite.Play("7", true);
+            }
+            if (c == "8")
+            {
+                sprite.Play("8", true);
+            }
+            if (c == "9")
+            {
+                sprite.Play("9", true);
+            }
+
+            if (c == "cc")
+            {
+                sprite.Play("10", true);
+            }
+            if (c == "!")
+            {
+                sprite.Play("11", true);
+            }
+
+            // Letters
+            if (c == "a")
+            {
+                sprite.Play("13", true);
+            }
+            if (c == "A")
+            {
+                sprite.Play("13", true);
+            }
+            if (c == "b")
+            {
+                sprite.Play("14", true);
+            }
+            if (c == "B")
+            {
+                sprite.Play("14", true);
+            }
+            if (c == "c")
+            {
+                sprite.Play("15", true);
+            }
+            if (c == "C")
+            {
+                sprite.Play("15", true);
+            }
+            if (c == "d")
+            {
+                sprite.Play("16", true);
+            }
+            if (c == "D")
+            {
+                sprite.Play("16", true);
+            }
+            if (c == "e")
+            {
+                sprite.Play("17", true);
+            }
+            if (c == "E")
+            {
+                sprite.Play("17", true);
+            }
+            if (c == "f")
+            {
+                sprite.Play("18", true);
+            }
+            if (c == "F")
+            {
+                sprite.Play("18", true);
+            }
+            if (c == "g")
+            {
+                sprite.Play("19", true);
+            }
+            if (c == "G")
+            {
+                sprite.Play("19", true);
+            }
+            if (c == "h")
+            {
+                sprite.Play("20", true);
+            }
+            if (c == "H")
+            {
+                sprite.Play("20", true);
+            }
+            if (c == "i")
+            {
+                sprite.Play("21", true);
+            }
+            if (c == "I")
+            {
+                sprite.Play("21", true);
+            }
+            if (c == "j")
+            {
+                sprite.Play("22", true);
+            }
+            if (c == "J")
+            {
+                sprite.Play("22", true);
+            }
+            if (c == "k")
+            {
+                sprite.Play("23", true);
+            }
+            if (c == "K")
+            {
+                sprite.Play("23", true);
+            }
+            if (c == "l")
+            {
+                sprite.Play("24", true);
+            }
+            if (c == "L")
+            {
+                sprite.Play("24", true);
+            }
+            if (c == "m")
+            {
+                sprite.Play("25", true);
+            }
+            if (c == "M")
+            {
+                sprite.Play("25", true);
+            }
+            if (c == "n")
+            {
+                sprite.Play("26", true);
+            }
+            if (c == "N")
+            {
+                sprite.Play("26", true);
+            }
+            if (c == "o")
+            {
+                sprite.Play("27", true);
+            }
+            if (c == "O")
+            {
+                sprite.Play("27", true);
+            }
+            if (c == "p")
+            {
+                sprite.Play("28", true);
+            }
+            if (c == "P")
+            {
+                sprite.Play("28", true);
+            }
+            if (c == "q")
+            {
+                sprite.Play("29", true);
+            }
+            if (c == "Q")
+            {
+                sprite.Play("29", true);
+            }
+            if (c == "r")
+            {
+                sprite.Play("30", true);
+            }
+            if (c == "R")
+            {
+                sprite.Play("30", true);
+            }
+            if (c == "s")
+            {
+                sprite.Play("31", true);
+            }
+            if (c == "S")
+            {
+                sprite.Play("31", true);
+            }
+            if (c == "t")
+            {
+                sprite.Play("32", true);
+            }
+            if (c == "T")
+            {
+                sprite.Play("32", true);
+            }
+            if (c == "u")
+            {
+                sprite.Play("33", true);
+            }
+            if (c == "U")
+            {
+                sprite.Play("33", true);
+            }
+            if (c == "v")
+            {
+                sprite.Play("34", true);
+            }
+            if (c == "V")
+            {
+                sprite.Play("34", true);
+            }
+            if (c == "w")
+            {
+                sprite.Play("35", true);
+            }
+            if (c == "W")
+            {
+                sprite.Play("35", true);
+            }
+            if (c == "x")
+            {
+                sprite.Play("36", true);
+            }
+            if (c == "X")
+            {
+                sprite.Play("36", true);
+            }
+            if (c == "y")
+            {
+                sprite.Play("37", true);
+            }
+            if (c == "Y")
+            {
+                sprite.Play("37", true);
+            }
+            if (c == "z")
+            {
+                sprite.Play("38", true);
+            }
+            if (c == "Z")
+            {
+                sprite.Play("38", true);
+            }
+        }
+
+        public void addSprites()
+        {
+            sprite.Add("0", new int[] { 0 }, null);
+            sprite.Add("1", new int[] { 1 }, null);
+            sprite.Add("2", new int[] { 2 }, null);
+            sprite.Add("3", new int[] { 3 }, null);
+            sprite.Add("4", new int[] { 4 }, null);
+            sprite.Add("5", new int[] { 5 }, null);
+            sprite.Add("6", new int[] { 6 }, null);
+            sprite.Add("7", new int[] { 7 }, null);
+            sprite.Add("8", new int[] { 8 }, null);
+            sprite.Add("9", new int[] { 9 }, null);
+            sprite.Add("10", new int[] { 10 }, null);
+            sprite.Add("11", new int[] { 11 }, null);
+            sprite.Add("12", new int[] { 12 }, null);
+            sprite.Add("13", new int[] { 13 }, null);
+            sprite.Add("14", new int[] { 14 }, null);
+            sprite.Add("15", new int[] { 15 }, null);
+            sprite.Add("16", new int[] { 16 }, null);
+            sprite.Add("17", new int[] { 17 }, null);
+            sprite.Add("18", new int[] { 18 }, null);
+            sprite.Add("19", new int[] { 19 }, null);
+            sprite.Add("20", new int[] { 20 }, null);
+            sprite.Add("21", new int[] { 21 }, null);
+            sprite.Add("22", new int[] { 22 }, null);
+            sprite.Add("23", new int[] { 23 }, null);
+            sprite.Add("24", new int[] { 24 }, null);
+            sprite.Add("25", new int[] { 25 }, null);
+            sprite.Add("26", new int[] { 26 }, null);
+            sprite.Add("27", new int[] { 27 }, null);
+            sprite.Add("28", new int[] { 28 }, null);
+            sprite.Add("29", new int[] { 29 }, null);
+            sprite.Add("30", new int[] { 30 }, null);
+            sprite.Add("31", new int[] { 31 }, null);
+            sprite.Add("32", new int[] { 32 }, null);
+            sprite.Add("33", new int[] { 33 }, null);
+            sprite.Add("34", new int[] { 34 }, null);
+            sprite.Add("35", new int[] { 35 }, null);
+            sprite.Add("36", new int[] { 36 }, null);
+            sprite.Add("37", new int[] { 37 }, null);
+            sprite.Add("38", new int[] { 38 }, null);
+        }
+
+        public void Destroy()
+        {
+            RemoveSelf();
+        }
+    }
+}
