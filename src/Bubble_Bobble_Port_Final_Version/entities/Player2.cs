@@ -359,7 +359,7 @@ namespace BubbleGame.entities
             else
                 if (!_bubbled) //not in bubble
                 {
-                    Collider fireCollider = Collide((int)X, (int)Y, (int)CollisionType.Fire);
+                    Collider fireCollider = Collide((int)X, (int)Y, (int)Global.Type.FIRE);
                     if (fireCollider != null)
                     {
                         movement.SpeedScale = 300;
@@ -489,9 +489,9 @@ namespace BubbleGame.entities
                         }
                         movement.Speed.X = 0;
                         CheckDoubleUpBlockLeftAndRight(c);
-                        if (!AmICollidingWithWalls(jumpingCollider) && !movement.CollisionsSolid.Contains((int)CollisionType.Wall))
+                        if (!AmICollidingWithWalls(jumpingCollider) && !movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                         {
-                            movement.AddCollision((int)CollisionType.Wall);
+                            movement.AddCollision((int)Global.Type.SOLID);
                         }
                     }
                     if (_jumping)
@@ -506,7 +506,7 @@ namespace BubbleGame.entities
                         {
                             movement.Gravity = 10;
                         }
-                        movement.RemoveCollision((int)CollisionType.Wall);
+                        movement.RemoveCollision((int)Global.Type.SOLID);
 
                         if ((AmICollidingRightUp((int)System.Math.Abs(8), (int)System.Math.Abs(movement.SumSpeedX + 8), jumpingCollider) && AmICollidingRight((int)System.Math.Abs(movement.SumSpeedX + 8), jumpingCollider) && c.Button("P2Right").Down) ||
                             (AmICollidingLeftUp((int)System.Math.Abs(8), (int)System.Math.Abs(movement.SumSpeedX + 8), jumpingCollider) && AmICollidingLeft((int)System.Math.Abs(movement.SumSpeedX + 8), jumpingCollider) && c.Button("P2Left").Down))
@@ -542,7 +542,7 @@ namespace BubbleGame.entities
                     if (movement.JustJumped)
                     {
                         JumpTimer = 32;
-                        movement.RemoveCollision((int)CollisionType.Wall);
+                        movement.RemoveCollision((int)Global.Type.SOLID);
                     }
                     int offScreenLimit = 24; //for characters
                     if (X < -offScreenLimit)
@@ -841,7 +841,7 @@ namespace BubbleGame.entities
         /// <param name="cn"></param>
         private void CheckRightLeftBubbleCollisions(Controller cn)
         {
-            Collider dCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Dbubble);
+            Collider dCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.D);
             if (dCollider != null)
             {
                 D player2Dbubble = (D)dCollider.Entity;
@@ -857,7 +857,7 @@ namespace BubbleGame.entities
 
             }
 
-            Collider nCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Nbubble);
+            Collider nCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.N);
             if (nCollider != null)
             {
                 N player2Nbubble = (N)nCollider.Entity;
@@ -872,7 +872,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider eGreenCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.EGreenBubble);
+            Collider eGreenCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.EGREEN);
             if (eGreenCollider != null)
             {
                 Egreen player2Egreenbubble = (Egreen)eGreenCollider.Entity;
@@ -887,7 +887,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider tCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.TBubble);
+            Collider tCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.T);
             if (tCollider != null)
             {
                 T player2Tbubble = (T)tCollider.Entity;
@@ -902,7 +902,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider xCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.XBubble);
+            Collider xCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.X);
             if (xCollider != null)
             {
                 X player2Xbubble = (X)xCollider.Entity;
@@ -917,7 +917,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider redCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.EredBubble);
+            Collider redCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.ERED);
             if (redCollider != null)
             {
                 Ered player2Ebubble = (Ered)redCollider.Entity;
@@ -932,7 +932,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider greenBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.GreenBubble);
+            Collider greenBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.GREENBUBBLE);
             if (greenBubbleCollider != null)
             {
                 GreenBubble green = (GreenBubble)greenBubbleCollider.Entity;
@@ -947,7 +947,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider cyanBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.CyanBubble);
+            Collider cyanBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.CYANBUBBLE);
             if (cyanBubbleCollider != null)
             {
                 CyanBubble cyan = (CyanBubble)cyanBubbleCollider.Entity;
@@ -962,7 +962,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider purpleBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.PurpleBubble);
+            Collider purpleBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.PURPLEBUBBLE);
             if (purpleBubbleCollider != null)
             {
                 PurpleBubble purple = (PurpleBubble)purpleBubbleCollider.Entity;
@@ -977,7 +977,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider orangeBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.OrangeBubble);
+            Collider orangeBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.ORANGEBUBBLE);
             if (orangeBubbleCollider != null)
             {
                 OrangeBubble orange = (OrangeBubble)orangeBubbleCollider.Entity;
@@ -992,7 +992,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider lightningBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.LightningBubble);
+            Collider lightningBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.LIGHTNINGBUBBLE);
             if (lightningBubbleCollider != null)
             {
                 LightningBubble lightning = (LightningBubble)lightningBubbleCollider.Entity;
@@ -1007,7 +1007,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider waterBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.WaterBubble);
+            Collider waterBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.WATERBUBBLE);
             if (waterBubbleCollider != null)
             {
                 WaterBubble water = (WaterBubble)waterBubbleCollider.Entity;
@@ -1022,7 +1022,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider fireBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.FireBubble);
+            Collider fireBubbleCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREBUBBLE);
             if (fireBubbleCollider != null)
             {
                 FireBubble fire = (FireBubble)fireBubbleCollider.Entity;
@@ -1038,7 +1038,7 @@ namespace BubbleGame.entities
             }
 
             #region Enemy Hurt Player2
-            Collider chomperCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Chomper);
+            Collider chomperCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.ENEMY);
             if (chomperCollider != null)
             {
                 Chomper chomper = (Chomper)chomperCollider.Entity;
@@ -1063,7 +1063,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider ghostCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Ghost);
+            Collider ghostCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.ENEMYGHOST);
             if (ghostCollider != null)
             {
                 Ghost ghost = (Ghost)ghostCollider.Entity;
@@ -1088,7 +1088,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider springyCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Springy);
+            Collider springyCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.SPRINGY);
             if (springyCollider != null)
             {
                 Springy springy = (Springy)springyCollider.Entity;
@@ -1113,7 +1113,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider grumpyCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Grumpy);
+            Collider grumpyCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.GRUMPY);
             if (grumpyCollider != null)
             {
                 Grumpy grumpy = (Grumpy)grumpyCollider.Entity;
@@ -1138,7 +1138,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider pulpulCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Pulpul);
+            Collider pulpulCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.PULPUL);
             if (pulpulCollider != null)
             {
                 Pulpul pulpul = (Pulpul)pulpulCollider.Entity;
@@ -1163,7 +1163,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider whaleCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Whale);
+            Collider whaleCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.WHALE);
             if (whaleCollider != null)
             {
                 Whale whale = (Whale)whaleCollider.Entity;
@@ -1188,7 +1188,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider invaderCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Invader);
+            Collider invaderCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.INVADER);
             if (invaderCollider != null)
             {
                 Invader invader = (Invader)invaderCollider.Entity;
@@ -1213,7 +1213,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider drunkCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Drunk);
+            Collider drunkCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.DRUNK);
             if (drunkCollider != null)
             {
                 Drunk drunk = (Drunk)drunkCollider.Entity;
@@ -1238,7 +1238,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider bossCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Boss);
+            Collider bossCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.BOSS);
             if (bossCollider != null)
             {
                 Boss boss = (Boss)bossCollider.Entity;
@@ -1248,7 +1248,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider skullCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Skulls);
+            Collider skullCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.SKULLS);
             if (skullCollider != null)
             {
                 Skulls death = (Skulls)skullCollider.Entity;
@@ -1301,7 +1301,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider charCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Player);
+            Collider charCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER);
             if (charCollider != null)
             {
                 Player character = (Player)charCollider.Entity;
@@ -1319,7 +1319,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider char3Collider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Player3);
+            Collider char3Collider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER3);
             if (char3Collider != null)
             {
                 Player3 character3 = (Player3)char3Collider.Entity;
@@ -1337,7 +1337,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider char4Collider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Player4);
+            Collider char4Collider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER4);
             if (char4Collider != null)
             {
                 Player4 character4 = (Player4)char4Collider.Entity;
@@ -1355,7 +1355,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider piercerCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Piercer);
+            Collider piercerCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.REDROCK);
             if (piercerCollider != null)
             {
                 Redrock rb = (Redrock)piercerCollider.Entity;
@@ -1366,7 +1366,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider fireballCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Fireball);
+            Collider fireballCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.GRUMPYFIREBALL);
             if (fireballCollider != null)
             {
                 Fireball fireball = (Fireball)fireballCollider.Entity;
@@ -1377,7 +1377,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            if (this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Lightning) != null)
+            if (this.Collider.Collide((int)X, (int)Y, (int)Global.Type.INVADERLASER) != null)
             {
                 if (_invincibility == false)
                 {
@@ -1385,7 +1385,7 @@ namespace BubbleGame.entities
                 } 
             }
 
-            if (this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Projectile) != null)
+            if (this.Collider.Collide((int)X, (int)Y, (int)Global.Type.BOTTLE) != null)
             {
                 if (_invincibility == false)
                 {
@@ -1395,7 +1395,7 @@ namespace BubbleGame.entities
             #endregion
 
             #region Water
-            Collider waterCollider = this.Collider.Collide((int)X, (int)Y, (int)CollisionType.Water);
+            Collider waterCollider = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.WATER);
             if (waterCollider != null)
             {
                 if (!cn.Button("P2Jump").Down)
@@ -1483,7 +1483,7 @@ namespace BubbleGame.entities
         {
             if (AmICollidingWithWalls(jumpingCollider) && _isLeft)
             {
-                movement.RemoveCollision((int)CollisionType.Wall);
+                movement.RemoveCollision((int)Global.Type.SOLID);
                 jumpingCollider.Width = 4;
                 jumpingCollider.X = 15;
                 if (_isDoubleUp && !AmICollidingLeft(7, jumpingCollider))
@@ -1496,7 +1496,7 @@ namespace BubbleGame.entities
             else
             if (AmICollidingWithWalls(jumpingCollider) && _isRight)
             {
-                movement.RemoveCollision((int)CollisionType.Wall);
+                movement.RemoveCollision((int)Global.Type.SOLID);
                 jumpingCollider.Width = 4;
                 jumpingCollider.X = 15;
                 if (_isDoubleUp && !AmICollidingRight(7, jumpingCollider))
@@ -1623,11 +1623,11 @@ namespace BubbleGame.entities
                 Collider dCollider;
                 if (isCharacterGoingUp)
                 {
-                    dCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Dbubble);
+                    dCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.D);
                 }
                 else
                 {
-                    dCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Dbubble);
+                    dCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.D);
                 }
                 if (dCollider != null)
                 {
@@ -1640,11 +1640,11 @@ namespace BubbleGame.entities
                 Collider nCollider;
                 if (isCharacterGoingUp)
                 {
-                    nCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Nbubble);
+                    nCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.N);
                 }
                 else
                 {
-                    nCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Nbubble);
+                    nCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.N);
                 }
                 if (nCollider != null)
                 {
@@ -1657,11 +1657,11 @@ namespace BubbleGame.entities
                 Collider eGreenCollider;
                 if (isCharacterGoingUp)
                 {
-                    eGreenCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.EGreenBubble);
+                    eGreenCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.EGREEN);
                 }
                 else
                 {
-                    eGreenCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.EGreenBubble);
+                    eGreenCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.EGREEN);
                 }
                 if (eGreenCollider != null)
                 {
@@ -1674,11 +1674,11 @@ namespace BubbleGame.entities
                 Collider tCollider;
                 if (isCharacterGoingUp)
                 {
-                    tCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.TBubble);
+                    tCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.T);
                 }
                 else
                 {
-                    tCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.TBubble);
+                    tCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.T);
                 }
                 if (tCollider != null)
                 {
@@ -1691,11 +1691,11 @@ namespace BubbleGame.entities
                 Collider xCollider;
                 if (isCharacterGoingUp)
                 {
-                    xCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.XBubble);
+                    xCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.X);
                 }
                 else
                 {
-                    xCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.XBubble);
+                    xCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.X);
                 }
                 if (xCollider != null)
                 {
@@ -1708,11 +1708,11 @@ namespace BubbleGame.entities
                 Collider redCollider;
                 if (isCharacterGoingUp)
                 {
-                    redCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.EredBubble);
+                    redCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ERED);
                 }
                 else
                 {
-                    redCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.EredBubble);
+                    redCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ERED);
                 }
                 if (redCollider != null)
                 {
@@ -1725,11 +1725,11 @@ namespace BubbleGame.entities
                 Collider greenBubbleCollider;
                 if (isCharacterGoingUp)
                 {
-                    greenBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.GreenBubble);
+                    greenBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.GREENBUBBLE);
                 }
                 else
                 {
-                    greenBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.GreenBubble);
+                    greenBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.GREENBUBBLE);
                 }
                 if (greenBubbleCollider != null)
                 {
@@ -1743,11 +1743,11 @@ namespace BubbleGame.entities
                 Collider cyanBubbleCollider;
                 if (isCharacterGoingUp)
                 {
-                    cyanBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.CyanBubble);
+                    cyanBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.CYANBUBBLE);
                 }
                 else
                 {
-                    cyanBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.CyanBubble);
+                    cyanBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.CYANBUBBLE);
                 }
                 if (cyanBubbleCollider != null)
                 {
@@ -1761,11 +1761,11 @@ namespace BubbleGame.entities
                 Collider purpleBubbleCollider;
                 if (isCharacterGoingUp)
                 {
-                    purpleBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.PurpleBubble);
+                    purpleBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PURPLEBUBBLE);
                 }
                 else
                 {
-                    purpleBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.PurpleBubble);
+                    purpleBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PURPLEBUBBLE);
                 }
                 if (purpleBubbleCollider != null)
                 {
@@ -1779,11 +1779,11 @@ namespace BubbleGame.entities
                 Collider orangeBubbleCollider;
                 if (isCharacterGoingUp)
                 {
-                    orangeBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.OrangeBubble);
+                    orangeBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ORANGEBUBBLE);
                 }
                 else
                 {
-                    orangeBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.OrangeBubble);
+                    orangeBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ORANGEBUBBLE);
                 }
                 if (orangeBubbleCollider != null)
                 {
@@ -1797,11 +1797,11 @@ namespace BubbleGame.entities
                 Collider lightningBubbleCollider;
                 if (isCharacterGoingUp)
                 {
-                    lightningBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.LightningBubble);
+                    lightningBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.LIGHTNINGBUBBLE);
                 }
                 else
                 {
-                    lightningBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.LightningBubble);
+                    lightningBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.LIGHTNINGBUBBLE);
                 }
                 if (lightningBubbleCollider != null)
                 {
@@ -1816,11 +1816,11 @@ namespace BubbleGame.entities
                 Collider lightningCollider;
                 if (isCharacterGoingUp)
                 {
-                    lightningCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Lightning);
+                    lightningCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.LITTLELIGHTNINGBOLT);
                 }
                 else
                 {
-                    lightningCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Lightning);
+                    lightningCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.LITTLELIGHTNINGBOLT);
                 }
                 if (lightningCollider != null)
                 {
@@ -1836,11 +1836,11 @@ namespace BubbleGame.entities
                 Collider waterBubbleCollider;
                 if (isCharacterGoingUp)
                 {
-                    waterBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.WaterBubble);
+                    waterBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.WATERBUBBLE);
                 }
                 else
                 {
-                    waterBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.WaterBubble);
+                    waterBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.WATERBUBBLE);
                 }
                 if (waterBubbleCollider != null)
                 {
@@ -1853,11 +1853,11 @@ namespace BubbleGame.entities
                 Collider fireBubbleCollider;
                 if (isCharacterGoingUp)
                 {
-                    fireBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.FireBubble);
+                    fireBubbleCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.FIREBUBBLE);
                 }
                 else
                 {
-                    fireBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.FireBubble);
+                    fireBubbleCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.FIREBUBBLE);
                 }
                 if (fireBubbleCollider != null)
                 {
@@ -1871,11 +1871,11 @@ namespace BubbleGame.entities
                 Collider chomperCollider;
                 if (isCharacterGoingUp)
                 {
-                    chomperCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Chomper);
+                    chomperCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ENEMY);
                 }
                 else
                 {
-                    chomperCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Chomper);
+                    chomperCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ENEMY);
                 }
                 if (chomperCollider != null)
                 {
@@ -1914,11 +1914,11 @@ namespace BubbleGame.entities
                 Collider ghostCollider;
                 if (isCharacterGoingUp)
                 {
-                    ghostCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Ghost);
+                    ghostCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ENEMYGHOST);
                 }
                 else
                 {
-                    ghostCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Ghost);
+                    ghostCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ENEMYGHOST);
                 }
                 if (ghostCollider != null)
                 {
@@ -1957,11 +1957,11 @@ namespace BubbleGame.entities
                 Collider springyCollider;
                 if (isCharacterGoingUp)
                 {
-                    springyCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Springy);
+                    springyCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.SPRINGY);
                 }
                 else
                 {
-                    springyCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Springy);
+                    springyCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.SPRINGY);
                 }
                 if (springyCollider != null)
                 {
@@ -2000,11 +2000,11 @@ namespace BubbleGame.entities
                 Collider grumpyCollider;
                 if (isCharacterGoingUp)
                 {
-                    grumpyCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Grumpy);
+                    grumpyCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.GRUMPY);
                 }
                 else
                 {
-                    grumpyCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Grumpy);
+                    grumpyCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.GRUMPY);
                 }
                 if (grumpyCollider != null)
                 {
@@ -2043,11 +2043,11 @@ namespace BubbleGame.entities
                 Collider pulpulCollider;
                 if (isCharacterGoingUp)
                 {
-                    pulpulCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Pulpul);
+                    pulpulCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PULPUL);
                 }
                 else
                 {
-                    pulpulCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Pulpul);
+                    pulpulCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PULPUL);
                 }
                 if (pulpulCollider != null)
                 {
@@ -2086,11 +2086,11 @@ namespace BubbleGame.entities
                 Collider whaleCollider;
                 if (isCharacterGoingUp)
                 {
-                    whaleCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Whale);
+                    whaleCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.WHALE);
                 }
                 else
                 {
-                    whaleCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Whale);
+                    whaleCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.WHALE);
                 }
                 if (whaleCollider != null)
                 {
@@ -2129,11 +2129,11 @@ namespace BubbleGame.entities
                 Collider invaderCollider;
                 if (isCharacterGoingUp)
                 {
-                    invaderCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Invader);
+                    invaderCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.INVADER);
                 }
                 else
                 {
-                    invaderCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Invader);
+                    invaderCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.INVADER);
                 }
                 if (invaderCollider != null)
                 {
@@ -2172,11 +2172,11 @@ namespace BubbleGame.entities
                 Collider drunkCollider;
                 if (isCharacterGoingUp)
                 {
-                    drunkCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Drunk);
+                    drunkCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.DRUNK);
                 }
                 else
                 {
-                    drunkCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Drunk);
+                    drunkCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.DRUNK);
                 }
                 if (drunkCollider != null)
                 {
@@ -2217,11 +2217,11 @@ namespace BubbleGame.entities
                 Collider charCollider;
                 if (isCharacterGoingUp)
                 {
-                    charCollider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Player);
+                    charCollider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PLAYER);
                 }
                 else
                 {
-                    charCollider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Player);
+                    charCollider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PLAYER);
                 }
                 if (charCollider != null)
                 {
@@ -2247,11 +2247,11 @@ namespace BubbleGame.entities
                 Collider char3Collider;
                 if (isCharacterGoingUp)
                 {
-                    char3Collider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Player3);
+                    char3Collider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PLAYER3);
                 }
                 else
                 {
-                    char3Collider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Player3);
+                    char3Collider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PLAYER3);
                 }
                 if (char3Collider != null)
                 {
@@ -2277,11 +2277,11 @@ namespace BubbleGame.entities
                 Collider char4Collider;
                 if (isCharacterGoingUp)
                 {
-                    char4Collider = c.Collide((int)X, (int)Y - speed, (int)CollisionType.Player4);
+                    char4Collider = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PLAYER4);
                 }
                 else
                 {
-                    char4Collider = c.Collide((int)X, (int)Y + speed, (int)CollisionType.Player4);
+                    char4Collider = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PLAYER4);
                 }
                 if (char4Collider != null)
                 {
@@ -2314,7 +2314,7 @@ namespace BubbleGame.entities
         /// <returns></returns>
         public bool AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((int)X, (int)Y, (int)CollisionType.Wall) != null)
+            if (c.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -2331,7 +2331,7 @@ namespace BubbleGame.entities
         {
             if (canPlayer2Collide)
             {
-                if (c.Collide((int)X + speed, (int)Y, (int)CollisionType.Wall) != null)
+                if (c.Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID) != null)
                 {
                     return true;
                 }
@@ -2349,7 +2349,7 @@ namespace BubbleGame.entities
         {
             if (canPlayer2Collide)
             {
-                if (c.Collide((int)X - speed, (int)Y, (int)CollisionType.Wall) != null)
+                if (c.Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID) != null)
                 {
                     return true;
                 }
@@ -2367,7 +2367,7 @@ namespace BubbleGame.entities
         {
             if (canPlayer2Collide)
             {
-                if (c.Collide((int)X, (int)Y - speed, (int)CollisionType.Wall) != null)
+                if (c.Collide((int)X, (int)Y - speed, (int)Global.Type.SOLID) != null)
                 {
                     return true;
                 }
@@ -2385,7 +2385,7 @@ namespace BubbleGame.entities
         {
             if (canPlayer2Collide)
             {
-                if (c.Collide((int)X, (int)Y + speed, (int)CollisionType.Wall) != null)
+                if (c.Collide((int)X, (int)Y + speed, (int)Global.Type.SOLID) != null)
                 {
                     return true;
                 }
@@ -2404,7 +2404,7 @@ namespace BubbleGame.entities
         {
             if (canPlayer2Collide)
             {
-                if (c.Collide((int)X + xspeed, (int)Y - yspeed, (int)CollisionType.Wall) != null)
+                if (c.Collide((int)X + xspeed, (int)Y - yspeed, (int)Global.Type.SOLID) != null)
                 {
                     return true;
                 }
@@ -2423,7 +2423,7 @@ namespace BubbleGame.entities
         {
             if (canPlayer2Collide)
             {
-                if (c.Collide((int)X - xspeed, (int)Y - yspeed, (int)CollisionType.Wall) != null)
+                if (c.Collide((int)X - xspeed, (int)Y - yspeed, (int)Global.Type.SOLID) != null)
                 {
                     return true;
                 }

@@ -137,9 +137,9 @@ namespace BubbleGame.entities.Enemies
                 movement.Speed.Y = 0;
                 Movement.Freeze = false;
 
-                if (movement.CollisionsSolid.Contains((int)Global.GameState.GROUND))
+                if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                 {
-                    movement.RemoveCollision((int)Global.GameState.GROUND);
+                    movement.RemoveCollision((int)Global.Type.SOLID);
                 }
                 movement.Acceleration[AccelType.Air] = 0;
                 movement.Gravity = 0;
@@ -152,9 +152,9 @@ namespace BubbleGame.entities.Enemies
                 {
                     if (Y < destinY)
                     {
-                        if (movement.CollisionsSolid.Contains((int)Global.GameState.GROUND))
+                        if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                         {
-                            movement.RemoveCollision((int)Global.GameState.GROUND);
+                            movement.RemoveCollision((int)Global.Type.SOLID);
                         }
                         movement.Speed.X = 0;
                         movement.Acceleration[AccelType.Air] = 0;
@@ -165,9 +165,9 @@ namespace BubbleGame.entities.Enemies
                     if (Y >= destinY)
                     {
                         _amIInPosition = true;
-                        if (!movement.CollisionsSolid.Contains((int)Global.GameState.GROUND))
+                        if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                         {
-                            movement.AddCollision((int)Global.GameState.GROUND);
+                            movement.AddCollision((int)Global.Type.SOLID);
                         }
                     }
                 }
@@ -190,9 +190,9 @@ namespace BubbleGame.entities.Enemies
 
                             if (IsFlashingHeart)
                             {
-                                if (!movement.CollisionsSolid.Contains((int)Global.GameState.GROUND))
+                                if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    movement.AddCollision((int)Global.GameState.GROUND);
+                                    movement.AddCollision((int)Global.Type.SOLID);
                                 }
                                 movement.Gravity = 10;
                             }
@@ -251,9 +251,9 @@ namespace BubbleGame.entities.Enemies
                                 {
                                     case (int)Move.up:
                                         {
-                                            if (movement.CollisionsSolid.Contains((int)Global.GameState.GROUND))
+                                            if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                             {
-                                                movement.RemoveCollision((int)Global.GameState.GROUND);
+                                                movement.RemoveCollision((int)Global.Type.SOLID);
                                             }
 
                                             movement.Acceleration[AccelType.Air] = 0;
@@ -284,14 +284,14 @@ namespace BubbleGame.entities.Enemies
                                         }
                                     case (int)Move.right:
                                         {
-                                            if (!movement.CollisionsSolid.Contains((int)Global.GameState.GROUND))
+                                            if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                             {
-                                                movement.AddCollision((int)Global.GameState.GROUND);
+                                                movement.AddCollision((int)Global.Type.SOLID);
                                             }
 
                                             if (AmICollidingWithWalls(Collider))
                                             {
-                                                movement.RemoveCollision((int) Global.GameState.GROUND);
+                                                movement.RemoveCollision((int) Global.Type.SOLID);
                                             }
 
                                             movement.Acceleration[AccelType.Air] = 50;
@@ -370,14 +370,14 @@ namespace BubbleGame.entities.Enemies
                                         }
                                     case (int)Move.left:
                                         {
-                                            if (!movement.CollisionsSolid.Contains((int)Global.GameState.GROUND))
+                                            if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                             {
-                                                movement.AddCollision((int)Global.GameState.GROUND);
+                                                movement.AddCollision((int)Global.Type.SOLID);
                                             }
 
                                             if (AmICollidingWithWalls(Collider))
                                             {
-                                                movement.RemoveCollision((int)Global.GameState.GROUND);
+                                                movement.RemoveCollision((int)Global.Type.SOLID);
                                             }
 
                                             movement.Acceleration[AccelType.Air] = 50;
@@ -456,14 +456,14 @@ namespace BubbleGame.entities.Enemies
 
                                     case (int)Move.downLeft: // terrorizing through walls
                                         {
-                                            if (!movement.CollisionsSolid.Contains((int)Global.GameState.GROUND))
+                                            if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                             {
-                                                movement.AddCollision((int)Global.GameState.GROUND);
+                                                movement.AddCollision((int)Global.Type.SOLID);
                                             }
 
                                             if (AmICollidingWithWalls(Collider))
                                             {
-                                                movement.RemoveCollision((int)Global.GameState.GROUND);
+                                                movement.RemoveCollision((int)Global.Type.SOLID);
                                             }
 
                                             movement.Acceleration[AccelType.Air] = 50;
@@ -521,14 +521,14 @@ namespace BubbleGame.entities.Enemies
 
                                     case (int)Move.downRight: // terrorizing through walls
                                         {
-                                            if (!movement.CollisionsSolid.Contains((int)Global.GameState.GROUND))
+                                            if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                             {
-                                                movement.AddCollision((int)Global.GameState.GROUND);
+                                                movement.AddCollision((int)Global.Type.SOLID);
                                             }
 
                                             if (AmICollidingWithWalls(Collider))
                                             {
-                                                movement.RemoveCollision((int)Global.GameState.GROUND);
+                                                movement.RemoveCollision((int)Global.Type.SOLID);
                                             }
 
                                             movement.Acceleration[AccelType.Air] = 50;
@@ -586,14 +586,14 @@ namespace BubbleGame.entities.Enemies
 
                                     case (int)Move.falling:
                                         {
-                                            if (!movement.CollisionsSolid.Contains((int)Global.GameState.GROUND))
+                                            if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                             {
-                                                movement.AddCollision((int)Global.GameState.GROUND);
+                                                movement.AddCollision((int)Global.Type.SOLID);
                                             }
 
                                             if (AmICollidingWithWalls(Collider))
                                             {
-                                                movement.RemoveCollision((int)Global.GameState.GROUND);
+                                                movement.RemoveCollision((int)Global.Type.SOLID);
                                             }
 
                                             movement.Acceleration[AccelType.Air] = 0;
@@ -606,9 +606,9 @@ namespace BubbleGame.entities.Enemies
 
                                     default:
                                         {
-                                            if (!movement.CollisionsSolid.Contains((int)Global.GameState.GROUND))
+                                            if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                             {
-                                                movement.AddCollision((int)Global.GameState.GROUND);
+                                                movement.AddCollision((int)Global.Type.SOLID);
                                             }
 
                                             movement.Gravity = 10;
@@ -710,7 +710,7 @@ namespace BubbleGame.entities.Enemies
 
             if (!IsTrapped)
             {
-                Collider AmICollidingWithClipping = Collider.Collide((int)X, (int)Y, (int)Global.GameState.CLIPPING);
+                Collider AmICollidingWithClipping = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEGREEN);
                 if (AmICollidingWithClipping is Collider)
                 {
                     IsTrapped = true;
@@ -721,7 +721,7 @@ namespace BubbleGame.entities.Enemies
                     ((bubbles.FiredBubble)AmICollidingWithClipping.Entity).Destroy();
                 }
 
-                Collider AmICollidingWithClipping2 = Collider.Collide((int)X, (int)Y, (int)Global.GameState.CLIPPING2);
+                Collider AmICollidingWithClipping2 = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLECYAN);
                 if (AmICollidingWithClipping2 is Collider)
                 {
                     IsTrapped = true;
@@ -732,7 +732,7 @@ namespace BubbleGame.entities.Enemies
                     ((bubbles.FiredBubble2)AmICollidingWithClipping2.Entity).Destroy();
                 }
 
-                Collider AmICollidingWithClipping3 = Collider.Collide((int)X, (int)Y, (int)Global.GameState.CLIPPING3);
+                Collider AmICollidingWithClipping3 = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEPURPLE);
                 if (AmICollidingWithClipping3 is Collider)
                 {
                     IsTrapped = true;
@@ -743,7 +743,7 @@ namespace BubbleGame.entities.Enemies
                     ((bubbles.FiredBubble3)AmICollidingWithClipping3.Entity).Destroy();
                 }
 
-                Collider AmICollidingWithClipping4 = Collider.Collide((int)X, (int)Y, (int)Global.GameState.CLIPPING4);
+                Collider AmICollidingWithClipping4 = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEORANGE);
                 if (AmICollidingWithClipping4 is Collider)
                 {
                     IsTrapped = true;
@@ -1231,7 +1231,7 @@ namespace BubbleGame.entities.Enemies
 
         public Boolean AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((int)X, (int)Y, (int)Global.GameState.GROUND) != null)
+            if (c.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1240,7 +1240,7 @@ namespace BubbleGame.entities.Enemies
 
         public Boolean AmICollidingRight(int speed, Collider c)
         {
-            if (c.Collide((int)X + speed, (int)Y, (int)Global.GameState.GROUND) != null)
+            if (c.Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1249,7 +1249,7 @@ namespace BubbleGame.entities.Enemies
 
         public Boolean AmICollidingLeft(int speed, Collider c)
         {
-            if (c.Collide((int)X - speed, (int)Y, (int)Global.GameState.GROUND) != null)
+            if (c.Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1258,7 +1258,7 @@ namespace BubbleGame.entities.Enemies
 
         public Boolean AmICollidingUp(int speed, Collider c)
         {
-            if (c.Collide((int)X, (int)Y - speed, (int)Global.GameState.GROUND) != null)
+            if (c.Collide((int)X, (int)Y - speed, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1267,7 +1267,7 @@ namespace BubbleGame.entities.Enemies
 
         public Boolean AmICollidingDown(int speed, Collider c)
         {
-            if (c.Collide((int)X, (int)Y + speed, (int)Global.GameState.GROUND) != null)
+            if (c.Collide((int)X, (int)Y + speed, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1276,7 +1276,7 @@ namespace BubbleGame.entities.Enemies
 
         public Boolean AmINearARightHole(int speed, Collider c)
         {
-            if (c.Collide((int)X + speed, (int)Y + 4, (int)Global.GameState.GROUND) != null)
+            if (c.Collide((int)X + speed, (int)Y + 4, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1285,7 +1285,7 @@ namespace BubbleGame.entities.Enemies
 
         public Boolean AmINearALeftHole(int speed, Collider c)
         {
-            if (c.Collide((int)X - speed, (int)Y + 4, (int)Global.GameState.GROUND) != null)
+            if (c.Collide((int)X - speed, (int)Y + 4, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1301,7 +1301,7 @@ namespace BubbleGame.entities.Enemies
 
         public Boolean AmICollidingWithAirUp(Collider c)
         {
-            if (c.Collide((float)X, (float)Y, (int)Global.GameState.AIRUP) != null)
+            if (c.Collide((float)X, (float)Y, (int)Global.Type.AIRUP) != null)
             {
                 return true;
             }
@@ -1310,7 +1310,7 @@ namespace BubbleGame.entities.Enemies
 
         public Boolean AmICollidingWithAirRight(Collider c)
         {
-            if (c.Collide((float)X, (float)Y, (int)Global.GameState.AIRRIGHT) != null)
+            if (c.Collide((float)X, (float)Y, (int)Global.Type.AIRRIGHT) != null)
             {
                 return true;
             }
@@ -1319,7 +1319,7 @@ namespace BubbleGame.entities.Enemies
 
         public Boolean AmICollidingWithAirLeft(Collider c)
         {
-            if (c.Collide((float)X, (float)Y, (int)Global.GameState.AIRLEFT) != null)
+            if (c.Collide((float)X, (float)Y, (int)Global.Type.AIRLEFT) != null)
             {
                 return true;
             }
@@ -1328,7 +1328,7 @@ namespace BubbleGame.entities.Enemies
 
         public Boolean AmICollidingWithAirDown(Collider c)
         {
-            if (c.Collide((float)X, (float)Y, (int)Global.GameState.AIRDOWN) != null)
+            if (c.Collide((float)X, (float)Y, (int)Global.Type.AIRDOWN) != null)
             {
                 return true;
             }

@@ -95,7 +95,7 @@ namespace BubbleGame.entities.Enemies
         {
 
 
-            _spriteMap = new Spritemap<string>(Themes.Theme.GetImage(typeof(Springy).Namespace), 20, 20); // path to image, width and height of one frame
+            _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESEnemiesPng.png", 20, 20); // path to image, width and height of one frame
 
             _spriteMap.Add("right", new int[] { 24, 25, 26, 27, 28 }, 15, true);
             _spriteMap.Add("angryRight", new int[] { 29, 30, 31, 32, 33 }, 15, true);
@@ -121,9 +121,9 @@ namespace BubbleGame.entities.Enemies
             _spriteMap.CenterOrigin();
             button = new Button();
 
-            bubbledEnemy = new BoxCollider(16, 16, GFXTypes.BasicEnemyBubble);
+            bubbledEnemy = new BoxCollider(16, 16, (int)Global.Type.BUBBLEDENEMY);
 
-            AddCollider(new BoxCollider(_cW, _cH, GFX.Enemies));
+            AddCollider(new BoxCollider(_cW, _cH, (int)Global.Type.SPRINGY));
             Collider.X = _cOffsetX;
             Collider.Y = _cOffsetY;
 
@@ -135,7 +135,7 @@ namespace BubbleGame.entities.Enemies
             //Adding a movement
             Movement = new BasicMovement(100, 100, 10);
             Movement.Axis = new Axis();
-            AddMovement(Movement);
+            AddComponents(Movement);
             Movement.Freeze = true;
 
             movement.SpeedScale = 50;
@@ -143,11 +143,11 @@ namespace BubbleGame.entities.Enemies
 
             IsAngry = true;
 
-            AddMovement(movement);
+            AddComponents(movement);
 
             IsTrapped = true;
             stand = true;
-            X = Assets.TiledImages.MapArea.Width / 2 - 4;
+            X = Global.MW / 2 - 4;
 
             if (IsTrapped)
             {

@@ -31,7 +31,7 @@ namespace BubbleGame.entities.items
 
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/bigItems.png", 64, 64);
 
-            SetHitbox(40, 60, (int)GameTags.Power);
+            SetHitbox(40, 60, (int)Global.Type.FRUIT);
 
             Collider.X = 13;
             Collider.Y = 1;
@@ -44,7 +44,7 @@ namespace BubbleGame.entities.items
             movement.VariableJumpHeight = false;
             movement.JumpsMax = 1;
             movement.SpeedScale = 300;
-            movement.AddBubbleCollision((int)GameTags.Enemy);
+            movement.AddBubbleCollision((int)Global.Type.GREENBUBBLE);
 
             AddComponents(axis, movement);
 
@@ -184,7 +184,7 @@ namespace BubbleGame.entities.items
 
             if (_deathTimer > 0)
             {
-                if (Collider.Collide((int)this.X, (int)this.Y, (int)GameTags.Player1) != null)
+                if (Collider.Collide((int)this.X, (int)this.Y, (int)Global.Type.PLAYER) != null)
                 {
                     this.PlayEatSound();
                     _itemValues.TryGetValue(this._spriteMap.CurrentAnim, out _score);
@@ -193,7 +193,7 @@ namespace BubbleGame.entities.items
                     this.Destroy();
                 }
 
-                if (Collider.Collide((int)this.X, (int)this.Y, (int)GameTags.Player2) != null)
+                if (Collider.Collide((int)this.X, (int)this.Y, (int)Global.Type.PLAYER2) != null)
                 {
                     this.PlayEatSound();
                     _itemValues.TryGetValue(this._spriteMap.CurrentAnim, out _score);
@@ -202,7 +202,7 @@ namespace BubbleGame.entities.items
                     this.Destroy();
                 }
 
-                if (Collider.Collide((int)this.X, (int)this.Y, (int)GameTags.Player3) != null)
+                if (Collider.Collide((int)this.X, (int)this.Y, (int)Global.Type.PLAYER3) != null)
                 {
                     this.PlayEatSound();
                     _itemValues.TryGetValue(this._spriteMap.CurrentAnim, out _score);
@@ -211,7 +211,7 @@ namespace BubbleGame.entities.items
                     this.Destroy();
                 }
 
-                if (Collider.Collide((int)this.X, (int)this.Y, (int)GameTags.Player4) != null)
+                if (Collider.Collide((int)this.X, (int)this.Y, (int)Global.Type.PLAYER4) != null)
                 {
                     this.PlayEatSound();
                     _itemValues.TryGetValue(this._spriteMap.CurrentAnim, out _score);

@@ -14,7 +14,7 @@ namespace BubbleGame.entities.items
             X = x ;
             Y = y ;
 
-            SetHitbox(4, 4, (int)GameTags.NoCollision);
+            SetHitbox(4, 4, (int)Global.Type.BOUNCY);
             Collider.X = 6;
             Collider.Y = 7;
 
@@ -52,7 +52,7 @@ namespace BubbleGame.entities.items
             X -= (this._speed) * (float)(Math.Cos(angleInRadians));
             Y -= (this._speed) * (float)(Math.Sin(angleInRadians));
 
-            Collider collider3 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy11);
+            Collider collider3 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.ENEMY);
             if (collider3 != null)
             {
                 Chomper chomper = (Chomper)collider3.Entity;
@@ -62,7 +62,7 @@ namespace BubbleGame.entities.items
                 Shared.AreAllEnemiesDead(this.Scene);
             }
 
-            Collider collider4 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy12);
+            Collider collider4 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.ENEMYGHOST);
             if (collider4 != null)
             {
                 Ghost ghost = (Ghost)collider4.Entity;
@@ -72,7 +72,7 @@ namespace BubbleGame.entities.items
                 Shared.AreAllEnemiesDead(this.Scene);
             }
 
-            Collider collider5 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy13);
+            Collider collider5 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.SPRINGY);
             if (collider5 != null)
             {
                 Springy springy = (Springy)collider5.Entity;
@@ -82,7 +82,7 @@ namespace BubbleGame.entities.items
                 Shared.AreAllEnemiesDead(this.Scene);
             }
 
-            Collider collider6 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy14);
+            Collider collider6 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.GRUMPY);
             if (collider6 != null)
             {
                 Grumpy grumpy = (Grumpy)collider6.Entity;
@@ -92,7 +92,7 @@ namespace BubbleGame.entities.items
                 Shared.AreAllEnemiesDead(this.Scene);
             }
 
-            Collider collider7 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy15);
+            Collider collider7 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.PULPUL);
             if (collider7 != null)
             {
                 Pulpul pulpul = (Pulpul)collider7.Entity;
@@ -102,7 +102,7 @@ namespace BubbleGame.entities.items
                 Shared.AreAllEnemiesDead(this.Scene);
             }
 
-            Collider collider8 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy16);
+            Collider collider8 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.WHALE);
             if (collider8 != null)
             {
                 Whale whale = (Whale)collider8.Entity;
@@ -112,7 +112,7 @@ namespace BubbleGame.entities.items
                 Shared.AreAllEnemiesDead(this.Scene);
             }
 
-            Collider collider9 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy17);
+            Collider collider9 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.INVADER);
             if (collider9 != null)
             {
                 Invader invader = (Invader)collider9.Entity;
@@ -122,7 +122,7 @@ namespace BubbleGame.entities.items
                 Shared.AreAllEnemiesDead(this.Scene);
             }
 
-            Collider collider10 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy18);
+            Collider collider10 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.DRUNK);
             if (collider10 != null)
             {
                 Drunk drunk = (Drunk)collider10.Entity;
@@ -132,11 +132,11 @@ namespace BubbleGame.entities.items
                 Shared.AreAllEnemiesDead(this.Scene);
             }
 
-            Collider verticalUp = this.Collide((int)X, (int)Y - _speed, (int)GameTags.Solid);
-            Collider verticalDown = this.Collide((int)X, (int)Y + _speed, (int)GameTags.Solid);
-            Collider horizontalLeft = this.Collide((int)X - _speed, (int)Y, (int)GameTags.Solid);
-            Collider horizontalRight = this.Collide((int)X + _speed, (int)Y, (int)GameTags.Solid);
-            Collider directionLessCollider = this.Collide((int)X, (int)Y, (int)GameTags.Solid);
+            Collider verticalUp = this.Collide((int)X, (int)Y - _speed, (int)Global.Type.SOLID);
+            Collider verticalDown = this.Collide((int)X, (int)Y + _speed, (int)Global.Type.SOLID);
+            Collider horizontalLeft = this.Collide((int)X - _speed, (int)Y, (int)Global.Type.SOLID);
+            Collider horizontalRight = this.Collide((int)X + _speed, (int)Y, (int)Global.Type.SOLID);
+            Collider directionLessCollider = this.Collide((int)X, (int)Y, (int)Global.Type.SOLID);
 
             if (verticalUp != null || verticalDown != null || horizontalLeft != null || horizontalRight != null || directionLessCollider != null)
             {

@@ -62,7 +62,7 @@ namespace BubbleGame.entities.items
             
             if (Global.StarCounter <= 3)
             {
-                Collider c3 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy11);
+                Collider c3 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.ENEMY);
                 if (c3 != null)
                 {
                     Chomper chomper = (Chomper)c3.Entity;
@@ -71,7 +71,7 @@ namespace BubbleGame.entities.items
                     chomper.Destroy(false);
                     this.AwardPlayerPoints();
                 }
-                Collider c4 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy12);
+                Collider c4 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.ENEMYGHOST);
                 if (c4 != null)
                 {
                     Ghost ghost = (Ghost)c4.Entity;
@@ -80,7 +80,7 @@ namespace BubbleGame.entities.items
                     ghost.Destroy(false);
                     this.AwardPlayerPoints();
                 }
-                Collider c5 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy13);
+                Collider c5 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.SPRINGY);
                 if (c5 != null)
                 {
                     Springy springy = (Springy)c5.Entity;
@@ -89,7 +89,7 @@ namespace BubbleGame.entities.items
                     springy.Destroy(false);
                     this.AwardPlayerPoints();
                 }
-                Collider c6 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy14);
+                Collider c6 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.GRUMPY);
                 if (c6 != null)
                 {
                     Grumpy grumpy = (Grumpy)c6.Entity;
@@ -98,7 +98,7 @@ namespace BubbleGame.entities.items
                     grumpy.Destroy(false);
                     this.AwardPlayerPoints();
                 }
-                Collider c7 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy15);
+                Collider c7 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.PULPUL);
                 if (c7 != null)
                 {
                     Pulpul pulpul = (Pulpul)c7.Entity;
@@ -108,7 +108,7 @@ namespace BubbleGame.entities.items
                     this.AwardPlayerPoints();
                 }
 
-                Collider c8 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy16);
+                Collider c8 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.WHALE);
                 if (c8 != null)
                 {
                     Whale whale = (Whale)c8.Entity;
@@ -117,7 +117,7 @@ namespace BubbleGame.entities.items
                     whale.Destroy(false);
                     this.AwardPlayerPoints();
                 }
-                Collider c9 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy17);
+                Collider c9 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.INVADER);
                 if (c9 != null)
                 {
                     Invader invader = (Invader)c9.Entity;
@@ -126,7 +126,7 @@ namespace BubbleGame.entities.items
                     invader.Destroy(false);
                     this.AwardPlayerPoints();
                 }
-                Collider c10 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)GameTags.Enemy18);
+                Collider c10 = this.Collide((int)(float)this.X, (int)(float)this.Y, (int)Global.Type.DRUNK);
                 if (c10 != null)
                 {
                     Drunk drunk = (Drunk)c10.Entity;

@@ -10,7 +10,7 @@ namespace BubbleGame.entities.items
         {
             this.X = x;
             this.Y = y;
-            this.SetHitbox(32, 32, (int)GameTags.Score);
+            this.SetHitbox(32, 32, (int)Global.Type.GIRL);
             this.Collider.X = 1;
             this.Collider.Y = 1;
             this._spriteMap = new Spritemap<string>("assets/gfx/Player/girls.png", 32, 32, null);

@@ -359,7 +359,7 @@ namespace BubbleGame.entities
             else if (!_bubbled)
             {
                 //// fire detection          
-                Collider hitFire = this.Collide((int)X, (int)Y, CollisionTypes.Fire);
+                Collider hitFire = this.Collide((int)X, (int)Y, (int)Global.Type.FIRE);
                 if (hitFire != null)
                 {
                     movement.SpeedScale = 300;
@@ -501,9 +501,9 @@ namespace BubbleGame.entities
 
 
                     //// falling code for double up blocks
-                    if (!AmICollidingWithWalls(jumpingCollider) && !((Movement)movement).CollisionsSolid.Contains(CollisionTypes.Double.ToInt()))
+                    if (!AmICollidingWithWalls(jumpingCollider) && !((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        movement.AddCollision(CollisionTypes.Double);
+                        movement.AddCollision((int)Global.Type.SOLID);
                     }
                 }
                 #endregion Falling
@@ -526,7 +526,7 @@ namespace BubbleGame.entities
                     }
 
                     //// Bit 9 Collision
-                    movement.RemoveCollision(CollisionTypes.Double);
+                    movement.RemoveCollision((int)Global.Type.SOLID);
 
                     //// Check for double up blocks
                     if (AmICollidingRightUp((int)Math.Abs(8), (int)Math.Abs(movement.SumSpeedX + 8), jumpingCollider) && AmICollidingRight((int)Math.Abs(movement.SumSpeedX + 8), jumpingCollider) && c.Button("P4Right").Down ||
@@ -578,7 +578,7 @@ namespace BubbleGame.entities
                     JumpTimer = 32;
 
                     //// Bit 9 Collision
-                    movement.RemoveCollision(CollisionTypes.Double);
+                    movement.RemoveCollision((int)Global.Type.SOLID);
                 }
 
 
@@ -824,7 +824,7 @@ namespace BubbleGame.entities
         private void CheckRightLeftBubbleCollisions(Controller cn)
         {
             //// If true, bubble D
-            Collider hitD = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleEmptyD);
+            Collider hitD = Collider.Collide((int)X, (int)Y, (int)Global.Type.D);
             if (hitD != null)
             {
                 bubbles.D bubble = (bubbles.D)hitD.Entity;
@@ -838,7 +838,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, bubble N
-            Collider hitN = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleEmptyN);
+            Collider hitN = Collider.Collide((int)X, (int)Y, (int)Global.Type.N);
             if (hitN != null)
             {
                 bubbles.N bubble = (bubbles.N)hitN.Entity;
@@ -852,7 +852,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, bubble Empty green
-            Collider hitEgreen = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleEmptyGreen);
+            Collider hitEgreen = Collider.Collide((int)X, (int)Y, (int)Global.Type.EGREEN);
             if (hitEgreen != null)
             {
                 bubbles.Egreen bubble = (bubbles.Egreen)hitEgreen.Entity;
@@ -866,7 +866,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, bubble T
-            Collider hitT = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleEmptyT);
+            Collider hitT = Collider.Collide((int)X, (int)Y, (int)Global.Type.T);
             if (hitT != null)
             {
                 bubbles.T bubble = (bubbles.T)hitT.Entity;
@@ -880,7 +880,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, bubble Empty x
-            Collider hitX = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleEmptyX);
+            Collider hitX = Collider.Collide((int)X, (int)Y, (int)Global.Type.X);
             if (hitX != null)
             {
                 bubbles.X bubble = (bubbles.X)hitX.Entity;
@@ -894,7 +894,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, bubble Empty red
-            Collider hitEred = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleEmptyRed);
+            Collider hitEred = Collider.Collide((int)X, (int)Y, (int)Global.Type.ERED);
             if (hitEred != null)
             {
                 bubbles.Ered bubble = (bubbles.Ered)hitEred.Entity;
@@ -908,7 +908,7 @@ namespace BubbleGame.entities
                 }
             }
             // If true, bubble green
-            Collider hit1 = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleGreen);
+            Collider hit1 = Collider.Collide((int)X, (int)Y, (int)Global.Type.GREENBUBBLE);
             if (hit1 != null)
             {
                 bubbles.GreenBubble bubble = (bubbles.GreenBubble)hit1.Entity;
@@ -922,7 +922,7 @@ namespace BubbleGame.entities
                 }
             }
             //// if true, bubble cyan
-            Collider hit2 = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleCyan);
+            Collider hit2 = Collider.Collide((int)X, (int)Y, (int)Global.Type.CYANBUBBLE);
             if (hit2 != null)
             {
                 bubbles.CyanBubble bubble = (bubbles.CyanBubble)hit2.Entity;
@@ -936,7 +936,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, bubble purple
-            Collider hit3 = Collider.Collide((int)X, (int)Y, CollisionTypes.BubblePurple);
+            Collider hit3 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PURPLEBUBBLE);
             if (hit3 != null)
             {
                 bubbles.PurpleBubble bubble = (bubbles.PurpleBubble)hit3.Entity;
@@ -950,7 +950,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, bubble orange
-            Collider hit4 = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleOrange);
+            Collider hit4 = Collider.Collide((int)X, (int)Y, (int)Global.Type.ORANGEBUBBLE);
             if (hit4 != null)
             {
                 bubbles.OrangeBubble bubble = (bubbles.OrangeBubble)hit4.Entity;
@@ -965,7 +965,7 @@ namespace BubbleGame.entities
             }
 
             //// If true, bubble lightning
-            Collider hit5 = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleLightning);
+            Collider hit5 = Collider.Collide((int)X, (int)Y, (int)Global.Type.LIGHTNINGBUBBLE);
             if (hit5 != null)
             {
                 bubbles.LightningBubble bubble = (bubbles.LightningBubble)hit5.Entity;
@@ -979,7 +979,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, bubble water
-            Collider hit6 = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleWater);
+            Collider hit6 = Collider.Collide((int)X, (int)Y, (int)Global.Type.WATERBUBBLE);
             if (hit6 != null)
             {
                 bubbles.WaterBubble bubble = (bubbles.WaterBubble)hit6.Entity;
@@ -993,7 +993,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, bubble fire
-            Collider hit7 = Collider.Collide((int)X, (int)Y, CollisionTypes.BubbleFire);
+            Collider hit7 = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREBUBBLE);
             if (hit7 != null)
             {
                 bubbles.FireBubble bubble = (bubbles.FireBubble)hit7.Entity;
@@ -1009,7 +1009,7 @@ namespace BubbleGame.entities
 
             #region enemies
             //// If true, Enemy Chomper
-            Collider hit8 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemyChomper);
+            Collider hit8 = Collider.Collide((int)X, (int)Y, (int)Global.Type.ENEMY);
             if (hit8 != null)
             {
                 Chomper enemy = (Chomper)hit8.Entity;
@@ -1030,7 +1030,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, Enemy Ghost
-            Collider hit9 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemyGhost);
+            Collider hit9 = Collider.Collide((int)X, (int)Y, (int)Global.Type.ENEMYGHOST);
             if (hit9 != null)
             {
                 Ghost enemy = (Ghost)hit9.Entity;
@@ -1052,7 +1052,7 @@ namespace BubbleGame.entities
             }
 
             //// If true, Enemy Springy
-            Collider hit10 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemySpringy);
+            Collider hit10 = Collider.Collide((int)X, (int)Y, (int)Global.Type.SPRINGY);
             if (hit10 != null)
             {
                 Springy enemy = (Springy)hit10.Entity;
@@ -1073,7 +1073,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, Enemy Grumpy
-            Collider hit11 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemyGrumpy);
+            Collider hit11 = Collider.Collide((int)X, (int)Y, (int)Global.Type.GRUMPY);
             if (hit11 != null)
             {
                 Grumpy enemy = (Grumpy)hit11.Entity;
@@ -1095,7 +1095,7 @@ namespace BubbleGame.entities
             }
 
             //// If true, Enemy Pulpul
-            Collider hit12 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemyPulpul);
+            Collider hit12 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PULPUL);
             if (hit12 != null)
             {
                 Pulpul enemy = (Pulpul)hit12.Entity;
@@ -1116,7 +1116,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, Enemy Whale
-            Collider hit13 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemyWhale);
+            Collider hit13 = Collider.Collide((int)X, (int)Y, (int)Global.Type.WHALE);
             if (hit13 != null)
             {
                 Whale enemy = (Whale)hit13.Entity;
@@ -1137,7 +1137,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, Enemy Invader
-            Collider hit14 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemyInvader);
+            Collider hit14 = Collider.Collide((int)X, (int)Y, (int)Global.Type.INVADER);
             if (hit14 != null)
             {
                 Invader enemy = (Invader)hit14.Entity;
@@ -1158,7 +1158,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, Enemy Drunk
-            Collider hit15 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemyDrunk);
+            Collider hit15 = Collider.Collide((int)X, (int)Y, (int)Global.Type.DRUNK);
             if (hit15 != null)
             {
                 Drunk enemy = (Drunk)hit15.Entity;
@@ -1179,7 +1179,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, Enemy Boss
-            Collider hit16 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemyBoss);
+            Collider hit16 = Collider.Collide((int)X, (int)Y, (int)Global.Type.BOSS);
             if (hit16 != null)
             {
                 Boss enemy = (Boss)hit16.Entity;
@@ -1189,7 +1189,7 @@ namespace BubbleGame.entities
                 }
             }
             //// If true, Enemy Skull
-            Collider hit17 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemySkull);
+            Collider hit17 = Collider.Collide((int)X, (int)Y, (int)Global.Type.SKULLS);
             if (hit17 != null)
             {
                 Skulls enemy = (Skulls)hit17.Entity;
@@ -1250,7 +1250,7 @@ namespace BubbleGame.entities
             #region players pop bubbles
             //// Collisions between player and other players
             //// Player One
-            Collider hit18 = Collider.Collide((int)X, (int)Y, CollisionTypes.PlayerOne);
+            Collider hit18 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER);
             if (hit18 != null)
             {
                 Player p = (Player)hit18.Entity;
@@ -1266,7 +1266,7 @@ namespace BubbleGame.entities
                     }
                 }
             }//// Player Two
-            Collider hit19 = Collider.Collide((int)X, (int)Y, CollisionTypes.PlayerTwo);
+            Collider hit19 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER2);
             if (hit19 != null)
             {
                 Player2 p = (Player2)hit19.Entity;
@@ -1282,7 +1282,7 @@ namespace BubbleGame.entities
                     }
                 }
             }//// Player Three
-            Collider hit20 = Collider.Collide((int)X, (int)Y, CollisionTypes.PlayerThree);
+            Collider hit20 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER3);
             if (hit20 != null)
             {
                 Player3 p = (Player3)hit20.Entity;
@@ -1302,7 +1302,7 @@ namespace BubbleGame.entities
 
             //// Other Collisions
             //// Player 4 is crushed by thwomp
-            Collider hit21 = Collider.Collide((int)X, (int)Y, CollisionTypes.FourHalfBlock);
+            Collider hit21 = Collider.Collide((int)X, (int)Y, (int)Global.Type.REDROCK);
             if (hit21 != null)
             {
                 bubbles.Redrock bubble = (bubbles.Redrock)hit21.Entity;
@@ -1315,7 +1315,7 @@ namespace BubbleGame.entities
             }
 
             //// Player 4 is killed by Fireball
-            Collider hit22 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemyFireballs);
+            Collider hit22 = Collider.Collide((int)X, (int)Y, (int)Global.Type.GRUMPYFIREBALL);
             if (hit22 != null)
             {
                 bubbles.Fireball bubble = (bubbles.Fireball)hit22.Entity;
@@ -1327,19 +1327,19 @@ namespace BubbleGame.entities
                 }
             }
             //// Player 4 is killed by cannon enemy collision
-            Collider hit23 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemyCannon);
+            Collider hit23 = Collider.Collide((int)X, (int)Y, (int)Global.Type.INVADERLASER);
             if (hit23 != null && !_invincibility)
             {
                 Player4DeathCode();
             }
             //// Player 4 is killed by cannon bullets
-            Collider hit24 = Collider.Collide((int)X, (int)Y, CollisionTypes.EnemyBullets);
+            Collider hit24 = Collider.Collide((int)X, (int)Y, (int)Global.Type.BOTTLE);
             if (hit24 != null && !_invincibility)
             {
                 Player4DeathCode();
             }
             //// Player 4 water detection
-            Collider hit25 = Collider.Collide((int)X, (int)Y, CollisionTypes.Water);
+            Collider hit25 = Collider.Collide((int)X, (int)Y, (int)Global.Type.WATER);
             if (hit25 != null && !cn.Button("P4Jump").Down)
             {
                 Water water = (Water)hit25.Entity;
@@ -1426,7 +1426,7 @@ namespace BubbleGame.entities
         {
             if (AmICollidingWithWalls(jumpingCollider) && _isLeft)
             {
-                movement.RemoveCollision(CollisionTypes.Double);
+                movement.RemoveCollision((int)Global.Type.SOLID);
                 jumpingCollider.Width = 4;
                 jumpingCollider.X = 15;
                 if (_isDoubleUp == true && !AmICollidingLeft(7, jumpingCollider))
@@ -1438,7 +1438,7 @@ namespace BubbleGame.entities
             }
             else if (AmICollidingWithWalls(jumpingCollider) && _isRight)
             {
-                movement.RemoveCollision(CollisionTypes.Double);
+                movement.RemoveCollision((int)Global.Type.SOLID);
                 jumpingCollider.Width = 4;
                 jumpingCollider.X = 15;
                 if (_isDoubleUp == true && !AmICollidingRight(7, jumpingCollider))
@@ -1555,11 +1555,11 @@ namespace BubbleGame.entities
                 Collider hit1a;
                 if (isCharacterGoingUp)
                 {
-                    hit1a = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleEmptyD);
+                    hit1a = c.Collide((int)X, (int)Y - speed, (int)Global.Type.D);
                 }
                 else
                 {
-                    hit1a = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleEmptyD);
+                    hit1a = c.Collide((int)X, (int)Y + speed, (int)Global.Type.D);
                 }
                 if (hit1a != null)
                 {
@@ -1573,11 +1573,11 @@ namespace BubbleGame.entities
                 Collider hit1b;
                 if (isCharacterGoingUp)
                 {
-                    hit1b = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleEmptyN);
+                    hit1b = c.Collide((int)X, (int)Y - speed, (int)Global.Type.N);
                 }
                 else
                 {
-                    hit1b = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleEmptyN);
+                    hit1b = c.Collide((int)X, (int)Y + speed, (int)Global.Type.N);
                 }
                 if (hit1b != null)
                 {
@@ -1591,11 +1591,11 @@ namespace BubbleGame.entities
                 Collider hit1c;
                 if (isCharacterGoingUp)
                 {
-                    hit1c = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleEmptyGreen);
+                    hit1c = c.Collide((int)X, (int)Y - speed, (int)Global.Type.EGREEN);
                 }
                 else
                 {
-                    hit1c = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleEmptyGreen);
+                    hit1c = c.Collide((int)X, (int)Y + speed, (int)Global.Type.EGREEN);
                 }
                 if (hit1c != null)
                 {
@@ -1609,11 +1609,11 @@ namespace BubbleGame.entities
                 Collider hit1d;
                 if (isCharacterGoingUp)
                 {
-                    hit1d = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleEmptyT);
+                    hit1d = c.Collide((int)X, (int)Y - speed, (int)Global.Type.T);
                 }
                 else
                 {
-                    hit1d = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleEmptyT);
+                    hit1d = c.Collide((int)X, (int)Y + speed, (int)Global.Type.T);
                 }
                 if (hit1d != null)
                 {
@@ -1627,11 +1627,11 @@ namespace BubbleGame.entities
                 Collider hit1e;
                 if (isCharacterGoingUp)
                 {
-                    hit1e = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleEmptyX);
+                    hit1e = c.Collide((int)X, (int)Y - speed, (int)Global.Type.X);
                 }
                 else
                 {
-                    hit1e = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleEmptyX);
+                    hit1e = c.Collide((int)X, (int)Y + speed, (int)Global.Type.X);
                 }
                 if (hit1e != null)
                 {
@@ -1645,11 +1645,11 @@ namespace BubbleGame.entities
                 Collider hit1f;
                 if (isCharacterGoingUp)
                 {
-                    hit1f = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleEmptyRed);
+                    hit1f = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ERED);
                 }
                 else
                 {
-                    hit1f = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleEmptyRed);
+                    hit1f = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ERED);
                 }
                 if (hit1f != null)
                 {
@@ -1663,11 +1663,11 @@ namespace BubbleGame.entities
                 Collider hit1;
                 if (isCharacterGoingUp)
                 {
-                    hit1 = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleGreen);
+                    hit1 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.GREENBUBBLE);
                 }
                 else
                 {
-                    hit1 = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleGreen);
+                    hit1 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.GREENBUBBLE);
                 }
                 if (hit1 != null)
                 {
@@ -1682,11 +1682,11 @@ namespace BubbleGame.entities
                 Collider hit1g;
                 if (isCharacterGoingUp)
                 {
-                    hit1g = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleCyan);
+                    hit1g = c.Collide((int)X, (int)Y - speed, (int)Global.Type.CYANBUBBLE);
                 }
                 else
                 {
-                    hit1g = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleCyan);
+                    hit1g = c.Collide((int)X, (int)Y + speed, (int)Global.Type.CYANBUBBLE);
                 }
                 if (hit1g != null)
                 {
@@ -1701,11 +1701,11 @@ namespace BubbleGame.entities
                 Collider hit1h;
                 if (isCharacterGoingUp)
                 {
-                    hit1h = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubblePurple);
+                    hit1h = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PURPLEBUBBLE);
                 }
                 else
                 {
-                    hit1h = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubblePurple);
+                    hit1h = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PURPLEBUBBLE);
                 }
                 if (hit1h != null)
                 {
@@ -1720,11 +1720,11 @@ namespace BubbleGame.entities
                 Collider hit1i;
                 if (isCharacterGoingUp)
                 {
-                    hit1i = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleOrange);
+                    hit1i = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ORANGEBUBBLE);
                 }
                 else
                 {
-                    hit1i = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleOrange);
+                    hit1i = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ORANGEBUBBLE);
                 }
                 if (hit1i != null)
                 {
@@ -1739,11 +1739,11 @@ namespace BubbleGame.entities
                 Collider hit2;
                 if (isCharacterGoingUp)
                 {
-                    hit2 = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleLightning);
+                    hit2 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.LIGHTNINGBUBBLE);
                 }
                 else
                 {
-                    hit2 = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleLightning);
+                    hit2 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.LIGHTNINGBUBBLE);
                 }
                 if (hit2 != null)
                 {
@@ -1758,11 +1758,11 @@ namespace BubbleGame.entities
                 Collider hit3;
                 if (isCharacterGoingUp)
                 {
-                    hit3 = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubblePoints);
+                    hit3 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.LITTLELIGHTNINGBOLT);
                 }
                 else
                 {
-                    hit3 = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubblePoints);
+                    hit3 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.LITTLELIGHTNINGBOLT);
                 }
                 if (hit3 != null)
                 {
@@ -1778,11 +1778,11 @@ namespace BubbleGame.entities
                 Collider hit4;
                 if (isCharacterGoingUp)
                 {
-                    hit4 = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleWater);
+                    hit4 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.WATERBUBBLE);
                 }
                 else
                 {
-                    hit4 = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleWater);
+                    hit4 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.WATERBUBBLE);
                 }
                 if (hit4 != null)
                 {
@@ -1795,11 +1795,11 @@ namespace BubbleGame.entities
                 Collider hit5;
                 if (isCharacterGoingUp)
                 {
-                    hit5 = c.Collide((int)X, (int)Y - speed, CollisionTypes.BubbleFire);
+                    hit5 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.FIREBUBBLE);
                 }
                 else
                 {
-                    hit5 = c.Collide((int)X, (int)Y + speed, CollisionTypes.BubbleFire);
+                    hit5 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.FIREBUBBLE);
                 }
                 if (hit5 != null)
                 {
@@ -1814,11 +1814,11 @@ namespace BubbleGame.entities
                 Collider hit6;
                 if (isCharacterGoingUp)
                 {
-                    hit6 = c.Collide((int)X, (int)Y - speed, CollisionTypes.EnemyChomper);
+                    hit6 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ENEMY);
                 }
                 else
                 {
-                    hit6 = c.Collide((int)X, (int)Y + speed, CollisionTypes.EnemyChomper);
+                    hit6 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ENEMY);
                 }
                 if (hit6 != null)
                 {
@@ -1852,11 +1852,11 @@ namespace BubbleGame.entities
                 Collider hit7;
                 if (isCharacterGoingUp)
                 {
-                    hit7 = c.Collide((int)X, (int)Y - speed, CollisionTypes.EnemyGhost);
+                    hit7 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ENEMYGHOST);
                 }
                 else
                 {
-                    hit7 = c.Collide((int)X, (int)Y + speed, CollisionTypes.EnemyGhost);
+                    hit7 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ENEMYGHOST);
                 }
                 if (hit7 != null)
                 {
@@ -1891,11 +1891,11 @@ namespace BubbleGame.entities
                 Collider hit8;
                 if (isCharacterGoingUp)
                 {
-                    hit8 = c.Collide((int)X, (int)Y - speed, CollisionTypes.EnemySpringy);
+                    hit8 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.SPRINGY);
                 }
                 else
                 {
-                    hit8 = c.Collide((int)X, (int)Y + speed, CollisionTypes.EnemySpringy);
+                    hit8 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.SPRINGY);
                 }
                 if (hit8 != null)
                 {
@@ -1930,11 +1930,11 @@ namespace BubbleGame.entities
                 Collider hit9;
                 if (isCharacterGoingUp)
                 {
-                    hit9 = c.Collide((int)X, (int)Y - speed, CollisionTypes.EnemyGrumpy);
+                    hit9 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.GRUMPY);
                 }
                 else
                 {
-                    hit9 = c.Collide((int)X, (int)Y + speed, CollisionTypes.EnemyGrumpy);
+                    hit9 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.GRUMPY);
                 }
                 if (hit9 != null)
                 {
@@ -1969,11 +1969,11 @@ namespace BubbleGame.entities
                 Collider hit10;
                 if (isCharacterGoingUp)
                 {
-                    hit10 = c.Collide((int)X, (int)Y - speed, CollisionTypes.EnemyPulpul);
+                    hit10 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PULPUL);
                 }
                 else
                 {
-                    hit10 = c.Collide((int)X, (int)Y + speed, CollisionTypes.EnemyPulpul);
+                    hit10 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PULPUL);
                 }
                 if (hit10 != null)
                 {
@@ -2008,11 +2008,11 @@ namespace BubbleGame.entities
                 Collider hit11;
                 if (isCharacterGoingUp)
                 {
-                    hit11 = c.Collide((int)X, (int)Y - speed, CollisionTypes.EnemyWhale);
+                    hit11 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.WHALE);
                 }
                 else
                 {
-                    hit11 = c.Collide((int)X, (int)Y + speed, CollisionTypes.EnemyWhale);
+                    hit11 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.WHALE);
                 }
                 if (hit11 != null)
                 {
@@ -2046,11 +2046,11 @@ namespace BubbleGame.entities
                 Collider hit12;
                 if (isCharacterGoingUp)
                 {
-                    hit12 = c.Collide((int)X, (int)Y - speed, CollisionTypes.EnemyInvader);
+                    hit12 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.INVADER);
                 }
                 else
                 {
-                    hit12 = c.Collide((int)X, (int)Y + speed, CollisionTypes.EnemyInvader);
+                    hit12 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.INVADER);
                 }
                 if (hit12 != null)
                 {
@@ -2084,11 +2084,11 @@ namespace BubbleGame.entities
                 Collider hit13;
                 if (isCharacterGoingUp)
                 {
-                    hit13 = c.Collide((int)X, (int)Y - speed, CollisionTypes.EnemyDrunk);
+                    hit13 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.DRUNK);
                 }
                 else
                 {
-                    hit13 = c.Collide((int)X, (int)Y + speed, CollisionTypes.EnemyDrunk);
+                    hit13 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.DRUNK);
                 }
                 if (hit13 != null)
                 {
@@ -2124,11 +2124,11 @@ namespace BubbleGame.entities
                 Collider hit14;
                 if (isCharacterGoingUp)
                 {
-                    hit14 = c.Collide((int)X, (int)Y - speed, CollisionTypes.PlayerTwo);
+                    hit14 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PLAYER2);
                 }
                 else
                 {
-                    hit14 = c.Collide((int)X, (int)Y + speed, CollisionTypes.PlayerTwo);
+                    hit14 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PLAYER2);
                 }
                 if (hit14 != null)
                 {
@@ -2159,11 +2159,11 @@ namespace BubbleGame.entities
                 Collider hit15;
                 if (isCharacterGoingUp)
                 {
-                    hit15 = c.Collide((int)X, (int)Y - speed, CollisionTypes.PlayerThree);
+                    hit15 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PLAYER3);
                 }
                 else
                 {
-                    hit15 = c.Collide((int)X, (int)Y + speed, CollisionTypes.PlayerThree);
+                    hit15 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PLAYER3);
                 }
                 if (hit15 != null)
                 {
@@ -2194,11 +2194,11 @@ namespace BubbleGame.entities
                 Collider hit16;
                 if (isCharacterGoingUp)
                 {
-                    hit16 = c.Collide((int)X, (int)Y - speed, CollisionTypes.PlayerOne);
+                    hit16 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PLAYER);
                 }
                 else
                 {
-                    hit16 = c.Collide((int)X, (int)Y + speed, CollisionTypes.PlayerOne);
+                    hit16 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PLAYER);
                 }
                 if (hit16 != null)
                 {
@@ -2229,7 +2229,7 @@ namespace BubbleGame.entities
         #region Collision check simplifiers
         public bool AmICollidingWithWalls(Otter.Collider c)
         {
-            Otter.Collider hit1 = c.Collide((int)X, (int)Y, CollisionTypes.FourthWall);
+            Otter.Collider hit1 = c.Collide((int)X, (int)Y, (int)Global.Type.SOLID);
             if (hit1 != null)
             {
                 return true;
@@ -2244,7 +2244,7 @@ namespace BubbleGame.entities
         {
             if (Player4.canPlayer4Collide)
             {
-                Otter.Collider hit1 = c.Collide((int)X + speed, (int)Y, CollisionTypes.FourthWall);
+                Otter.Collider hit1 = c.Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID);
                 if (hit1 != null)
                 {
                     return true;
@@ -2261,7 +2261,7 @@ namespace BubbleGame.entities
         {
             if (Player4.canPlayer4Collide)
             {
-                Otter.Collider hit1 = c.Collide((int)X - speed, (int)Y, CollisionTypes.FourthWall);
+                Otter.Collider hit1 = c.Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID);
                 if (hit1 != null)
                 {
                     return true;
@@ -2278,7 +2278,7 @@ namespace BubbleGame.entities
         {
             if (Player4.canPlayer4Collide)
             {
-                Otter.Collider hit1 = c.Collide((int)X, (int)Y - speed, CollisionTypes.FourthWall);
+                Otter.Collider hit1 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.SOLID);
                 if (hit1 != null)
                 {
                     return true;
@@ -2295,7 +2295,7 @@ namespace BubbleGame.entities
         {
             if (Player4.canPlayer4Collide)
             {
-                Otter.Collider hit1 = c.Collide((int)X, (int)Y + speed, CollisionTypes.FourthWall);
+                Otter.Collider hit1 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.SOLID);
                 if (hit1 != null)
                 {
                     return true;
@@ -2312,7 +2312,7 @@ namespace BubbleGame.entities
         {
             if (Player4.canPlayer4Collide)
             {
-                Otter.Collider hit1 = c.Collide((int)X + xspeed, (int)Y - yspeed, CollisionTypes.FourthWall);
+                Otter.Collider hit1 = c.Collide((int)X + xspeed, (int)Y - yspeed, (int)Global.Type.SOLID);
                 if (hit1 != null)
                 {
                     return true;
@@ -2329,7 +2329,7 @@ namespace BubbleGame.entities
         {
             if (Player4.canPlayer4Collide)
             {
-                Otter.Collider hit1 = c.Collide((int)X - xspeed, (int)Y - yspeed, CollisionTypes.FourthWall);
+                Otter.Collider hit1 = c.Collide((int)X - xspeed, (int)Y - yspeed, (int)Global.Type.SOLID);
                 if (hit1 != null)
                 {
                     return true;

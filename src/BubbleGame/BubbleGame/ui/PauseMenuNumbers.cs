@@ -18,7 +18,7 @@ public class PauseMenuNumbers : Entity {
 
 		x_ = x;
 
-		SetHitbox(16, 16, (int)Global.Collisions.HardSolid);
+		SetHitbox(16, 16, (int)Global.Type.PAUSEMENUNUMBERS);
 
 		sprite = new Spritemap<string>("assets/gfx/ui/WhiteNumbers.png", 10, 10);
 		addSprites();

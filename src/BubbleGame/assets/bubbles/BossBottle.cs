@@ -23,7 +23,7 @@ namespace BubbleGame.entities.bubbles
                 speed *= 2;
             }
 
-            SetHitbox(16, 16, new int[] { (int)Global.Type.BOSSBOTTLE });
+            SetHitbox(16, 16, new int[] { (int)Global.Type.BOTTLE });
             base.Collider.X = 4;
             base.Collider.Y = 4;
 
@@ -50,8 +50,8 @@ namespace BubbleGame.entities.bubbles
             X = X - (speed * ((float)Math.Cos(_angleNumber)));
             Y = Y - (speed * ((float)Math.Sin(_angleNumber)));
 
-            var collidingWall = Collide((int)X, (int)Y, (int)Global.Type.WALLS);
-            var playerBubble = Collide((int)X, (int)Y, (int)Global.Type.PLAYERBUBBLE);
+            var collidingWall = Collide((int)X, (int)Y, (int)Global.Type.BOSSWALLS);
+            var playerBubble = Collide((int)X, (int)Y, (int)Global.Type.LIGHTNINGBUBBLE);
 
             if (collidingWall != null || playerBubble != null)
             {

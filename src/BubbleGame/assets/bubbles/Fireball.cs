@@ -55,14 +55,14 @@ namespace BubbleGame.entities.bubbles
 
             if (isFromGrumpy)
             {
-                SetHitbox(8, 8, new int[] { (int)Global.Type.GRUMPYATTACK });
+                SetHitbox(8, 8, new int[] { (int)Global.Type.GRUMPYFIREBALL });
                 SoundManager.PlayRequestedSound("_fireBlast", 0.2f);
                 base.Collider.X = 4;
                 base.Collider.Y = 4;
             }
             else
             {
-                SetHitbox(16, 16, new int[] { (int)Global.Type.BUBBLE });
+                SetHitbox(16, 16, new int[] { (int)Global.Type.FIREBALL });
             }
 
             _spriteMap = new Spritemap<String>("assets/gfx/originalNesStuff/NESItemsPng.png", 16, 16);
@@ -108,7 +108,7 @@ namespace BubbleGame.entities.bubbles
                     X += _playerBubbleSpeed;
                 }
 
-                var enemy1 = Collide((int)X, (int)Y, (int)Global.Type.CHOMPER);
+                var enemy1 = Collide((int)X, (int)Y, (int)Global.Type.ENEMY);
 
                 if (enemy1 != null)
                 {
@@ -118,7 +118,7 @@ namespace BubbleGame.entities.bubbles
                     entity.Destroy();
                 }
 
-                var enemy2 = Collide((int)X, (int)Y, (int)Global.Type.GHOST);
+                var enemy2 = Collide((int)X, (int)Y, (int)Global.Type.ENEMYGHOST);
 
                 if (enemy2 != null)
                 {
@@ -208,7 +208,7 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((int)X, (int)Y, (int)Global.Type.WALLLEFT) != null)
+            if (c.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }

@@ -35,13 +35,13 @@ namespace BubbleGame.entities.bubbles
 
             if (isFromInvader)
             {
-                SetHitbox(9, 9, new int[] { (int)Global.Type.ENEMYLASER });
+                SetHitbox(9, 9, new int[] { (int)Global.Type.INVADERLASER });
                 base.Collider.X = 3;
                 base.Collider.Y = 3;
             }
             else
             {
-                SetHitbox(8, 8, new int[] { (int)Global.Type.PLAYERATTACK });
+                SetHitbox(8, 8, new int[] { (int)Global.Type.LASER });
                 base.Collider.X = 4;
                 base.Collider.Y = 4;
             }
@@ -91,7 +91,7 @@ namespace BubbleGame.entities.bubbles
                     ChangeAnimTo("death");
                 }
 
-                var enemy1 = Collide((int)X, (int)Y, (int)Global.Type.CHOMPER);
+                var enemy1 = Collide((int)X, (int)Y, (int)Global.Type.ENEMY);
 
                 if (enemy1 != null)
                 {
@@ -101,7 +101,7 @@ namespace BubbleGame.entities.bubbles
                     entity.Destroy();
                 }
 
-                var enemy2 = Collide((int)X, (int)Y, (int)Global.Type.GHOST);
+                var enemy2 = Collide((int)X, (int)Y, (int)Global.Type.ENEMYGHOST);
 
                 if (enemy2 != null)
                 {
@@ -194,7 +194,7 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((int)X, (int)Y, (int)Global.Type.WALLLEFT) != null)
+            if (c.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }

@@ -153,9 +153,9 @@ namespace BubbleGame.entities.Enemies
                 movement.Speed.Y = 0;
                 Movement.Freeze = false;
 
-                if (movement.CollisionsSolid.Contains((int)GameMask.Walls))
+                if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                 {
-                    movement.RemoveCollision(new[] { (int)GameMask.Walls });
+                    movement.RemoveCollision(new[] { (int)Global.Type.SOLID });
                 }
 
                 movement.Acceleration[AccelType.Air] = 0;
@@ -169,9 +169,9 @@ namespace BubbleGame.entities.Enemies
                 {
                     if (Y < destinY)
                     {
-                        if (movement.CollisionsSolid.Contains((int)GameMask.Walls))
+                        if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                         {
-                            movement.RemoveCollision(new[] { (int)GameMask.Walls });
+                            movement.RemoveCollision(new[] { (int)Global.Type.SOLID });
                         }
 
                         movement.Speed.X = 0;
@@ -184,9 +184,9 @@ namespace BubbleGame.entities.Enemies
                     {
                         _amIInPosition = true;
 
-                        if (!movement.CollisionsSolid.Contains((int)GameMask.Walls))
+                        if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                         {
-                            movement.AddCollision(new[] { (int)GameMask.Walls });
+                            movement.AddCollision(new[] { (int)Global.Type.SOLID });
                         }
                     }
                 }
@@ -209,9 +209,9 @@ namespace BubbleGame.entities.Enemies
 
                             if (IsFlashingHeart)
                             {
-                                if (!movement.CollisionsSolid.Contains((int)GameMask.Walls))
+                                if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    movement.AddCollision(new[] { (int)GameMask.Walls });
+                                    movement.AddCollision(new[] { (int)Global.Type.SOLID });
                                 }
 
                                 movement.Gravity = 10f;
@@ -274,9 +274,9 @@ namespace BubbleGame.entities.Enemies
                                 switch (rand)
                                 {
                                     case 1: //up
-                                        if (movement.CollisionsSolid.Contains((int)GameMask.Walls))
+                                        if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                         {
-                                            movement.RemoveCollision(new[] { (int)GameMask.Walls });
+                                            movement.RemoveCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         movement.Acceleration[AccelType.Air] = 0;
@@ -307,14 +307,14 @@ namespace BubbleGame.entities.Enemies
 
                                     case 2: //right
 
-                                        if (!movement.CollisionsSolid.Contains((int)GameMask.Walls))
+                                        if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                         {
-                                            movement.AddCollision(new[] { (int)GameMask.Walls });
+                                            movement.AddCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         if (AmICollidingWithWalls(Collider))
                                         {
-                                            movement.RemoveCollision(new[] { (int)GameMask.Walls });
+                                            movement.RemoveCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         movement.Acceleration[AccelType.Air] = 50;
@@ -395,14 +395,14 @@ namespace BubbleGame.entities.Enemies
                                         break;
 
                                     case 3: //left
-                                        if (!movement.CollisionsSolid.Contains((int)GameMask.Walls))
+                                        if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                         {
-                                            movement.AddCollision(new[] { (int)GameMask.Walls });
+                                            movement.AddCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         if (AmICollidingWithWalls(Collider))
                                         {
-                                            movement.RemoveCollision(new[] { (int)GameMask.Walls });
+                                            movement.RemoveCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         movement.Acceleration[AccelType.Air] = 50;
@@ -483,14 +483,14 @@ namespace BubbleGame.entities.Enemies
                                         break;
 
                                     case 4: //downleft
-                                        if (!movement.CollisionsSolid.Contains((int)GameMask.Walls))
+                                        if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                         {
-                                            movement.AddCollision(new[] { (int)GameMask.Walls });
+                                            movement.AddCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         if (AmICollidingWithWalls(Collider))
                                         {
-                                            movement.RemoveCollision(new[] { (int)GameMask.Walls });
+                                            movement.RemoveCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         movement.Acceleration[AccelType.Air] = 50;
@@ -554,14 +554,14 @@ namespace BubbleGame.entities.Enemies
                                         break;
 
                                     case 5: //downright
-                                        if (!movement.CollisionsSolid.Contains((int)GameMask.Walls))
+                                        if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                         {
-                                            movement.AddCollision(new[] { (int)GameMask.Walls });
+                                            movement.AddCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         if (AmICollidingWithWalls(Collider))
                                         {
-                                            movement.RemoveCollision(new[] { (int)GameMask.Walls });
+                                            movement.RemoveCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         movement.Acceleration[AccelType.Ground] = 65;
@@ -625,14 +625,14 @@ namespace BubbleGame.entities.Enemies
                                         break;
 
                                     case 6: //falling
-                                        if (!movement.CollisionsSolid.Contains((int)GameMask.Walls))
+                                        if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                         {
-                                            movement.AddCollision(new[] { (int)GameMask.Walls });
+                                            movement.AddCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         if (AmICollidingWithWalls(Collider))
                                         {
-                                            movement.RemoveCollision(new[] { (int)GameMask.Walls });
+                                            movement.RemoveCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         movement.Acceleration[AccelType.Air] = 0;
@@ -643,9 +643,9 @@ namespace BubbleGame.entities.Enemies
                                         break;
 
                                     default:
-                                        if (!movement.CollisionsSolid.Contains((int)GameMask.Walls))
+                                        if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                         {
-                                            movement.AddCollision(new[] { (int)GameMask.Walls });
+                                            movement.AddCollision(new[] { (int)Global.Type.SOLID });
                                         }
 
                                         movement.Gravity = 10f;
@@ -753,7 +753,7 @@ namespace BubbleGame.entities.Enemies
 
             if (!IsTrapped)
             {
-                var bubbledEnemy = Collider.Collide((int)X, (int)Y, (int)GameMask.BubbleKill);
+                var bubbledEnemy = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEGREEN);
                 
                 if (bubbledEnemy != null)
                 {
@@ -766,7 +766,7 @@ namespace BubbleGame.entities.Enemies
                     ((FiredBubble)bubbledEnemy.Entity).Destroy();
                 }
 
-                bubbledEnemy = Collider.Collide((int)X, (int)Y, (int)GameMask.BubbleKill2);
+                bubbledEnemy = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLECYAN);
 
                 if (bubbledEnemy != null)
                 {
@@ -779,7 +779,7 @@ namespace BubbleGame.entities.Enemies
                     ((FiredBubble2)bubbledEnemy.Entity).Destroy();
                 }
 
-                bubbledEnemy = Collider.Collide((int)X, (int)Y, (int)GameMask.BubbleKillFour);
+                bubbledEnemy = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEPURPLE);
 
                 if (bubbledEnemy != null)
                 {
@@ -792,7 +792,7 @@ namespace BubbleGame.entities.Enemies
                     ((FiredBubble3)bubbledEnemy.Entity).Destroy();
                 }
 
-                bubbledEnemy = Collider.Collide((int)X, (int)Y, (int)GameMask.BubbleKillThree);
+                bubbledEnemy = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEORANGE);
 
                 if (bubbledEnemy != null)
                 {
@@ -1311,7 +1311,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((int)X, (int)Y, (int)GameMask.Walls) != null)
+            if (c.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1322,7 +1322,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingRight(int speed,
                                       Collider c)
         {
-            if (c.Collide((int)X + speed, (int)Y, (int)GameMask.Walls) != null)
+            if (c.Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1333,7 +1333,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingLeft(int speed,
                                      Collider c)
         {
-            if (c.Collide((int)X - speed, (int)Y, (int)GameMask.Walls) != null)
+            if (c.Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1344,7 +1344,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingUp(int speed,
                                    Collider c)
         {
-            if (c.Collide((int)X, (int)Y - speed, (int)GameMask.Walls) != null)
+            if (c.Collide((int)X, (int)Y - speed, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1355,7 +1355,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingDown(int speed,
                                      Collider c)
         {
-            if (c.Collide((int)X, (int)Y + speed, (int)GameMask.Walls) != null)
+            if (c.Collide((int)X, (int)Y + speed, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1366,7 +1366,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmINearARightHole(int speed,
                                       Collider c)
         {
-            if (c.Collide((int)X + speed, (int)Y + 4, (int)GameMask.Walls) != null)
+            if (c.Collide((int)X + speed, (int)Y + 4, (int)Global.Type.SOLID) != null)
             {
 
                 return true;
@@ -1378,7 +1378,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmINearALeftHole(int speed,
                                      Collider c)
         {
-            if (c.Collide((int)X - speed, (int)Y + 4, (int)GameMask.Walls) != null)
+            if (c.Collide((int)X - speed, (int)Y + 4, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1397,7 +1397,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirUp(Collider c)
         {
-            if (c.Collide(X, Y, (int)GameMask.AirUp) != null)
+            if (c.Collide(X, Y, (int)Global.Type.AIRUP) != null)
             {
                 return true;
             }
@@ -1407,7 +1407,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirRight(Collider c)
         {
-            if (c.Collide(X, Y, (int)GameMask.AirRight) != null)
+            if (c.Collide(X, Y, (int)Global.Type.AIRRIGHT) != null)
             {
                 return true;
             }
@@ -1417,7 +1417,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirLeft(Collider c)
         {
-            if (c.Collide(X, Y, (int)GameMask.AirLeft) != null)
+            if (c.Collide(X, Y, (int)Global.Type.AIRLEFT) != null)
             {
                 return true;
             }
@@ -1427,7 +1427,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirDown(Collider c)
         {
-            if (c.Collide(X, Y, (int)GameMask.AirDown) != null)
+            if (c.Collide(X, Y, (int)Global.Type.AIRDOWN) != null)
             {
                 return true;
             }

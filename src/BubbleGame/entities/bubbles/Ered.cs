@@ -103,7 +103,7 @@ namespace BubbleGame.entities.bubbles
             }
             else if (isBubbleDead == true && three == true || isPlayerOnePopped == true || isPlayerTwoPopped == true || isPlayerThreePopped == true || isPlayerFourPopped == true)
             {
-                Collider.RemoveTag(GameTags.Ered);
+                Collider.RemoveTag((int)Global.Type.ERED);
 
                 if (isPlayerOnePopped == true || isPlayerTwoPopped == true || isPlayerThreePopped == true || isPlayerFourPopped == true)
                 {
@@ -156,28 +156,28 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithAirUp(Collider c)
         {
-            if (c.Collide(X, Y, GameTags.AirUpSingle) != null) return true;
+            if (c.Collide(X, Y, (int)Global.Type.AIRUP) != null) return true;
 
             return false;
         }
 
         public bool AmICollidingWithAirRight(Collider c)
         {
-            if (c.Collide(X, Y, GameTags.AirRight) != null) return true;
+            if (c.Collide(X, Y, (int)Global.Type.AIRRIGHT) != null) return true;
 
             return false;
         }
 
         public bool AmICollidingWithAirLeft(Collider c)
         {
-            if (c.Collide(X, Y, GameTags.AirLeft) != null) return true;
+            if (c.Collide(X, Y, (int)Global.Type.AIRLEFT) != null) return true;
 
             return false;
         }
 
         public bool AmICollidingWithAirDown(Collider c)
         {
-            if (c.Collide(X, Y, GameTags.AirDown) != null) return true;
+            if (c.Collide(X, Y, (int)Global.Type.AIRDOWN) != null) return true;
 
             return false;
         }

@@ -44,8 +44,8 @@ namespace BubbleGame.entities.effects
             movement.AddBubbleCollision(17);
             AddComponents(axis, movement, button);
             
-            movement.Acceleration[AccelType.AccelWhileInAir] = 25;
-            movement.Acceleration[AccelType.AccelOnGround] = 65;
+            movement.Acceleration[AccelType.Air] = 25;
+            movement.Acceleration[AccelType.Ground] = 65;
             movement.Axis.Locked = true;
 
             if (whichPlayer == "player")
@@ -93,17 +93,17 @@ namespace BubbleGame.entities.effects
 
             if (!AmICollidingDown(1, Collider) && !_first)
             {
-                movement.Acceleration[AccelType.AccelOnGround] = 0;
+                movement.Acceleration[AccelType.Ground] = 0;
                 movement.Speed.X = 0;
                 movement.Gravity = 10;
-                movement.Acceleration[AccelType.AccelWhileInAir] = 0;
+                movement.Acceleration[AccelType.Air] = 0;
 
             }
             else if(!_first)
             {
                 Destroy();
             }
-            var col = Collide((int)X, (int)Y, Tags.ENEMY1);
+            var col = Collide((int)X, (int)Y, (int)Global.Type.ENEMY);
             if (col != null)
             {
                 Enemies.Chomper chomper = (Enemies.Chomper) col.Entity;
@@ -128,7 +128,7 @@ namespace BubbleGame.entities.effects
                 }
                 chomper.Destroy();
             }
-            var col2 = Collide((int)X, (int)Y, Tags.ENEMY2);
+            var col2 = Collide((int)X, (int)Y, (int)Global.Type.ENEMYGHOST);
             if (col2 != null)
             {
                 Enemies.Ghost ghost = (Enemies.Ghost) col2.Entity;
@@ -153,7 +153,7 @@ namespace BubbleGame.entities.effects
                 }
                 ghost.Destroy();
             }
-            var col3 = Collide((int)X, (int)Y, Tags.ENEMY3);
+            var col3 = Collide((int)X, (int)Y, (int)Global.Type.SPRINGY);
             if (col3 != null)
             {
                 Enemies.Springy springy = (Enemies.Springy) col3.Entity;
@@ -178,7 +178,7 @@ namespace BubbleGame.entities.effects
                 }
                 springy.Destroy();
             }
-            var col4 = Collide((int)X, (int)Y, Tags.ENEMY4);
+            var col4 = Collide((int)X, (int)Y, (int)Global.Type.GRUMPY);
             if (col4 != null)
             {
                 Enemies.Grumpy grump = (Enemies.Grumpy) col4.Entity;
@@ -203,7 +203,7 @@ namespace BubbleGame.entities.effects
                 }
                 grump.Destroy();
             }
-            var col5 = Collide((int)X, (int)Y, Tags.ENEMY5);
+            var col5 = Collide((int)X, (int)Y, (int)Global.Type.PULPUL);
             if (col5 != null)
             {
                 Enemies.Pulpul pulpul = (Enemies.Pulpul) col5.Entity;
@@ -228,7 +228,7 @@ namespace BubbleGame.entities.effects
                 }
                 pulpul.Destroy();
             }
-            var col6 = Collide((int)X, (int)Y, Tags.ENEMY6);
+            var col6 = Collide((int)X, (int)Y, (int)Global.Type.WHALE);
             if (col6 != null)
             {
                 Enemies.Whale whale = (Enemies.Whale) col6.Entity;
@@ -253,7 +253,7 @@ namespace BubbleGame.entities.effects
                 }
                 whale.Destroy();
             }
-            var col7 = Collide((int)X, (int)Y, Tags.ENEMY7);
+            var col7 = Collide((int)X, (int)Y, (int)Global.Type.INVADER);
             if (col7 != null)
             {
                 Enemies.Invader invader = (Enemies.Invader) col7.Entity;
@@ -278,7 +278,7 @@ namespace BubbleGame.entities.effects
                 }
                 invader.Destroy();
             }
-            var col8 = Collide((int)X, (int)Y, Tags.ENEMY8);
+            var col8 = Collide((int)X, (int)Y, (int)Global.Type.DRUNK);
             if (col8 != null)
             {
                 Enemies.Drunk drunk = (Enemies.Drunk) col8.Entity;
@@ -319,7 +319,7 @@ namespace BubbleGame.entities.effects
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((int)X, (int)Y, Tags.SOLID_WALLS) != null)
+            if (c.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -328,7 +328,7 @@ namespace BubbleGame.entities.effects
 
         public bool AmICollidingRight(int speed, Collider c)
         {
-            if (c.Collide((int)X + speed, (int)Y, Tags.SOLID_WALLS) != null)
+            if (c.Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -337,7 +337,7 @@ namespace BubbleGame.entities.effects
 
         public bool AmICollidingLeft(int speed, Collider c)
         {
-            if (c.Collide((int)X - speed, (int)Y, Tags.SOLID_WALLS) != null)
+            if (c.Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -346,7 +346,7 @@ namespace BubbleGame.entities.effects
 
         public bool AmICollidingUp(int speed, Collider c)
         {
-            if (c.Collide((int)X, (int)Y - speed, Tags.SOLID_WALLS) != null)
+            if (c.Collide((int)X, (int)Y - speed, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -355,7 +355,7 @@ namespace BubbleGame.entities.effects
 
         public bool AmICollidingDown(int speed, Collider c)
         {
-            if (c.Collide((int)X, (int)Y + speed, Tags.SOLID_WALLS) != null)
+            if (c.Collide((int)X, (int)Y + speed, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }

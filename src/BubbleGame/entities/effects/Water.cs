@@ -49,8 +49,8 @@ namespace BubbleGame.entities.effects
             movement.AddBubbleCollision(17);
             AddComponents(axis, movement, button);
 
-            movement.Acceleration[AccelType.AccelWhileInAir] = 25;
-            movement.Acceleration[AccelType.AccelOnGround] = 102;
+            movement.Acceleration[AccelType.Air] = 25;
+            movement.Acceleration[AccelType.Ground] = 102;
             movement.Axis.Locked = true;
             if(Global.GAME.GetScene<LevelTwelve>() != null)
             {
@@ -95,8 +95,8 @@ namespace BubbleGame.entities.effects
 
             if (AmICollidingDown(1, Collider) && _isLeft)
             {
-                movement.Acceleration[AccelType.AccelOnGround] = 102;
-                movement.Acceleration[AccelType.AccelWhileInAir] = 50;
+                movement.Acceleration[AccelType.Ground] = 102;
+                movement.Acceleration[AccelType.Air] = 50;
                 movement.Gravity = 10;
                 
                 movement.Axis.ForceStateX(forcedSpeed);
@@ -105,23 +105,23 @@ namespace BubbleGame.entities.effects
             }
             else if (AmICollidingDown(1, Collider) && !_isLeft)
             {
-                movement.Acceleration[AccelType.AccelOnGround] = 102;
-                movement.Acceleration[AccelType.AccelWhileInAir] = 50;
+                movement.Acceleration[AccelType.Ground] = 102;
+                movement.Acceleration[AccelType.Air] = 50;
                 movement.Gravity = 10;
                 movement.Axis.ForceStateX(-forcedSpeed);
                 
             }
             else
             {
-                movement.Acceleration[AccelType.AccelWhileInAir] = 0;
+                movement.Acceleration[AccelType.Air] = 0;
                 
             }
             if (!AmICollidingDown(1, Collider))
             {
-                movement.Acceleration[AccelType.AccelOnGround] = 0;
+                movement.Acceleration[AccelType.Ground] = 0;
                 movement.Speed.X = 0;
                 movement.Gravity = 20;
-                movement.Acceleration[AccelType.AccelWhileInAir] = 0;
+                movement.Acceleration[AccelType.Air] = 0;
                 
             }
             if (AmICollidingLeft(1, Collider))
@@ -134,7 +134,7 @@ namespace BubbleGame.entities.effects
                 _isLeft = false;
             }
 
-            var col = Collide((int)X, (int)Y, Tags.ENEMY1);
+            var col = Collide((int)X, (int)Y, (int)Global.Type.ENEMY);
             if (col != null)
             {
                 Enemies.Chomper chomper = (Enemies.Chomper) col.Entity;
@@ -159,7 +159,7 @@ namespace BubbleGame.entities.effects
                 chomper.Destroy(true);
                 _oreToSpawn++;
             }
-            var col2 = Collide((int)X, (int)Y, Tags.ENEMY2);
+            var col2 = Collide((int)X, (int)Y, (int)Global.Type.ENEMYGHOST);
             if (col2 != null)
             {
                 Enemies.Ghost ghost = (Enemies.Ghost) col2.Entity;
@@ -184,7 +184,7 @@ namespace BubbleGame.entities.effects
                 ghost.Destroy(true);
                 _oreToSpawn++;
             }
-            var col3 = Collide((int)X, (int)Y, Tags.ENEMY3);
+            var col3 = Collide((int)X, (int)Y, (int)Global.Type.SPRINGY);
             if (col3 != null)
             {
                 Enemies.Springy springy = (Enemies.Springy) col3.Entity;
@@ -209,7 +209,7 @@ namespace BubbleGame.entities.effects
                 springy.Destroy(true);
                 _oreToSpawn++;
             }
-            var col4 = Collide((int)X, (int)Y, Tags.ENEMY4);
+            var col4 = Collide((int)X, (int)Y, (int)Global.Type.GRUMPY);
             if (col4 != null)
             {
                 Enemies.Grumpy grump = (Enemies.Grumpy) col4.Entity;
@@ -234,7 +234,7 @@ namespace BubbleGame.entities.effects
                 grump.Destroy(true);
                 _oreToSpawn++;
             }
-            var col5 = Collide((int)X, (int)Y, Tags.ENEMY5);
+            var col5 = Collide((int)X, (int)Y, (int)Global.Type.PULPUL);
             if (col5 != null)
             {
                 Enemies.Pulpul pulpul = (Enemies.Pulpul) col5.Entity;
@@ -259,7 +259,7 @@ namespace BubbleGame.entities.effects
                 pulpul.Destroy(true);
                 _oreToSpawn++;
             }
-            var col6 = Collide((int)X, (int)Y, Tags.ENEMY6);
+            var col6 = Collide((int)X, (int)Y, (int)Global.Type.WHALE);
             if (col6 != null)
             {
                 Enemies.Whale whale = (Enemies.Whale) col6.Entity;
@@ -284,7 +284,7 @@ namespace BubbleGame.entities.effects
                 whale.Destroy(true);
                 _oreToSpawn++;
             }
-            var col7 = Collide((int)X, (int)Y, Tags.ENEMY7);
+            var col7 = Collide((int)X, (int)Y, (int)Global.Type.INVADER);
             if (col7 != null)
             {
                 Enemies.Invader invader = (Enemies.Invader) col7.Entity;
@@ -309,7 +309,7 @@ namespace BubbleGame.entities.effects
                 invader.Destroy(true);
                 _oreToSpawn++;
             }
-            var col8 = Collide((int)X, (int)Y, Tags.ENEMY8);
+            var col8 = Collide((int)X, (int)Y, (int)Global.Type.DRUNK);
             if (col8 != null)
             {
                 Enemies.Drunk drunk = (Enemies.Drunk) col8.Entity;
@@ -349,7 +349,7 @@ namespace BubbleGame.entities.effects
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((int)X, (int)Y, Tags.SOLID_WALLS) != null)
+            if (c.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -358,7 +358,7 @@ namespace BubbleGame.entities.effects
 
         public bool AmICollidingRight(int speed, Collider c)
         {
-            if (c.Collide((int)X + speed, (int)Y, Tags.SOLID_WALLS) != null)
+            if (c.Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -367,7 +367,7 @@ namespace BubbleGame.entities.effects
 
         public bool AmICollidingLeft(int speed, Collider c)
         {
-            if (c.Collide((int)X - speed, (int)Y, Tags.SOLID_WALLS) != null)
+            if (c.Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -376,7 +376,7 @@ namespace BubbleGame.entities.effects
 
         public bool AmICollidingUp(int speed, Collider c)
         {
-            if (c.Collide((int)X, (int)Y - speed, Tags.SOLID_WALLS) != null)
+            if (c.Collide((int)X, (int)Y - speed, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -385,7 +385,7 @@ namespace BubbleGame.entities.effects
 
         public bool AmICollidingDown(int speed, Collider c)
         {
-            if (c.Collide((int)X, (int)Y + speed, Tags.SOLID_WALLS) != null)
+            if (c.Collide((int)X, (int)Y + speed, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }

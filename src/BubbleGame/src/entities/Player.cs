@@ -401,7 +401,7 @@ namespace BubbleGame.entities
                 //	Check if the Player is in the lava
                 if (!_bubbled)
                 {
-                    Collider fireCollider = Collide((int) X, (int) Y, (int) Tags.Fire);
+                    Collider fireCollider = Collide((int) X, (int) Y, (int) Global.Type.FIRE);
                     if (fireCollider != null)
                     {
                         movement.SpeedScale = 300;
@@ -564,9 +564,9 @@ namespace BubbleGame.entities
                          * we are making sure that our one door is solid
                          */
 
-                        if (!AmICollidingWithWalls(jumpingCollider) && !movement.CollisionsSolid.Contains((int) Tags.Wall))
+                        if (!AmICollidingWithWalls(jumpingCollider) && !movement.CollisionsSolid.Contains((int) Global.Type.SOLID))
                         {
-                            movement.AddCollision((int) Tags.Wall);
+                            movement.AddCollision((int) Global.Type.SOLID);
                         }
                     }
 
@@ -583,7 +583,7 @@ namespace BubbleGame.entities
                             movement.Gravity = 10;
                         }
 
-                        movement.RemoveCollision((int) Tags.Wall);
+                        movement.RemoveCollision((int) Global.Type.SOLID);
 
                         /*
                          * if you're jumping and you're colliding with the corner and the speed of your jump and
@@ -655,7 +655,7 @@ namespace BubbleGame.entities
                     if (movement.JustJumped)
                     {
                         JumpTimer = 32;
-                        movement.RemoveCollision((int) Tags.Wall);
+                        movement.RemoveCollision((int) Global.Type.SOLID);
                     }
 
                     //warps
@@ -912,86 +912,86 @@ namespace BubbleGame.entities
         //push bubbles, trapped enemies and bubbled players sideways, die on contact with live enemies and hazards
         private void CheckRightLeftBubbleCollisions(Controller cn)
         {
-            Collider dCollider = Collider.Collide((int) X, (int) Y, (int) Tags.D);
+            Collider dCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.D);
             if (dCollider != null)
             {
                 PushSideways((D) dCollider.Entity, cn);
             }
 
-            Collider nCollider = Collider.Collide((int) X, (int) Y, (int) Tags.N);
+            Collider nCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.N);
             if (nCollider != null)
             {
                 PushSideways((N) nCollider.Entity, cn);
             }
 
-            Collider egreenCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Egreen);
+            Collider egreenCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.EGREEN);
             if (egreenCollider != null)
             {
                 PushSideways((Egreen) egreenCollider.Entity, cn);
             }
 
-            Collider tCollider = Collider.Collide((int) X, (int) Y, (int) Tags.T);
+            Collider tCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.T);
             if (tCollider != null)
             {
                 PushSideways((T) tCollider.Entity, cn);
             }
 
-            Collider xCollider = Collider.Collide((int) X, (int) Y, (int) Tags.X);
+            Collider xCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.X);
             if (xCollider != null)
             {
                 PushSideways((BubbleGame.entities.bubbles.X) xCollider.Entity, cn);
             }
 
-            Collider eredCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Ered);
+            Collider eredCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.ERED);
             if (eredCollider != null)
             {
                 PushSideways((Ered) eredCollider.Entity, cn);
             }
 
-            Collider greenCollider = Collider.Collide((int) X, (int) Y, (int) Tags.GreenBubble);
+            Collider greenCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.GREENBUBBLE);
             if (greenCollider != null)
             {
                 PushSideways((GreenBubble) greenCollider.Entity, cn);
             }
 
-            Collider cyanCollider = Collider.Collide((int) X, (int) Y, (int) Tags.CyanBubble);
+            Collider cyanCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.CYANBUBBLE);
             if (cyanCollider != null)
             {
                 PushSideways((CyanBubble) cyanCollider.Entity, cn);
             }
 
-            Collider purpleCollider = Collider.Collide((int) X, (int) Y, (int) Tags.PurpleBubble);
+            Collider purpleCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.PURPLEBUBBLE);
             if (purpleCollider != null)
             {
                 PushSideways((PurpleBubble) purpleCollider.Entity, cn);
             }
 
-            Collider orangeCollider = Collider.Collide((int) X, (int) Y, (int) Tags.OrangeBubble);
+            Collider orangeCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.ORANGEBUBBLE);
             if (orangeCollider != null)
             {
                 PushSideways((OrangeBubble) orangeCollider.Entity, cn);
             }
 
-            Collider lightningCollider = Collider.Collide((int) X, (int) Y, (int) Tags.LightningBubble);
+            Collider lightningCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.LIGHTNINGBUBBLE);
             if (lightningCollider != null)
             {
                 PushSideways((LightningBubble) lightningCollider.Entity, cn);
             }
 
-            Collider waterBubbleCollider = Collider.Collide((int) X, (int) Y, (int) Tags.WaterBubble);
+            Collider waterBubbleCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.WATERBUBBLE);
             if (waterBubbleCollider != null)
             {
                 PushSideways((WaterBubble) waterBubbleCollider.Entity, cn);
             }
 
-            Collider fireBubbleCollider = Collider.Collide((int) X, (int) Y, (int) Tags.FireBubble);
+            Collider fireBubbleCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.FIREBUBBLE);
             if (fireBubbleCollider != null)
             {
                 PushSideways((FireBubble) fireBubbleCollider.Entity, cn);
             }
 
             //enemies
-            Collider chomperCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Chomper);
+            Collider chomperCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.ENEMY);
             if (chomperCollider != null)
             {
                 Chomper chomper = (Chomper) chomperCollider.Entity;
@@ -1005,7 +1005,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider ghostCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Ghost);
+            Collider ghostCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.ENEMYGHOST);
             if (ghostCollider != null)
             {
                 Ghost ghost = (Ghost) ghostCollider.Entity;
@@ -1019,7 +1019,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider springyCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Springy);
+            Collider springyCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.SPRINGY);
             if (springyCollider != null)
             {
                 Springy springy = (Springy) springyCollider.Entity;
@@ -1033,7 +1033,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider grumpyCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Grumpy);
+            Collider grumpyCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.GRUMPY);
             if (grumpyCollider != null)
             {
                 Grumpy grumpy = (Grumpy) grumpyCollider.Entity;
@@ -1047,7 +1047,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider pulpulCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Pulpul);
+            Collider pulpulCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.PULPUL);
             if (pulpulCollider != null)
             {
                 Pulpul pulpul = (Pulpul) pulpulCollider.Entity;
@@ -1061,7 +1061,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider whaleCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Whale);
+            Collider whaleCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.WHALE);
             if (whaleCollider != null)
             {
                 Whale whale = (Whale) whaleCollider.Entity;
@@ -1075,7 +1075,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider invaderCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Invader);
+            Collider invaderCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.INVADER);
             if (invaderCollider != null)
             {
                 Invader invader = (Invader) invaderCollider.Entity;
@@ -1089,7 +1089,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider drunkCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Drunk);
+            Collider drunkCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.DRUNK);
             if (drunkCollider != null)
             {
                 Drunk drunk = (Drunk) drunkCollider.Entity;
@@ -1103,13 +1103,13 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider bossCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Boss);
+            Collider bossCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.BOSS);
             if (bossCollider != null && !((Boss) bossCollider.Entity).IsTrapped)
             {
                 PlayerDeathCode();
             }
 
-            Collider skullsCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Skulls);
+            Collider skullsCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.SKULLS);
             if (skullsCollider != null)
             {
                 Skulls skulls = (Skulls) skullsCollider.Entity;
@@ -1125,7 +1125,7 @@ namespace BubbleGame.entities
             }
 
             //other players in death bubbles
-            Collider player2Collider = Collider.Collide((int) X, (int) Y, (int) Tags.Player2);
+            Collider player2Collider = Collider.Collide((int) X, (int) Y, (int) Global.Type.PLAYER2);
             if (player2Collider != null)
             {
                 Player2 player2 = (Player2) player2Collider.Entity;
@@ -1135,7 +1135,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider player3Collider = Collider.Collide((int) X, (int) Y, (int) Tags.Player3);
+            Collider player3Collider = Collider.Collide((int) X, (int) Y, (int) Global.Type.PLAYER3);
             if (player3Collider != null)
             {
                 Player3 player3 = (Player3) player3Collider.Entity;
@@ -1145,7 +1145,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider player4Collider = Collider.Collide((int) X, (int) Y, (int) Tags.Player4);
+            Collider player4Collider = Collider.Collide((int) X, (int) Y, (int) Global.Type.PLAYER4);
             if (player4Collider != null)
             {
                 Player4 player4 = (Player4) player4Collider.Entity;
@@ -1156,7 +1156,7 @@ namespace BubbleGame.entities
             }
 
             //hazards
-            Collider redrockCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Redrock);
+            Collider redrockCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.REDROCK);
             if (redrockCollider != null)
             {
                 ((Redrock) redrockCollider.Entity).ChangeAnimTo("death");
@@ -1166,7 +1166,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider fireballCollider = Collider.Collide((int) X, (int) Y, (int) Tags.Fireball);
+            Collider fireballCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.GRUMPYFIREBALL);
             if (fireballCollider != null)
             {
                 ((Fireball) fireballCollider.Entity).RemoveSelf();
@@ -1176,18 +1176,18 @@ namespace BubbleGame.entities
                 }
             }
 
-            if (Collider.Collide((int) X, (int) Y, (int) Tags.EnemyShot) != null && !_invincibility)
+            if (Collider.Collide((int) X, (int) Y, (int) Global.Type.INVADERLASER) != null && !_invincibility)
             {
                 PlayerDeathCode();
             }
 
-            if (Collider.Collide((int) X, (int) Y, (int) Tags.Hazard) != null && !_invincibility)
+            if (Collider.Collide((int) X, (int) Y, (int) Global.Type.BOTTLE) != null && !_invincibility)
             {
                 PlayerDeathCode();
             }
 
             //ride the water
-            Collider waterCollider = Collide((int) X, (int) Y, (int) Tags.Water);
+            Collider waterCollider = Collide((int) X, (int) Y, (int) Global.Type.WATER);
             if (waterCollider != null && !cn.Button("P1Jump").Down)
             {
                 Water water = (Water) waterCollider.Entity;
@@ -1308,7 +1308,7 @@ namespace BubbleGame.entities
             if (AmICollidingWithWalls(jumpingCollider) &&
                 _isLeft)
             {
-                movement.RemoveCollision((int) Tags.Wall);
+                movement.RemoveCollision((int) Global.Type.SOLID);
                 jumpingCollider.Width = 4;
                 jumpingCollider.X = 15;
                 if (_isDoubleUp &&
@@ -1324,7 +1324,7 @@ namespace BubbleGame.entities
             else if (AmICollidingWithWalls(jumpingCollider) &&
                      _isRight)
             {
-                movement.RemoveCollision((int) Tags.Wall);
+                movement.RemoveCollision((int) Global.Type.SOLID);
                 jumpingCollider.Width = 4;
                 jumpingCollider.X = 15;
                 if (_isDoubleUp &&
@@ -1477,11 +1477,11 @@ namespace BubbleGame.entities
                 Collider dCollider;
                 if (isCharacterGoingUp)
                 {
-                    dCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.D);
+                    dCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.D);
                 }
                 else
                 {
-                    dCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.D);
+                    dCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.D);
                 }
 
                 if (dCollider != null)
@@ -1496,11 +1496,11 @@ namespace BubbleGame.entities
                 Collider nCollider;
                 if (isCharacterGoingUp)
                 {
-                    nCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.N);
+                    nCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.N);
                 }
                 else
                 {
-                    nCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.N);
+                    nCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.N);
                 }
 
                 if (nCollider != null)
@@ -1515,11 +1515,11 @@ namespace BubbleGame.entities
                 Collider egreenCollider;
                 if (isCharacterGoingUp)
                 {
-                    egreenCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.Egreen);
+                    egreenCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.EGREEN);
                 }
                 else
                 {
-                    egreenCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.Egreen);
+                    egreenCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.EGREEN);
                 }
 
                 if (egreenCollider != null)
@@ -1534,11 +1534,11 @@ namespace BubbleGame.entities
                 Collider tCollider;
                 if (isCharacterGoingUp)
                 {
-                    tCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.T);
+                    tCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.T);
                 }
                 else
                 {
-                    tCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.T);
+                    tCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.T);
                 }
 
                 if (tCollider != null)
@@ -1553,11 +1553,11 @@ namespace BubbleGame.entities
                 Collider xCollider;
                 if (isCharacterGoingUp)
                 {
-                    xCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.X);
+                    xCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.X);
                 }
                 else
                 {
-                    xCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.X);
+                    xCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.X);
                 }
 
                 if (xCollider != null)
@@ -1572,11 +1572,11 @@ namespace BubbleGame.entities
                 Collider eredCollider;
                 if (isCharacterGoingUp)
                 {
-                    eredCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.Ered);
+                    eredCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.ERED);
                 }
                 else
                 {
-                    eredCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.Ered);
+                    eredCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.ERED);
                 }
 
                 if (eredCollider != null)
@@ -1591,11 +1591,11 @@ namespace BubbleGame.entities
                 Collider greenCollider;
                 if (isCharacterGoingUp)
                 {
-                    greenCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.GreenBubble);
+                    greenCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.GREENBUBBLE);
                 }
                 else
                 {
-                    greenCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.GreenBubble);
+                    greenCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.GREENBUBBLE);
                 }
 
                 if (greenCollider != null)
@@ -1611,11 +1611,11 @@ namespace BubbleGame.entities
                 Collider cyanCollider;
                 if (isCharacterGoingUp)
                 {
-                    cyanCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.CyanBubble);
+                    cyanCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.CYANBUBBLE);
                 }
                 else
                 {
-                    cyanCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.CyanBubble);
+                    cyanCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.CYANBUBBLE);
                 }
 
                 if (cyanCollider != null)
@@ -1631,11 +1631,11 @@ namespace BubbleGame.entities
                 Collider purpleCollider;
                 if (isCharacterGoingUp)
                 {
-                    purpleCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.PurpleBubble);
+                    purpleCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.PURPLEBUBBLE);
                 }
                 else
                 {
-                    purpleCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.PurpleBubble);
+                    purpleCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.PURPLEBUBBLE);
                 }
 
                 if (purpleCollider != null)
@@ -1651,11 +1651,11 @@ namespace BubbleGame.entities
                 Collider orangeCollider;
                 if (isCharacterGoingUp)
                 {
-                    orangeCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.OrangeBubble);
+                    orangeCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.ORANGEBUBBLE);
                 }
                 else
                 {
-                    orangeCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.OrangeBubble);
+                    orangeCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.ORANGEBUBBLE);
                 }
 
                 if (orangeCollider != null)
@@ -1672,11 +1672,11 @@ namespace BubbleGame.entities
                 Collider lightningBubbleCollider;
                 if (isCharacterGoingUp)
                 {
-                    lightningBubbleCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.LightningBubble);
+                    lightningBubbleCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.LIGHTNINGBUBBLE);
                 }
                 else
                 {
-                    lightningBubbleCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.LightningBubble);
+                    lightningBubbleCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.LIGHTNINGBUBBLE);
                 }
 
                 if (lightningBubbleCollider != null)
@@ -1693,11 +1693,11 @@ namespace BubbleGame.entities
                 Collider lightningCollider;
                 if (!isCharacterGoingUp)
                 {
-                    lightningCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.Lightning);
+                    lightningCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.LITTLELIGHTNINGBOLT);
                 }
                 else
                 {
-                    lightningCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.Lightning);
+                    lightningCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.LITTLELIGHTNINGBOLT);
                 }
 
                 if (lightningCollider != null)
@@ -1716,11 +1716,11 @@ namespace BubbleGame.entities
                 Collider waterBubbleCollider;
                 if (isCharacterGoingUp)
                 {
-                    waterBubbleCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.WaterBubble);
+                    waterBubbleCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.WATERBUBBLE);
                 }
                 else
                 {
-                    waterBubbleCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.WaterBubble);
+                    waterBubbleCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.WATERBUBBLE);
                 }
 
                 if (waterBubbleCollider != null)
@@ -1735,11 +1735,11 @@ namespace BubbleGame.entities
                 Collider fireBubbleCollider;
                 if (isCharacterGoingUp)
                 {
-                    fireBubbleCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.FireBubble);
+                    fireBubbleCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.FIREBUBBLE);
                 }
                 else
                 {
-                    fireBubbleCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.FireBubble);
+                    fireBubbleCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.FIREBUBBLE);
                 }
 
                 if (fireBubbleCollider != null)
@@ -1755,11 +1755,11 @@ namespace BubbleGame.entities
                 Collider chomperCollider;
                 if (isCharacterGoingUp)
                 {
-                    chomperCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.Chomper);
+                    chomperCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.ENEMY);
                 }
                 else
                 {
-                    chomperCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.Chomper);
+                    chomperCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.ENEMY);
                 }
 
                 if (chomperCollider != null)
@@ -1795,11 +1795,11 @@ namespace BubbleGame.entities
                 Collider ghostCollider;
                 if (isCharacterGoingUp)
                 {
-                    ghostCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.Ghost);
+                    ghostCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.ENEMYGHOST);
                 }
                 else
                 {
-                    ghostCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.Ghost);
+                    ghostCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.ENEMYGHOST);
                 }
 
                 if (ghostCollider != null)
@@ -1835,11 +1835,11 @@ namespace BubbleGame.entities
                 Collider springyCollider;
                 if (isCharacterGoingUp)
                 {
-                    springyCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.Springy);
+                    springyCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.SPRINGY);
                 }
                 else
                 {
-                    springyCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.Springy);
+                    springyCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.SPRINGY);
                 }
 
                 if (springyCollider != null)
@@ -1875,11 +1875,11 @@ namespace BubbleGame.entities
                 Collider grumpyCollider;
                 if (isCharacterGoingUp)
                 {
-                    grumpyCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.Grumpy);
+                    grumpyCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.GRUMPY);
                 }
                 else
                 {
-                    grumpyCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.Grumpy);
+                    grumpyCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.GRUMPY);
                 }
 
                 if (grumpyCollider != null)
@@ -1915,11 +1915,11 @@ namespace BubbleGame.entities
                 Collider pulpulCollider;
                 if (isCharacterGoingUp)
                 {
-                    pulpulCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.Pulpul);
+                    pulpulCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.PULPUL);
                 }
                 else
                 {
-                    pulpulCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.Pulpul);
+                    pulpulCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.PULPUL);
                 }
 
                 if (pulpulCollider != null)
@@ -1955,11 +1955,11 @@ namespace BubbleGame.entities
                 Collider whaleCollider;
                 if (isCharacterGoingUp)
                 {
-                    whaleCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.Whale);
+                    whaleCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.WHALE);
                 }
                 else
                 {
-                    whaleCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.Whale);
+                    whaleCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.WHALE);
                 }
 
                 if (whaleCollider != null)
@@ -1995,11 +1995,11 @@ namespace BubbleGame.entities
                 Collider invaderCollider;
                 if (isCharacterGoingUp)
                 {
-                    invaderCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.Invader);
+                    invaderCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.INVADER);
                 }
                 else
                 {
-                    invaderCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.Invader);
+                    invaderCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.INVADER);
                 }
 
                 if (invaderCollider != null)
@@ -2035,11 +2035,11 @@ namespace BubbleGame.entities
                 Collider drunkCollider;
                 if (isCharacterGoingUp)
                 {
-                    drunkCollider = c.Collide((int) X, (int) Y - speed, (int) Tags.Drunk);
+                    drunkCollider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.DRUNK);
                 }
                 else
                 {
-                    drunkCollider = c.Collide((int) X, (int) Y + speed, (int) Tags.Drunk);
+                    drunkCollider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.DRUNK);
                 }
 
                 if (drunkCollider != null)
@@ -2074,11 +2074,11 @@ namespace BubbleGame.entities
                 Collider player2Collider;
                 if (isCharacterGoingUp)
                 {
-                    player2Collider = c.Collide((int) X, (int) Y - speed, (int) Tags.Player2);
+                    player2Collider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.PLAYER2);
                 }
                 else
                 {
-                    player2Collider = c.Collide((int) X, (int) Y + speed, (int) Tags.Player2);
+                    player2Collider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.PLAYER2);
                 }
 
                 if (player2Collider != null)
@@ -2107,11 +2107,11 @@ namespace BubbleGame.entities
                 Collider player3Collider;
                 if (isCharacterGoingUp)
                 {
-                    player3Collider = c.Collide((int) X, (int) Y - speed, (int) Tags.Player3);
+                    player3Collider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.PLAYER3);
                 }
                 else
                 {
-                    player3Collider = c.Collide((int) X, (int) Y + speed, (int) Tags.Player3);
+                    player3Collider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.PLAYER3);
                 }
 
                 if (player3Collider != null)
@@ -2140,11 +2140,11 @@ namespace BubbleGame.entities
                 Collider player4Collider;
                 if (isCharacterGoingUp)
                 {
-                    player4Collider = c.Collide((int) X, (int) Y - speed, (int) Tags.Player4);
+                    player4Collider = c.Collide((int) X, (int) Y - speed, (int) Global.Type.PLAYER4);
                 }
                 else
                 {
-                    player4Collider = c.Collide((int) X, (int) Y + speed, (int) Tags.Player4);
+                    player4Collider = c.Collide((int) X, (int) Y + speed, (int) Global.Type.PLAYER4);
                 }
 
                 if (player4Collider != null)
@@ -2180,7 +2180,7 @@ namespace BubbleGame.entities
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((int) X, (int) Y, (int) Tags.Wall) != null)
+            if (c.Collide((int) X, (int) Y, (int) Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -2192,7 +2192,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                if (c.Collide((int) X + speed, (int) Y, (int) Tags.Wall) != null)
+                if (c.Collide((int) X + speed, (int) Y, (int) Global.Type.SOLID) != null)
                 {
                     return true;
                 }
@@ -2207,7 +2207,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                if (c.Collide((int) X - speed, (int) Y, (int) Tags.Wall) != null)
+                if (c.Collide((int) X - speed, (int) Y, (int) Global.Type.SOLID) != null)
                 {
                     return true;
                 }
@@ -2222,7 +2222,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                if (c.Collide((int) X, (int) Y - speed, (int) Tags.Wall) != null)
+                if (c.Collide((int) X, (int) Y - speed, (int) Global.Type.SOLID) != null)
                 {
                     return true;
                 }
@@ -2237,7 +2237,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                if (c.Collide((int) X, (int) Y + speed, (int) Tags.Wall) != null)
+                if (c.Collide((int) X, (int) Y + speed, (int) Global.Type.SOLID) != null)
                 {
                     return true;
                 }
@@ -2252,7 +2252,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                if (c.Collide((int) X + xspeed, (int) Y - yspeed, (int) Tags.Wall) != null)
+                if (c.Collide((int) X + xspeed, (int) Y - yspeed, (int) Global.Type.SOLID) != null)
                 {
                     return true;
                 }
@@ -2267,7 +2267,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                if (c.Collide((int) X - xspeed, (int) Y - yspeed, (int) Tags.Wall) != null)
+                if (c.Collide((int) X - xspeed, (int) Y - yspeed, (int) Global.Type.SOLID) != null)
                 {
                     return true;
                 }

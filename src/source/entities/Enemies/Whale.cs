@@ -227,11 +227,11 @@ namespace BubbleGame.entities.Enemies
                     float colOffsetX = Math.Abs(velocity.X) + 1;
                     float colOffsetY = Math.Abs(velocity.Y) + 1;
 
-                    Collider c_u = Collide((int)X, (int)Y - colOffsetY, (int)Layers.Level);
-                    Collider c_d = Collide((int)X, (int)Y + colOffsetY, (int)Layers.Level);
-                    Collider c_l = Collide((int)X - colOffsetX, (int)Y, (int)Layers.Level);
-                    Collider c_r = Collide((int)X + colOffsetX, (int)Y, (int)Layers.Level);
-                    Collider c = Collide((int)X, (int)Y, (int)Layers.Level);
+                    Collider c_u = Collide((int)X, (int)Y - colOffsetY, (int)Global.Type.SOLID);
+                    Collider c_d = Collide((int)X, (int)Y + colOffsetY, (int)Global.Type.SOLID);
+                    Collider c_l = Collide((int)X - colOffsetX, (int)Y, (int)Global.Type.SOLID);
+                    Collider c_r = Collide((int)X + colOffsetX, (int)Y, (int)Global.Type.SOLID);
+                    Collider c = Collide((int)X, (int)Y, (int)Global.Type.SOLID);
 
                     if (c_u != null || c_d != null || c_l != null || c_r != null)
                     {
@@ -242,9 +242,9 @@ namespace BubbleGame.entities.Enemies
                         _changeDirection = true;
                         if (AmICollidingWithWalls(Collider) == false)
                         {
-                            if (!ActualMovement.CollisionsSolid.Contains((int)Layers.Level))
+                            if (!ActualMovement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                             {
-                                ActualMovement.AddCollision((int)Layers.Level);
+                                ActualMovement.AddCollision((int)Global.Type.SOLID);
                             }
                         }
                     }
@@ -286,7 +286,7 @@ namespace BubbleGame.entities.Enemies
             if (IsTrapped == false)
             {
                 //green bubble
-                Collider greenBubble = this.Collider.Collide((int)X, (int)Y, (int)Layers.FiredBubble);
+                Collider greenBubble = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEGREEN);
                 if (greenBubble != null)
                 {
                     IsTrapped = true;
@@ -297,7 +297,7 @@ namespace BubbleGame.entities.Enemies
                     (greenBubble.Entity as FiredBubble).Destroy();
                 }
                 //cyan bubble
-                Collider cyanBubble = this.Collider.Collide((int)X, (int)Y, (int)Layers.FiredBubble2);
+                Collider cyanBubble = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLECYAN);
                 if (cyanBubble != null)
                 {
                     IsTrapped = true;
@@ -308,7 +308,7 @@ namespace BubbleGame.entities.Enemies
                     (cyanBubble.Entity as FiredBubble2).Destroy();
                 }
                 //purple bubble
-                Collider purpleBubble = this.Collider.Collide((int)X, (int)Y, (int)Layers.FiredBubble3);
+                Collider purpleBubble = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEPURPLE);
                 if (purpleBubble != null)
                 {
                     IsTrapped = true;
@@ -319,7 +319,7 @@ namespace BubbleGame.entities.Enemies
                     (purpleBubble.Entity as FiredBubble3).Destroy();
                 }
                 //orange bubble
-                Collider orangeBubble = this.Collider.Collide((int)X, (int)Y, (int)Layers.FiredBubble4);
+                Collider orangeBubble = this.Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEORANGE);
                 if (orangeBubble != null)
                 {
                     IsTrapped = true;
@@ -494,9 +494,9 @@ namespace BubbleGame.entities.Enemies
                 if (c != null)
                 {
                     angleInRadians = _abandonShipAngle;
-                    if (ActualMovement.CollisionsSolid.Contains((int)Layers.Level))
+                    if (ActualMovement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        ActualMovement.RemoveCollision((int)Layers.Level);
+                        ActualMovement.RemoveCollision((int)Global.Type.SOLID);
                     }
                 }
             }
@@ -704,7 +704,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingWithWalls(Collider c)
         {
             {
-                var what = c.Collide((int)X, (int)Y, (int)Layers.Level);
+                var what = c.Collide((int)X, (int)Y, (int)Global.Type.SOLID);
                 if (what != null)
                 {
                     return true;
@@ -716,7 +716,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingRight(int speed, Collider c)
         {
             {
-                var what = c.Collide((int)X + speed, (int)Y, (int)Layers.Level);
+                var what = c.Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID);
                 if (what != null)
                 {
                     return true;
@@ -728,7 +728,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingLeft(int speed, Collider c)
         {
             {
-                var what = c.Collide((int)X - speed, (int)Y, (int)Layers.Level);
+                var what = c.Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID);
                 if (what != null)
                 {
                     return true;
@@ -740,7 +740,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingUp(int speed, Collider c)
         {
             {
-                var what = c.Collide((int)X, (int)Y - speed, (int)Layers.Level);
+                var what = c.Collide((int)X, (int)Y - speed, (int)Global.Type.SOLID);
                 if (what != null)
                 {
                     return true;
@@ -752,7 +752,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingDown(int speed, Collider c)
         {
             {
-                var what = c.Collide((int)X, (int)Y + speed, (int)Layers.Level);
+                var what = c.Collide((int)X, (int)Y + speed, (int)Global.Type.SOLID);
                 if (what != null)
                 {
                     return true;
@@ -764,7 +764,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmINearARightHole(int speed, Collider c)
         {
             {
-                var what2 = c.Collide((int)X + speed, (int)Y + 4, (int)Layers.Level);
+                var what2 = c.Collide((int)X + speed, (int)Y + 4, (int)Global.Type.SOLID);
 
                 if (what2 != null)
                 {
@@ -777,7 +777,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmINearALeftHole(int speed, Collider c)
         {
             {
-                var what2 = c.Collide((int)X - speed, (int)Y + 4, (int)Layers.Level);
+                var what2 = c.Collide((int)X - speed, (int)Y + 4, (int)Global.Type.SOLID);
 
                 if (what2 != null)
                 {
@@ -798,7 +798,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingWithAirUp(Collider c)
         {
             {
-                var what = c.Collide(X, Y, (int)Layers.CollisionBubble);
+                var what = c.Collide(X, Y, (int)Global.Type.AIRUP);
                 if (what != null)
                 {
                     return true;
@@ -810,7 +810,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingWithAirRight(Collider c)
         {
             {
-                var what = c.Collide(X, Y, (int)Layers.CollisionBubbleTL);
+                var what = c.Collide(X, Y, (int)Global.Type.AIRRIGHT);
                 if (what != null)
                 {
                     return true;
@@ -822,7 +822,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingWithAirLeft(Collider c)
         {
             {
-                var what = c.Collide(X, Y, (int)Layers.CollisionBubbleTR);
+                var what = c.Collide(X, Y, (int)Global.Type.AIRLEFT);
                 if (what != null)
                 {
                     return true;
@@ -834,7 +834,7 @@ namespace BubbleGame.entities.Enemies
         public bool AmICollidingWithAirDown(Collider c)
         {
             {
-                var what = c.Collide(X, Y, (int)Layers.CollisionBubbleBL);
+                var what = c.Collide(X, Y, (int)Global.Type.AIRDOWN);
                 if (what != null)
                 {
                     return true;

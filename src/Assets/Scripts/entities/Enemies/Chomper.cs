@@ -32,7 +32,7 @@ namespace BubbleGame.entities.Enemies
         private Button button;
 
         private float forcedSpeed = 0;
-        private float closestDistanceItem = Global.BUBBLE_NO_DISTANCE;
+        private float closestDistanceItem;
         private Entity closestItem;
         private double angleInRadians = 45;
         private enum Move { nothing, up, right, left, downLeft, downRight, falling };

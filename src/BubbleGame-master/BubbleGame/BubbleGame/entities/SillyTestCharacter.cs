@@ -180,9 +180,9 @@ namespace BubbleGame.entities
 
                 //Second check prevents collisions being added multiple times which would throw
                 //an error
-                if (AmICollidingWithWalls(jumpingCollider) == false && movement.CollisionsSolid.Contains(AssetManager.SolidTypes.WALL) == false)
+                if (AmICollidingWithWalls(jumpingCollider) == false && movement.CollisionsSolid.Contains((int)Global.Type.SOLID) == false)
                 {
-                    movement.AddCollision(AssetManager.SolidTypes.WALL);
+                    movement.AddCollision((int)Global.Type.SOLID);
                 }
 
             }
@@ -193,7 +193,7 @@ namespace BubbleGame.entities
                 movement.Speed.X = 0;
                 movement.Gravity = 10;
                 
-                movement.RemoveCollision(AssetManager.SolidTypes.WALL);
+                movement.RemoveCollision((int)Global.Type.SOLID);
 
                 if (AmICollidingRightUp(Abs(8), (int)Abs(movement.SumSpeedX + 8), jumpingCollider) && AmICollidingRight((int)Abs(movement.SumSpeedX + 8), jumpingCollider) 
                     && controller.Button("PPRight").Down || AmICollidingLeftUp(Abs(8), (int)Abs(movement.SumSpeedX + 8), jumpingCollider) 
@@ -240,7 +240,7 @@ namespace BubbleGame.entities
             {
                 JumpTimer = 32;
                 
-                movement.RemoveCollision(AssetManager.SolidTypes.WALL);
+                movement.RemoveCollision((int)Global.Type.SOLID);
             }
 
             int off = 24;
@@ -344,7 +344,7 @@ namespace BubbleGame.entities
 
         void CheckRightLeftBubbleCollisions(Controller cn)
         {
-            Collider c1 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.DBUBBLE);
+            Collider c1 = Collider.Collide((int)X, (int)Y, (int)Global.Type.D);
             if (c1 != null)
             {
                 var pon = (D)(c1.Entity);
@@ -357,7 +357,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c2 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.NBUBBLE);
+            Collider c2 = Collider.Collide((int)X, (int)Y, (int)Global.Type.N);
             if (c2 != null)
             {
                 var pon = (N)(c2.Entity);
@@ -370,7 +370,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c3 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.EGREENBUBBLE);
+            Collider c3 = Collider.Collide((int)X, (int)Y, (int)Global.Type.EGREEN);
             if (c3 != null)
             {
                 var pon = (Egreen)(c3.Entity);
@@ -383,7 +383,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c4 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.TBUBBLE);
+            Collider c4 = Collider.Collide((int)X, (int)Y, (int)Global.Type.T);
             if (c4 != null)
             {
                 var pon = (T)(c4.Entity);
@@ -396,7 +396,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c5 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.XBUBBLE);
+            Collider c5 = Collider.Collide((int)X, (int)Y, (int)Global.Type.X);
             if (c5 != null)
             {
                 var pon = (X)(c5.Entity);
@@ -409,7 +409,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c6 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.ERBUBBLE);
+            Collider c6 = Collider.Collide((int)X, (int)Y, (int)Global.Type.ERED);
             if (c6 != null)
             {
                 var pon = (Ered)(c6.Entity);
@@ -422,7 +422,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c7 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.GREENBUBBLE);
+            Collider c7 = Collider.Collide((int)X, (int)Y, (int)Global.Type.GREENBUBBLE);
             if (c7 != null)
             {
                 var pon = (GreenBubble)(c7.Entity);
@@ -435,7 +435,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c8 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.CYANBUBBLE);
+            Collider c8 = Collider.Collide((int)X, (int)Y, (int)Global.Type.CYANBUBBLE);
             if (c8 != null)
             {
                 var pon = (CyanBubble)(c8.Entity);
@@ -448,7 +448,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c9 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.PURPLEBUBBLE);
+            Collider c9 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PURPLEBUBBLE);
             if (c9 != null)
             {
                 var pon = (PurpleBubble)(c9.Entity);
@@ -461,7 +461,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c10 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.ORANGEBUBBLE);
+            Collider c10 = Collider.Collide((int)X, (int)Y, (int)Global.Type.ORANGEBUBBLE);
             if (c10 != null)
             {
                 var pon = (OrangeBubble)(c10.Entity);
@@ -474,7 +474,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c11 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.LIGHTNINGBUBBLE);
+            Collider c11 = Collider.Collide((int)X, (int)Y, (int)Global.Type.LIGHTNINGBUBBLE);
             if (c11 != null)
             {
                 var pon = (LightningBubble)(c11.Entity);
@@ -487,7 +487,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c12 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.WATERBUBBLE);
+            Collider c12 = Collider.Collide((int)X, (int)Y, (int)Global.Type.WATERBUBBLE);
             if (c12 != null)
             {
                 var pon = (WaterBubble)(c12.Entity);
@@ -500,7 +500,7 @@ namespace BubbleGame.entities
                     pon.X -= 5;
                 }
             }
-            Collider c13 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.FIREBUBBLE);
+            Collider c13 = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREBUBBLE);
             if (c13 != null)
             {
                 var pon = (FireBubble)(c13.Entity);
@@ -514,7 +514,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider c24 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.PLAYER2);
+            Collider c24 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER2);
 
             if (c24 != null)
             {
@@ -532,7 +532,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider c25 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.PLAYER3);
+            Collider c25 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER3);
 
             if (c25 != null)
             {
@@ -550,7 +550,7 @@ namespace BubbleGame.entities
                 }
             }
 
-            Collider c26 = Collider.Collide((int)X, (int)Y, AssetManager.SolidTypes.PLAYER4);
+            Collider c26 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER4);
 
             if (c26 != null)
             {
@@ -573,7 +573,7 @@ namespace BubbleGame.entities
         {
             if (AmICollidingWithWalls(jumpingCollider) == true && _isLeft == true)
             {
-                movement.RemoveCollision(AssetManager.SolidTypes.WALL);
+                movement.RemoveCollision((int)Global.Type.SOLID);
 
                 jumpingCollider.Width = 4;
                 jumpingCollider.X = 15;
@@ -591,7 +591,7 @@ namespace BubbleGame.entities
             }
             if (AmICollidingWithWalls(jumpingCollider) && _isRight == true)
             {
-                movement.RemoveCollision(AssetManager.SolidTypes.WALL);
+                movement.RemoveCollision((int)Global.Type.SOLID);
 
                 jumpingCollider.Width = 4;
                 jumpingCollider.X = 15;
@@ -628,9 +628,9 @@ namespace BubbleGame.entities
             {
                 Collider c1;
                 if (isCharacterGoingUp)
-                    c1 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.DBUBBLE);
+                    c1 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.D);
                 else
-                    c1 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.DBUBBLE);
+                    c1 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.D);
                 if (c1 != null)
                 {
                     var pon = (D)(c1.Entity);
@@ -641,9 +641,9 @@ namespace BubbleGame.entities
 
                 Collider c2;
                 if (isCharacterGoingUp)
-                    c2 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.NBUBBLE);
+                    c2 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.N);
                 else
-                    c2 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.NBUBBLE);
+                    c2 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.N);
                 if (c2 != null)
                 {
                     var pon = (N)(c2.Entity);
@@ -654,9 +654,9 @@ namespace BubbleGame.entities
 
                 Collider c3;
                 if (isCharacterGoingUp)
-                    c3 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.EGREENBUBBLE);
+                    c3 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.EGREEN);
                 else
-                    c3 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.EGREENBUBBLE);
+                    c3 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.EGREEN);
                 if (c3 != null)
                 {
                     var pon = (Egreen)(c3.Entity);
@@ -667,9 +667,9 @@ namespace BubbleGame.entities
 
                 Collider c4;
                 if (isCharacterGoingUp)
-                    c4 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.TBUBBLE);
+                    c4 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.T);
                 else
-                    c4 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.TBUBBLE);
+                    c4 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.T);
                 if (c4 != null)
                 {
                     var pon = (T)(c4.Entity);
@@ -680,9 +680,9 @@ namespace BubbleGame.entities
 
                 Collider c5;
                 if (isCharacterGoingUp)
-                    c5 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.XBUBBLE);
+                    c5 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.X);
                 else
-                    c5 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.XBUBBLE);
+                    c5 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.X);
                 if (c5 != null)
                 {
                     var pon = (X)(c5.Entity);
@@ -693,9 +693,9 @@ namespace BubbleGame.entities
 
                 Collider c6;
                 if (isCharacterGoingUp)
-                    c6 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.ERBUBBLE);
+                    c6 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ERED);
                 else
-                    c6 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.ERBUBBLE);
+                    c6 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ERED);
                 if (c6 != null)
                 {
                     var pon = (Ered)(c6.Entity);
@@ -706,9 +706,9 @@ namespace BubbleGame.entities
 
                 Collider c7;
                 if (isCharacterGoingUp)
-                    c7 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.GREENBUBBLE);
+                    c7 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.GREENBUBBLE);
                 else
-                    c7 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.GREENBUBBLE);
+                    c7 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.GREENBUBBLE);
                 if (c7 != null)
                 {
                     var pon = (GreenBubble)(c7.Entity);
@@ -719,9 +719,9 @@ namespace BubbleGame.entities
 
                 Collider c8;
                 if (isCharacterGoingUp)
-                    c8 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.CYANBUBBLE);
+                    c8 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.CYANBUBBLE);
                 else
-                    c8 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.CYANBUBBLE);
+                    c8 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.CYANBUBBLE);
                 if (c8 != null)
                 {
                     var pon = (CyanBubble)(c8.Entity);
@@ -732,9 +732,9 @@ namespace BubbleGame.entities
 
                 Collider c9;
                 if (isCharacterGoingUp)
-                    c9 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.PURPLEBUBBLE);
+                    c9 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PURPLEBUBBLE);
                 else
-                    c9 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.PURPLEBUBBLE);
+                    c9 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PURPLEBUBBLE);
                 if (c9 != null)
                 {
                     var pon = (PurpleBubble)(c9.Entity);
@@ -745,9 +745,9 @@ namespace BubbleGame.entities
 
                 Collider c10;
                 if (isCharacterGoingUp)
-                    c10 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.ORANGEBUBBLE);
+                    c10 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ORANGEBUBBLE);
                 else
-                    c10 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.ORANGEBUBBLE);
+                    c10 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ORANGEBUBBLE);
                 if (c10 != null)
                 {
                     var pon = (OrangeBubble)(c10.Entity);
@@ -758,9 +758,9 @@ namespace BubbleGame.entities
 
                 Collider c11;
                 if (isCharacterGoingUp)
-                    c11 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.LIGHTNINGBUBBLE);
+                    c11 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.LIGHTNINGBUBBLE);
                 else
-                    c11 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.LIGHTNINGBUBBLE);
+                    c11 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.LIGHTNINGBUBBLE);
                 if (c11 != null)
                 {
                     var pon = (LightningBubble)(c11.Entity);
@@ -771,9 +771,9 @@ namespace BubbleGame.entities
 
                 Collider c22;
                 if (isCharacterGoingUp)
-                    c22 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.ZAPBUBBLE);
+                    c22 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.LITTLELIGHTNINGBOLT);
                 else
-                    c22 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.ZAPBUBBLE);
+                    c22 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.LITTLELIGHTNINGBOLT);
                 if (c22 != null)
                 {
                     if (_zapTimer <= 0)
@@ -785,9 +785,9 @@ namespace BubbleGame.entities
 
                 Collider c12;
                 if (isCharacterGoingUp)
-                    c12 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.WATERBUBBLE);
+                    c12 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.WATERBUBBLE);
                 else
-                    c12 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.WATERBUBBLE);
+                    c12 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.WATERBUBBLE);
                 if (c12 != null)
                 {
                     var pon = (WaterBubble)(c12.Entity);
@@ -798,9 +798,9 @@ namespace BubbleGame.entities
 
                 Collider c13;
                 if (isCharacterGoingUp)
-                    c13 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.FIREBUBBLE);
+                    c13 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.FIREBUBBLE);
                 else
-                    c13 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.FIREBUBBLE);
+                    c13 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.FIREBUBBLE);
                 if (c13 != null)
                 {
                     var pon = (FireBubble)(c13.Entity);
@@ -811,9 +811,9 @@ namespace BubbleGame.entities
 
                 Collider c14;
                 if (isCharacterGoingUp)
-                    c14 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.CHOMPER);
+                    c14 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ENEMY);
                 else
-                    c14 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.CHOMPER);
+                    c14 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ENEMY);
                 if (c14 != null)
                 {
                     var pon = (Chomper)(c14.Entity);
@@ -848,9 +848,9 @@ namespace BubbleGame.entities
 
                 Collider c15;
                 if (isCharacterGoingUp)
-                    c15 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.GHOST);
+                    c15 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.ENEMYGHOST);
                 else
-                    c15 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.GHOST);
+                    c15 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.ENEMYGHOST);
                 if (c15 != null)
                 {
                     var pon = (Ghost)(c15.Entity);
@@ -885,9 +885,9 @@ namespace BubbleGame.entities
 
                 Collider c16;
                 if (isCharacterGoingUp)
-                    c16 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.SPRINGY);
+                    c16 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.SPRINGY);
                 else
-                    c16 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.SPRINGY);
+                    c16 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.SPRINGY);
                 if (c16 != null)
                 {
                     var pon = (Springy)(c16.Entity);
@@ -922,9 +922,9 @@ namespace BubbleGame.entities
 
                 Collider c17;
                 if (isCharacterGoingUp)
-                    c17 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.GRUMPY);
+                    c17 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.GRUMPY);
                 else
-                    c17 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.GRUMPY);
+                    c17 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.GRUMPY);
                 if (c17 != null)
                 {
                     var pon = (Grumpy)(c17.Entity);
@@ -959,9 +959,9 @@ namespace BubbleGame.entities
 
                 Collider c18;
                 if (isCharacterGoingUp)
-                    c18 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.PULPUL);
+                    c18 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.PULPUL);
                 else
-                    c18 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.PULPUL);
+                    c18 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.PULPUL);
                 if (c18 != null)
                 {
                     var pon = (Pulpul)(c18.Entity);
@@ -996,9 +996,9 @@ namespace BubbleGame.entities
 
                 Collider c19;
                 if (isCharacterGoingUp)
-                    c19 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.WHALE);
+                    c19 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.WHALE);
                 else
-                    c19 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.WHALE);
+                    c19 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.WHALE);
                 if (c19 != null)
                 {
                     var pon = (Whale)(c19.Entity);
@@ -1033,9 +1033,9 @@ namespace BubbleGame.entities
 
                 Collider c20;
                 if (isCharacterGoingUp)
-                    c20 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.INVADER);
+                    c20 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.INVADER);
                 else
-                    c20 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.INVADER);
+                    c20 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.INVADER);
                 if (c20 != null)
                 {
                     var pon = (Invader)(c20.Entity);
@@ -1070,9 +1070,9 @@ namespace BubbleGame.entities
 
                 Collider c21;
                 if (isCharacterGoingUp)
-                    c21 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.DRUNK);
+                    c21 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.DRUNK);
                 else
-                    c21 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.DRUNK);
+                    c21 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.DRUNK);
                 if (c21 != null)
                 {
                     var pon = (Drunk)(c21.Entity);
@@ -1116,7 +1116,7 @@ namespace BubbleGame.entities
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            Collider c1 = c.Collide((int)X, (int)Y, AssetManager.SolidTypes.WALL);
+            Collider c1 = c.Collide((int)X, (int)Y, (int)Global.Type.SOLID);
             if (c1 != null)
             {
                 return true;
@@ -1129,7 +1129,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                Collider c1 = c.Collide((int)X + speed, (int)Y, AssetManager.SolidTypes.WALL);
+                Collider c1 = c.Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID);
                 if (c1 != null)
                 {
                     return true;
@@ -1145,7 +1145,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                Collider c1 = c.Collide((int)X - speed, (int)Y, AssetManager.SolidTypes.WALL);
+                Collider c1 = c.Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID);
                 if (c1 != null)
                 {
                     return true;
@@ -1161,7 +1161,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                Collider c1 = c.Collide((int)X, (int)Y - speed, AssetManager.SolidTypes.WALL);
+                Collider c1 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.SOLID);
                 if (c1 != null)
                 {
                     return true;
@@ -1177,7 +1177,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                Collider c1 = c.Collide((int)X, (int)Y + speed, AssetManager.SolidTypes.WALL);
+                Collider c1 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.SOLID);
                 if (c1 != null)
                 {
                     return true;
@@ -1193,7 +1193,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                Collider c1 = c.Collide((int)X + xspeed, (int)Y - yspeed, AssetManager.SolidTypes.WALL);
+                Collider c1 = c.Collide((int)X + xspeed, (int)Y - yspeed, (int)Global.Type.SOLID);
                 if (c1 != null)
                 {
                     return true;
@@ -1209,7 +1209,7 @@ namespace BubbleGame.entities
         {
             if (canPlayerCollide)
             {
-                Collider c1 = c.Collide((int)X - xspeed, (int)Y - yspeed, AssetManager.SolidTypes.WALL);
+                Collider c1 = c.Collide((int)X - xspeed, (int)Y - yspeed, (int)Global.Type.SOLID);
                 if (c1 != null)
                 {
                     return true;

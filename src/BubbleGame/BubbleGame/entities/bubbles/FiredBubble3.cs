@@ -95,7 +95,7 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            Entity other;
+            Collider other;
             if ((other = c.Collide((int)X, (int)Y, new int[] { 9 })) != null)
                 return true;
 
@@ -103,7 +103,7 @@ namespace BubbleGame.entities.bubbles
         }
         public bool AmICollidingWithWallsLeft(Collider c)
         {
-            Entity other;
+            Collider other;
             if ((other = c.Collide((int)X - Global.Player3BubbleSpeed, (int)Y, new int[] { 9 })) != null)
                 return true;
 
@@ -111,7 +111,7 @@ namespace BubbleGame.entities.bubbles
         }
         public bool AmICollidingWithWallsRight(Collider c)
         {
-            Entity other;
+            Collider other;
             if ((other = c.Collide((int)X + Global.Player3BubbleSpeed, (int)Y, new int[] { 9 })) != null)
                 return true;
 

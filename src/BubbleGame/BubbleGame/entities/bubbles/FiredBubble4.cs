@@ -90,7 +90,7 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            Entity other;
+            Collider other;
             if ((other = c.Collide((int)X, (int)Y, new int[] { 9 })) != null)
                 return true;
 
@@ -98,7 +98,7 @@ namespace BubbleGame.entities.bubbles
         }
         public bool AmICollidingWithWallsLeft(Collider c)
         {
-            Entity other;
+            Collider other;
             if ((other = c.Collide((int)X - Global.Player4BubbleSpeed, (int)Y, new int[] { 9 })) != null)
                 return true;
 
@@ -106,7 +106,7 @@ namespace BubbleGame.entities.bubbles
         }
         public bool AmICollidingWithWallsRight(Collider c)
         {
-            Entity other;
+            Collider other;
             if ((other = c.Collide((int)X + Global.Player4BubbleSpeed, (int)Y, new int[] { 9 })) != null)
                 return true;
 

@@ -112,7 +112,7 @@ namespace BubbleGame.entities.bubbles
             else if ((isBubbleDead && three) || isPlayerOnePopped || isPlayerTwoPopped || isPlayerThreePopped ||
                      isPlayerFourPopped)
             {
-                Collider.RemoveTag((int) Global.GameTags.WBubble);
+                Collider.RemoveTag((int) Global.Type.WATERBUBBLE);
                 if (isPlayerOnePopped || isPlayerTwoPopped || isPlayerThreePopped || isPlayerFourPopped)
                 {
                     if (_spriteMap.CurrentAnim != "pop")
@@ -176,7 +176,7 @@ namespace BubbleGame.entities.bubbles
         public bool AmICollidingWithAirUp(Collider c)
         {
             
-            if (c.Collide(X, Y, (int) Global.GameTags.AirUp) != null)
+            if (c.Collide(X, Y, (int) Global.Type.AIRUP) != null)
                 return true;
 
             return false;
@@ -184,7 +184,7 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithAirRight(Collider c)
         {
-            if (c.Collide(X, Y, (int) Global.GameTags.AirLeft) != null)
+            if (c.Collide(X, Y, (int) Global.Type.AIRRIGHT) != null)
                 return true;
 
             return false;
@@ -192,7 +192,7 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithAirLeft(Collider c)
         {
-            if (c.Collide(X, Y, (int) Global.GameTags.AirRight) != null)
+            if (c.Collide(X, Y, (int) Global.Type.AIRLEFT) != null)
                 return true;
 
             return false;
@@ -200,7 +200,7 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithAirDown(Collider c)
         {
-            if (c.Collide(X, Y, (int) Global.GameTags.AirDown) != null)
+            if (c.Collide(X, Y, (int) Global.Type.AIRDOWN) != null)
                 return true;
 
             return false;

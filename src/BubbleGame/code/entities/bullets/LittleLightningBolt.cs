@@ -18,7 +18,7 @@ namespace BubbleGame.entities.bullets
 			X = x;
 			Y = y;
 			_isLeft = isLeft;
-			SetHitbox(16, 16, Types.LIGHTNING);
+			SetHitbox(16, 16, (int)Global.Type.LITTLELIGHTNINGBOLT);
 
 			_spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
 			_spriteMap.Add("main", new[] { 36 }, new[] { 10f, 10f }); // Lightning Bolt
@@ -59,7 +59,7 @@ namespace BubbleGame.entities.bullets
 				X += 3;
 			}
 
-			Collider side = Collide((int)X, (int)Y, Types.CHOMPER);
+			Collider side = Collide((int)X, (int)Y, (int)Global.Type.ENEMY);
 			if (side != null)
 			{
 				Chomper barn = (Chomper)side.Entity;
@@ -88,7 +88,7 @@ namespace BubbleGame.entities.bullets
 				}
 			}//end if barn
 
-			Collider side2 = Collide((int)X, (int)Y, Types.GHOST);
+			Collider side2 = Collide((int)X, (int)Y, (int)Global.Type.ENEMYGHOST);
 			if (side2 != null)
 			{
 				Ghost shed = (Ghost)side2.Entity;
@@ -117,7 +117,7 @@ namespace BubbleGame.entities.bullets
 				}//end if not trapped
 			}//end if shed
 
-			Collider side3 = Collide((int)X, (int)Y, Types.SPRINGY);
+			Collider side3 = Collide((int)X, (int)Y, (int)Global.Type.SPRINGY);
 			if (side3 != null)
 			{
 				Springy tree = (Springy)side3.Entity;
@@ -146,7 +146,7 @@ namespace BubbleGame.entities.bullets
 				}//end if not trapped
 			}//end if tree
 
-			Collider side4 = Collide((int)X, (int)Y, Types.GRUMPY);
+			Collider side4 = Collide((int)X, (int)Y, (int)Global.Type.GRUMPY);
 			if (side4 != null)
 			{
 				Grumpy trunk = (Grumpy)side4.Entity;
@@ -175,7 +175,7 @@ namespace BubbleGame.entities.bullets
 				}//end if not trapped
 			}//end if trunk
 
-			Collider side5 = Collide((int)X, (int)Y, Types.PULPUL);
+			Collider side5 = Collide((int)X, (int)Y, (int)Global.Type.PULPUL);
 			if (side5 != null)
 			{
 				Pulpul house = (Pulpul)side5.Entity;
@@ -204,7 +204,7 @@ namespace BubbleGame.entities.bullets
 				}//end if not trapped
 			}//end if house
 
-			Collider side6 = Collide((int)X, (int)Y, Types.WHALE);
+			Collider side6 = Collide((int)X, (int)Y, (int)Global.Type.WHALE);
 			if (side6 != null)
 			{
 				Whale elephant = (Whale)side6.Entity;
@@ -233,7 +233,7 @@ namespace BubbleGame.entities.bullets
 				}//end if not trapped
 			}//end if elephant
 
-			Collider side7 = Collide((int)X, (int)Y, Types.INVADER);
+			Collider side7 = Collide((int)X, (int)Y, (int)Global.Type.INVADER);
 			if (side7 != null)
 			{
 				Invader human = (Invader)side7.Entity;
@@ -262,7 +262,7 @@ namespace BubbleGame.entities.bullets
 				}//end if not trapped
 			}//end if human
 
-			Collider side8 = Collide((int)X, (int)Y, Types.DRUNK);
+			Collider side8 = Collide((int)X, (int)Y, (int)Global.Type.DRUNK);
 			if (side8 != null)
 			{
 				Drunk engineer = (Drunk)side8.Entity;

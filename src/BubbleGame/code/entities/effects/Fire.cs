@@ -23,7 +23,7 @@ namespace BubbleGame.entities.effects
 			X = x;
 			Y = y;
 			_isLeft = isLeft;
-			SetHitbox(8, 8, Types.FIRE);
+			SetHitbox(8, 8, (int)Global.Type.FIRE);
 			Collider.X = Collider.Y = 4;
 			_spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
 			_spriteMap.Add("main", new[] { 41, 42, 41, 40, 56 }, new[] { 2f, 2f });
@@ -38,12 +38,12 @@ namespace BubbleGame.entities.effects
 			movement.VariableJumpHeight = false;
 			movement.JumpsMax = 1;
 			movement.SpeedScale = 100;
-			movement.AddCollision(Types.WALLS);
-			movement.AddBubbleCollision(Types.JUMPABLEBUBBLE);
+			movement.AddCollision((int)Global.Type.SOLID);
+			movement.AddBubbleCollision((int)Global.Type.GREENBUBBLE);
 
 			AddComponents(axis, movement, button);
-			movement.Acceleration[AccelType.NORMAL] = 25;
-			movement.Acceleration[AccelType.TURN] = 65;
+			movement.Acceleration[AccelType.Air] = 25;
+			movement.Acceleration[AccelType.Ground] = 65;
 			movement.Axis.Locked = true;
 			if (whichPlayer == "player")
 			{
@@ -74,13 +74,13 @@ namespace BubbleGame.entities.effects
 			}
 			if (!AmICollidingDown(1, Collider))
 			{
-				movement.Acceleration[AccelType.NORMAL] = 0;
+				movement.Acceleration[AccelType.Air] = 0;
 				movement.Speed.X = 0;
 				movement.Gravity = 20;
-				movement.Acceleration[AccelType.TURN] = 0;
+				movement.Acceleration[AccelType.Ground] = 0;
 			}
 
-			Collider side = Collide((int)X, (int)Y, Types.CHOMPER);
+			Collider side = Collide((int)X, (int)Y, (int)Global.Type.ENEMY);
 			if (side != null)
 			{
 				Chomper barn = (Chomper)side.Entity;
@@ -106,7 +106,7 @@ namespace BubbleGame.entities.effects
 				barn.Destroy(false);
 			}
 
-			Collider side2 = Collide((int)X, (int)Y, Types.GHOST);
+			Collider side2 = Collide((int)X, (int)Y, (int)Global.Type.ENEMYGHOST);
 			if (side2 != null)
 			{
 				Ghost shed = (Ghost)side2.Entity;
@@ -132,7 +132,7 @@ namespace BubbleGame.entities.effects
 				shed.Destroy(false);
 			}
 
-			Collider side3 = Collide((int)X, (int)Y, Types.SPRINGY);
+			Collider side3 = Collide((int)X, (int)Y, (int)Global.Type.SPRINGY);
 			if (side3 != null)
 			{
 				Springy tree = (Springy)side3.Entity;
@@ -158,7 +158,7 @@ namespace BubbleGame.entities.effects
 				tree.Destroy(false);
 			}
 
-			Collider side4 = Collide((int)X, (int)Y, Types.GRUMPY);
+			Collider side4 = Collide((int)X, (int)Y, (int)Global.Type.GRUMPY);
 			if (side4 != null)
 			{
 				Grumpy trunk = (Grumpy)side4.Entity;
@@ -184,7 +184,7 @@ namespace BubbleGame.entities.effects
 				trunk.Destroy(false);
 			}
 
-			Collider side5 = Collide((int)X, (int)Y, Types.PULPUL);
+			Collider side5 = Collide((int)X, (int)Y, (int)Global.Type.PULPUL);
 			if (side5 != null)
 			{
 				Pulpul house = (Pulpul)side5.Entity;
@@ -210,7 +210,7 @@ namespace BubbleGame.entities.effects
 				house.Destroy(false);
 			}
 
-			Collider side6 = Collide((int)X, (int)Y, Types.WHALE);
+			Collider side6 = Collide((int)X, (int)Y, (int)Global.Type.WHALE);
 			if (side6 != null)
 			{
 				Whale elephant = (Whale)side6.Entity;
@@ -236,7 +236,7 @@ namespace BubbleGame.entities.effects
 				elephant.Destroy(false);
 			}
 
-			Collider side7 = Collide((int)X, (int)Y, Types.INVADER);
+			Collider side7 = Collide((int)X, (int)Y, (int)Global.Type.INVADER);
 			if (side7 != null)
 			{
 				Invader human = (Invader)side7.Entity;
@@ -262,7 +262,7 @@ namespace BubbleGame.entities.effects
 				human.Destroy(false);
 			}
 
-			Collider side8 = Collide((int)X, (int)Y, Types.DRUNK);
+			Collider side8 = Collide((int)X, (int)Y, (int)Global.Type.DRUNK);
 			if (side8 != null)
 			{
 				Drunk engineer = (Drunk)side8.Entity;
@@ -305,31 +305,31 @@ namespace BubbleGame.entities.effects
 		public bool AmICollidingWithWalls(Collider c)
 		{
 
-			Collider side1 = c.Collide((int)X, (int)Y, Types.WALLS);
+			Collider side1 = c.Collide((int)X, (int)Y, (int)Global.Type.SOLID);
 			if (side1 != null) { return true; }
 			return false;
 		}//end AmICOllidingWithMap
 		public bool AmICollidingRight(int speed, Collider c)
 		{
-			Collider side1 = c.Collide((int)X + speed, (int)Y, Types.WALLS);
+			Collider side1 = c.Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID);
 			if (side1 != null) { return true; }
 			return false;
 		}//end AmICollidingRight
 		public bool AmICollidingLeft(int speed, Collider c)
 		{
-			Collider side1 = c.Collide((int)X - speed, (int)Y, Types.WALLS);
+			Collider side1 = c.Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID);
 			if (side1 != null) { return true; }
 			return false;
 		}//end AmICollidingLeft
 		public bool AmICollidingUp(int speed, Collider c)
 		{
-			Collider side1 = c.Collide((int)X, (int)Y - speed, Types.WALLS);
+			Collider side1 = c.Collide((int)X, (int)Y - speed, (int)Global.Type.SOLID);
 			if (side1 != null) { return true; }
 			return false;
 		}//end AmICollidingUp
 		public bool AmICollidingDown(int speed, Collider c)
 		{
-			Collider side1 = c.Collide((int)X, (int)Y + speed, Types.WALLS);
+			Collider side1 = c.Collide((int)X, (int)Y + speed, (int)Global.Type.SOLID);
 			if (side1 != null) { return true; }
 			return false;
 		}//end AmICollidingDown

@@ -157,7 +157,7 @@ namespace BubbleGame.scenes.Levels
             #endregion
 
 
-            grid = new GridCollider(_width, _height, 8, 8, Types.Fortress);
+            grid = new GridCollider(_width, _height, 8, 8, (int)Global.Type.SOLID);
 
             Entity map = new Entity(0, 0, null, grid, "");
             Add(map);
@@ -206,10 +206,10 @@ namespace BubbleGame.scenes.Levels
 
             //AIR MAP
             #region FIRST MAP AIR BLOCKS ********************************************************************
-            right = new GridCollider(_width, _height, 16, 16, Types.AirRight);
-            left = new GridCollider(_width, _height, 16, 16, Types.AirLeft);
-            up = new GridCollider(_width, _height, 16, 16, Types.AirUp);
-            down = new GridCollider(_width, _height, 16, 16, Types.AirDown);
+            right = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRRIGHT);
+            left = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRLEFT);
+            up = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRUP);
+            down = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRDOWN);
 
             Entity rightMap = new Entity(0, 0, layerAirRight, right, "");
             Entity leftMap = new Entity(0, 0, layerAirLeft, left, "");
@@ -686,7 +686,7 @@ namespace BubbleGame.scenes.Levels
         {
             base.Update();
 
-            if (!IsGroupPaused(Types.Pause))
+            if (!IsGroupPaused(0))
             {
                 #region Spawn UI First Time
                 if (_addGlobalUI)

@@ -9,7 +9,7 @@ namespace BubbleGame.entities.extend
         
         public ExtendBackground(float x, float y)
         {
-            SetHitbox(688, 448, (int) Global.GridTypes.SCREENCENTER);
+            SetHitbox(688, 448, (int) Global.Type.EXTENDBACKGROUND);
             AddGraphic(Image.CreateRectangle(688, 448, Color.Black));
             Layer = 1;
             
@@ -27,12 +27,12 @@ namespace BubbleGame.entities.extend
                 Scene.Add(new MakeshiftWalls(0, 464, 720, 16));
                 Scene.Add(new MakeshiftWalls(704, 0, 16, 480));    
                 
-                int count = (int) Global.BubbleTypes.First;
+                int count = 48;
                 for (int j = 16; j < 464; j += 16)
                 {
                     for (int i = 16; i < 704; i += 16)
                     {
-                        if (count == (int) Global.BubbleTypes.caughtD)
+                        if (count == 54)
                         {
                             count++;
                         }
@@ -41,9 +41,9 @@ namespace BubbleGame.entities.extend
                         
                         count++;
                         
-                        if (count >= (int) Global.BubbleTypes.F)
+                        if (count >= 56)
                         {
-                            count = (int) Global.BubbleTypes.First;
+                            count = 48;
                         }
                     }
                 }
@@ -71,7 +71,7 @@ namespace BubbleGame.entities.extend
             if (!_one)
             {
                 _one = true;
-                foreach (var collider in Collider.CollideList(X, Y, (int) Global.GridTypes.SOLID))
+                foreach (var collider in Collider.CollideList(X, Y, (int) Global.Type.SOLID))
                 {
                     if(collider != null)
                         ((GridCollider) collider).Clear();

@@ -42,7 +42,7 @@ namespace BubbleGame.entities.fruit
             X = x;
             Y = y;
             intialEnemyString = enemy;
-            SetHitbox(14, 14, (int)Global.GridTypes.FRUIT);
+            SetHitbox(14, 14, (int)Global.Type.FRUIT);
             Collider.X = 1;
             Collider.Y = 1;
             movement = new PlatformingMovement(100, 10000, 100);
@@ -59,8 +59,8 @@ namespace BubbleGame.entities.fruit
             movement.VariableJumpHeight = false;
             movement.JumpsMax = 1;
             movement.SpeedScale = 300;
-            movement.AddCollision((int)Global.GridTypes.INVISIBLEWALL);
-            movement.AddBubbleCollision((int)Global.GridTypes.FRUIT);
+            movement.AddCollision((int)Global.Type.INVISIBLEWALL);
+            movement.AddBubbleCollision((int)Global.Type.GREENBUBBLE);
             AddComponents(axis, movement, button);
 
             movement.Acceleration[AccelType.Air] = 15;
@@ -157,7 +157,7 @@ namespace BubbleGame.entities.fruit
                     Scene.Add(new InvisibleWall(X, Y + 15));
                     
                         Global.GAME.Coroutine.Start(
-                            FruckertButtonFrames.Press(movement.JumpButton, 1));
+                            RenririaButtonFrames.Press(movement.JumpButton, 1));
                     
                 }
 
@@ -179,7 +179,7 @@ namespace BubbleGame.entities.fruit
                     Scene.Add(new InvisibleWall(X, Y + 15));
                     
                         Global.GAME.Coroutine.Start(
-                            FruckertButtonFrames.Press(movement.JumpButton, 1));
+                            RenririaButtonFrames.Press(movement.JumpButton, 1));
 
                     
                 }
@@ -218,9 +218,9 @@ namespace BubbleGame.entities.fruit
 
                     if (!AmICollidingWithWalls(Collider))
                     {
-                        if (!movement.CollisionsSolid.Contains((int)Global.GridTypes.SOLID))
+                        if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                         {
-                            movement.AddCollision((int)Global.GridTypes.SOLID);
+                            movement.AddCollision((int)Global.Type.SOLID);
                         }
 
                     }
@@ -231,78 +231,78 @@ namespace BubbleGame.entities.fruit
                             if (_isBombReward != "")
                             {
                                 if (_isBombReward == "blueCrown")
-                                    Scene.Add(new Item(X+33, Y, (int) Global.Crowns.BLUECROWN, 2000, false));
+                                    Scene.Add(new Item(X+33, Y, 48, 2000, false));
                                 else if (_isBombReward == "redCrown")
-                                    Scene.Add(new Item(X+33, Y, (int) Global.Crowns.REDCROWN, 3000, false));
+                                    Scene.Add(new Item(X+33, Y, 49, 3000, false));
                                 else if(_isBombReward == "pinkCrown")
-                                    Scene.Add(new Item(X+33, Y, (int) Global.Crowns.PINKCROWN, 4000, false));
+                                    Scene.Add(new Item(X+33, Y, 50, 4000, false));
                                 else if(_isBombReward == "greenCrown")
-                                    Scene.Add(new Item(X+33, Y, (int) Global.Crowns.GREENCROWN, 5000, false));
+                                    Scene.Add(new Item(X+33, Y, 47, 5000, false));
                                 else if(_isBombReward == "blueBishop")
-                                    Scene.Add(new Item(X+33, Y, (int) Global.Bishops.BLUEBISHOP,  6000, false));
+                                    Scene.Add(new Item(X+33, Y, 52,  6000, false));
                                 else if(_isBombReward == "redBishop")
-                                    Scene.Add(new Item(X+33, Y, (int) Global.Bishops.REDBISHOP, 7000, false));
+                                    Scene.Add(new Item(X+33, Y, 53, 7000, false));
                                 else if(_isBombReward == "pinkBishop")
-                                    Scene.Add(new Item(X+33, Y, (int) Global.Bishops.PINKBISHOP,  8000, false));
+                                    Scene.Add(new Item(X+33, Y, 54,  8000, false));
                                 else if(_isBombReward == "greenBishop")
-                                    Scene.Add(new Item(X+33, Y, (int) Global.Bishops.GREENBISHOP, 9000, false));
+                                    Scene.Add(new Item(X+33, Y, 51, 9000, false));
                                 else if(_isBombReward == "greenSlice")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.PurpleThings.GREENWATERMELONSLICE, 4000, false));
+                                        31, 4000, false));
                                 else if(_isBombReward == "greenGem")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.PurpleThings.GREENGEM, 7000, false));
+                                        35, 7000, false));
                                 else if(_isBombReward == "bluePopsicle")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.PurpleThings.BLUEPOPSICLE, 4000, false));
+                                        28, 4000, false));
                                 else if(_isBombReward == "blueGem")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.PurpleThings.BLUEGEM, 8000, false));
+                                        36, 8000, false));
                                 else if(_isBombReward == "pinkGem")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.PurpleThings.PINKGEM, 9000, false));
+                                        38, 9000, false));
                                 else if(_isBombReward == "redIceCream")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.PurpleThings.REDSTRIPEDICECREAM, 9000, false));
+                                        45, 9000, false));
                                 else if(_isBombReward == "redGem")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.PurpleThings.REDGEM, 9000, false));
+                                        37, 9000, false));
                                 else if(_isBombReward == "hamburger")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.PurpleThings.HAMBURGER, 4000, false));
+                                        17, 4000, false));
                                 else if(_isBombReward == "pinkRupee")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.BlueThingNumbers.PINKRUPEE, 7000, false));
+                                        42, 7000, false));
                                 else if(_isBombReward == "purpleOre")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.BlueThingNumbers.PURPLEORBOFPOWER, 8000, false));
+                                        56, 8000, false));
                                 else if(_isBombReward == "blueOre")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.BlueThingNumbers.BLUEORBOFPOWER, 7000, false));
+                                        57, 7000, false));
                                 else if(_isBombReward == "orangeOre")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.BlueThingNumbers.ORANGEORBOFPOWER, 7000, false));
+                                        55, 7000, false));
                                 else if(_isBombReward == "greenRupee")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.BlueThingNumbers.GREENRUPEE, 8000, false));
+                                        39, 8000, false));
                                 else if(_isBombReward == "redMedallion")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.RedThingNumbers.REDMEDALLION, 4000, false));
+                                        70, 4000, false));
                                 else if(_isBombReward == "redGem")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.RedThingNumbers.REDGEMDIAMOND, 6000, false));
+                                        37, 6000, false));
                                 else if(_isBombReward == "pinkMedallion")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.RedThingNumbers.PINKMEDALLION, 3000, false));
+                                        71, 3000, false));
                                 else if(_isBombReward == "blueSlice")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.ItemNumbers.BLUEWATERMELONSLICE, 3000, false));
+                                        34, 3000, false));
                                 else if(_isBombReward == "bouncyBlueGem")
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.ItemNumbers.BLUEGEMDIAMOND, 6000, false));
+                                        36, 6000, false));
                                 else
                                     Scene.Add(new Item(X+33, Y,
-                                        (int) Global.ItemNumbers.BOUNCYREDCIRCLE, 5000, false));
+                                        29, 5000, false));
                                 
                                 Destroy();
                             }
@@ -344,7 +344,7 @@ namespace BubbleGame.entities.fruit
 
                 if (deathTimer > 0)
                 {
-                    if (Collider.Collide((int) X, (int) Y, (int) Global.GridTypes.PLAYERONE) != null)
+                    if (Collider.Collide((int) X, (int) Y, (int) Global.Type.PLAYER) != null)
                     {
                         PlayEatSound();
                         _fruitValues.TryGetValue(_spriteMap.CurrentAnim , out _score); 
@@ -355,7 +355,7 @@ namespace BubbleGame.entities.fruit
                     }
 
                     
-                    if (Collider.Collide((int) X, (int) Y, (int) Global.GridTypes.PLAYERTWO) != null)
+                    if (Collider.Collide((int) X, (int) Y, (int) Global.Type.PLAYER2) != null)
                     {
                         PlayEatSound();
                         _fruitValues.TryGetValue(_spriteMap.CurrentAnim , out _score); 
@@ -366,7 +366,7 @@ namespace BubbleGame.entities.fruit
                     }
                     
                     
-                    if (Collider.Collide((int) X, (int) Y, (int) Global.GridTypes.PLAYERTHREE) != null)
+                    if (Collider.Collide((int) X, (int) Y, (int) Global.Type.PLAYER3) != null)
                     {
                         PlayEatSound();
                         _fruitValues.TryGetValue(_spriteMap.CurrentAnim , out _score); 
@@ -377,7 +377,7 @@ namespace BubbleGame.entities.fruit
                     }
                     
                     
-                    if (Collider.Collide((int) X, (int) Y, (int) Global.GridTypes.PLAYERFOUR) != null)
+                    if (Collider.Collide((int) X, (int) Y, (int) Global.Type.PLAYER4) != null)
                     {
                         PlayEatSound();
                         _fruitValues.TryGetValue(_spriteMap.CurrentAnim , out _score); 
@@ -492,7 +492,7 @@ namespace BubbleGame.entities.fruit
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((int) X, (int) Y, (int) Global.GridTypes.SOLID) != null)
+            if (c.Collide((int) X, (int) Y, (int) Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -502,7 +502,7 @@ namespace BubbleGame.entities.fruit
         
         public bool AmICollidingWithWallsBelow(Collider c)
         {
-            if (c.Collide((int) X, (int) Y+1, (int) Global.GridTypes.SOLID) != null)
+            if (c.Collide((int) X, (int) Y+1, (int) Global.Type.SOLID) != null)
             {
                 return true;
             }
