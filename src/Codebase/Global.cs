@@ -14,8 +14,6 @@ using BubbleGame.particles;
 using BubbleGame.entities.bubbles;
 using BubbleGame.entities.items;
 using BubbleGame.entities.bullets;
-using BubbleGame.entities.collier;
-using BubbleGame.sound_manager;
 using BubbleGame.ui.ExtendScores;
 
 using BubbleGame.ui;
@@ -658,6 +656,10 @@ class Global
         }
 
         Global.Warp = 0;
+
+        Global.IsBossLevel = false;
+        Global.IsBossDead = false;
+        Global.areBossesEliminated = true;
 
         Global.IsRoundWon = false;
         Global.IsHurryAlarm = false;
@@ -1909,20 +1911,20 @@ class Global
 
                 if (Global.NumberOfPlayers >= 2)
                 {
-                    player2ScoreFirst = Global.Score % 100;
-                    player2ScoreSecond = Global.Score % 10;
+                    player2ScoreFirst = Global.Score2 % 100;
+                    player2ScoreSecond = Global.Score2 % 10;
                 }
 
                 if (Global.NumberOfPlayers >= 3)
                 {
-                    player3ScoreFirst = Global.Score % 100;
-                    player3ScoreSecond = Global.Score % 10;
+                    player3ScoreFirst = Global.Score3 % 100;
+                    player3ScoreSecond = Global.Score3 % 10;
                 }
 
                 if (Global.NumberOfPlayers >= 4)
                 {
-                    player4ScoreFirst = Global.Score % 100;
-                    player4ScoreSecond = Global.Score % 10;
+                    player4ScoreFirst = Global.Score4 % 100;
+                    player4ScoreSecond = Global.Score4 % 10;
                 }
 
                 if (Global.NumberOfPlayers >= 1)

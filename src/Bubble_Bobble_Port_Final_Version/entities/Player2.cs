@@ -76,10 +76,71 @@ namespace BubbleGame.entities
         private bool _onlySetOnce;
         #endregion
 
+        public Player2(float x, float y)
+        {
+            X = x;
+            Y = y;
+
+            _spriteMap = new Spritemap<string>("assets/gfx/Player/Player2.png", 32, 32);
+            AddNewSprites();
+            Graphic = _spriteMap;
+
+            //body hitbox, the one enemies, items and the other players collide with
+            SetHitbox(14, 14, (int)Global.Type.PLAYER2);
+            Collider.X = 9;
+            Collider.Y = 9;
+
+            //same box, used to probe walls and bubbles around the player
+            jumpingCollider = new BoxCollider(14, 14, (int)Global.Type.PLAYER2JUMPINGCOLLIDER);
+            jumpingCollider.X = 9;
+            jumpingCollider.Y = 9;
+            AddCollider(jumpingCollider);
+
+            //walking and jumping, fed from the P2 buttons at the start of Update
+            movement = new PlatformingMovement(150, 400, 10);
+            movement.Axis = new Axis();
+            movement.JumpButton = new Button();
+            movement.Collider = Collider;
+            movement.JumpStrength = 300;
+            movement.VariableJumpHeight = false;
+            movement.JumpsMax = 1;
+            movement.AddCollision((int)Global.Type.SOLID);
+            movement.Acceleration[AccelType.Ground] = 65;
+            movement.Acceleration[AccelType.Air] = 0;
+
+            //floating in the death bubble, driven by the air currents
+            bubbleMovement = new BasicMovement(100, 100, 10);
+            bubbleMovement.Axis = new Axis();
+            bubbleMovement.Freeze = true;
+            _forcedBubbleSpeed = 1;
+
+            AddComponents(movement.JumpButton, movement.Axis, bubbleMovement.Axis, movement, bubbleMovement);
+
+            _first = true;
+            _radius = 170;
+            _angle = 150;
+            _rotationSpeed = 2;
+            _isAngle = true;
+            _onlySetOnce = true;
+            _isPlayer2MovingToStartPosition = true;
+            _playedDeathSoundOnce = true;
+            _soundReset = true;
+            _soundResetTimer = 5;
+            _stunTimerMax = 50;
+            tempTimer = 50;
+            //on the right edge in a 2 player game, second from the left otherwise
+            _isLeft = Global.NumberOfPlayers == 2;
+            _isRight = !_isLeft;
+            _spriteMap.Play(_isLeft ? "standLeft" : "standRight");
+        }
+
         public override void Update()
         {
             base.Update();
             Controller c = Global.Player2Session.Controller;
+            bool canMove = !_bubbled && !_died && !_stunned && !Global.IsPlayer2DeathBubbled;
+            movement.Axis.ForceStateX(canMove ? (c.Button("P2Right").Down ? 1 : 0) - (c.Button("P2Left").Down ? 1 : 0) : 0);
+            movement.JumpButton.ForceState(canMove && c.Button("P2Jump").Down);
             Global.Player2X = X;
             Global.Player2Y = Y;
             Global.Player2CurrentAnim = _spriteMap.CurrentAnim;

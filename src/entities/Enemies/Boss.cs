@@ -3,11 +3,8 @@ using System.Linq;
 using Otter;
 using BubbleGame.Utility;
 using BubbleGame.entities.bubbles;
-using BubbleGame.entities.Collectables.Unstable;
 using BubbleGame.entities.bullets;
 using BubbleGame.ui.FruitScores;
-using BubbleGame.entities.Collectables.Powers;
-using BubbleGame.entities.Collectables.Fruits;
 
 namespace BubbleGame.entities.Enemies
 {
@@ -98,6 +95,88 @@ namespace BubbleGame.entities.Enemies
         double _angle;
 
         bool IsDeadRight;
+
+        public Boss(float startX, float startY, float destinationX, float destinationY, string id) : base()
+        {
+            _spriteMap = new Spritemap<string>("assets/gfx/enemies/Boss.png", 100, 100);
+
+            _spriteMap.Add("right", new int[] { 0, 1 }, 15, true);
+            _spriteMap.Add("left", new int[] { 2, 3 }, 15, true);
+            _spriteMap.Add("angryRight", new int[] { 4, 5 }, 10, true);
+            _spriteMap.Add("angryLeft", new int[] { 6, 7 }, 10, true);
+            _spriteMap.Add("stunnedRight", new int[] { 8 }, 5, true);
+            _spriteMap.Add("stunnedLeft", new int[] { 9 }, 5, true);
+
+            _spriteMap.Add("trapped", new int[] { 10 }, 5, true);
+            _spriteMap.Add("greenTrapped", new int[] { 10 }, 5, true);
+            _spriteMap.Add("cyanTrapped", new int[] { 11 }, 5, true);
+            _spriteMap.Add("purpleTrapped", new int[] { 12 }, 5, true);
+            _spriteMap.Add("orangeTrapped", new int[] { 13 }, 5, true);
+            _spriteMap.Add("angryTrapped", new int[] { 14 }, 5, true);
+
+            _spriteMap.Add("red", new int[] { 14, 15 }, 5, true);
+            _spriteMap.Add("dying", new int[] { 15, 16 }, 10, true);
+            _spriteMap.Add("pop", new int[] { 16, 17 }, 15, false);
+            _spriteMap.Add("death", new int[] { 18, 19 }, 10, true);
+
+            AddGraphic(_spriteMap);
+            button = new Button();
+
+            _cW = 96;
+            _cH = 96;
+            _cOffsetX = 2;
+            _cOffsetY = 2;
+
+            AddCollider(new BoxCollider(_cW, _cH, (int)Global.Type.BOSS));
+            Collider.X = _cOffsetX;
+            Collider.Y = _cOffsetY;
+
+            bubbledEnemy = new BoxCollider(100, 100, (int)Global.Type.BUBBLEDENEMY);
+            AddCollider(bubbledEnemy);
+            bubbledEnemy.Collidable = false;
+
+            movement = new PlatformingMovement(100, 200, 10);
+            movement.Axis = new Axis();
+            movement.JumpButton = button;
+            movement.Collider = Collider;
+
+            //Adding a movement
+            Movement = new BasicMovement(100, 100, 10);
+            Movement.Axis = new Axis();
+            Movement.Freeze = true;
+
+            //the movement it flies with
+            ActualMovement = new BasicMovement(1000, 1000, 100);
+            ActualMovement.Axis = new Axis();
+            ActualMovement.Collider = Collider;
+
+            AddComponents(button, movement.Axis, Movement.Axis, ActualMovement.Axis, Movement, ActualMovement, movement);
+
+            bubbleLife = 100;
+            bubbleRed = 100;
+            bubbleDying = 100;
+            bubble = true;
+
+            _stunTimer = 25;
+            _bottleShootingTimer = 150;
+            GetRandomStartingAngle();
+
+            //the boss appears with a flash
+            bossAppearsTimer = 100;
+            _flashKiller = 25;
+            _isFlash = true;
+            _flash = new Entity(0, 0);
+            _flash.AddGraphic(Image.CreateRectangle(720, 480, Color.Orange));
+            _flash.Layer = 3;
+
+            X = startX;
+            Y = startY;
+            destinX = destinationX;
+            destinY = destinationY;
+            ID = id;
+
+            ChangeAnimTo("left");
+        }
 
         public override void Added()
         {

@@ -108,6 +108,68 @@ namespace BubbleGame.entities.Enemies
 
         Boolean _areYouDeadYet;
 
+        public Ghost(float startX, float startY, float destinationX, float destinationY, String id) : base()
+        {
+            _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESEnemiesPng.png", 16, 16);
+
+            _spriteMap.Add("right", new int[] { 20, 21 }, 15, true);
+            _spriteMap.Add("left", new int[] { 22, 23 }, 15, true);
+            _spriteMap.Add("angryRight", new int[] { 24, 25 }, 10, true);
+            _spriteMap.Add("angryLeft", new int[] { 26, 27 }, 10, true);
+
+            _spriteMap.Add("greenTrapped", new int[] { 28 }, 5, true);
+            _spriteMap.Add("cyanTrapped", new int[] { 29 }, 5, true);
+            _spriteMap.Add("purpleTrapped", new int[] { 30 }, 5, true);
+            _spriteMap.Add("orangeTrapped", new int[] { 31 }, 5, true);
+            _spriteMap.Add("angryTrapped", new int[] { 32 }, 5, true);
+
+            _spriteMap.Add("red", new int[] { 32, 33 }, 5, true);
+            _spriteMap.Add("dying", new int[] { 33, 34 }, 10, true);
+            _spriteMap.Add("pop", new int[] { 34, 35 }, 15, false);
+            _spriteMap.Add("death", new int[] { 36, 37, 38, 39 }, 10, false);
+            _spriteMap.Add("blueRight", new int[] { 20 }, 5, true);
+            _spriteMap.Add("blueLeft", new int[] { 22 }, 5, true);
+
+            AddGraphic(_spriteMap);
+            button = new Button();
+
+            _cW = 14;
+            _cH = 14;
+            _cOffsetX = 1;
+            _cOffsetY = 1;
+
+            AddCollider(new BoxCollider(_cW, _cH, (int)Global.Type.ENEMYGHOST));
+            Collider.X = _cOffsetX;
+            Collider.Y = _cOffsetY;
+
+            bubbledEnemy = new BoxCollider(16, 16, (int)Global.Type.BUBBLEDENEMY);
+            AddCollider(bubbledEnemy);
+            bubbledEnemy.Collidable = false;
+
+            movement = new PlatformingMovement(100, 200, 10);
+            movement.Axis = new Axis();
+            movement.JumpButton = button;
+            movement.Collider = Collider;
+
+            //Adding a movement
+            Movement = new BasicMovement(100, 100, 10);
+            Movement.Axis = new Axis();
+            Movement.Freeze = true;
+
+            AddComponents(button, movement.Axis, Movement.Axis, Movement, movement);
+
+            _forcedBubbleSpeed = 2.5f;
+            bubble = true;
+
+            X = startX;
+            Y = startY;
+            destinX = destinationX;
+            destinY = destinationY;
+            ID = id;
+
+            ChangeAnimTo("right");
+        }
+
         public override void Update()
         {
             base.Update();

@@ -85,11 +85,73 @@ namespace BubbleGame.entities
         private bool _scoreP1Once;
         private bool _onlySetOnce;
 
+        public Player4(float x, float y)
+        {
+            this.X = x;
+            this.Y = y;
+
+            //// Animations
+            _spriteMap = new Spritemap<string>("assets/gfx/Player/Player4.png", 32, 32);
+            AddNewSprites();
+            this.Graphic = _spriteMap;
+
+            //// Body hitbox, the one enemies, items and the other players collide with
+            SetHitbox(14, 14, (int)Global.Type.PLAYER4);
+            this.Collider.X = 9;
+            this.Collider.Y = 9;
+
+            //// Same box, used to probe walls and bubbles around the player
+            jumpingCollider = new BoxCollider(14, 14, (int)Global.Type.PLAYER4JUMPINGCOLLIDER);
+            jumpingCollider.X = 9;
+            jumpingCollider.Y = 9;
+            AddCollider(jumpingCollider);
+
+            //// Walking and jumping, fed from the P4 buttons at the start of Update
+            movement = new PlatformingMovement(150, 400, 10);
+            movement.Axis = new Axis();
+            movement.JumpButton = new Button();
+            movement.Collider = this.Collider;
+            movement.JumpStrength = 300;
+            movement.VariableJumpHeight = false;
+            movement.JumpsMax = 1;
+            movement.AddCollision((int)Global.Type.SOLID);
+            movement.Acceleration[AccelType.Ground] = 65;
+            movement.Acceleration[AccelType.Air] = 0;
+
+            //// Floating in the death bubble, driven by the air currents
+            bubbleMovement = new BasicMovement(100, 100, 10);
+            bubbleMovement.Axis = new Axis();
+            bubbleMovement.Freeze = true;
+            _forcedBubbleSpeed = 1;
+
+            AddComponents(movement.JumpButton, movement.Axis, bubbleMovement.Axis, movement, bubbleMovement);
+
+            //// Starting state
+            _first = true;
+            _radius = 170;
+            _angle = 150;
+            _rotationSpeed = 2;
+            _isAngle = true;
+            _onlySetOnce = true;
+            _isPlayer4MovingToStartPosition = true;
+            _playedDeathSoundOnce = true;
+            _soundReset = true;
+            _soundResetTimer = 5;
+            _stunTimerMax = 50;
+            tempTimer = 50;
+            _isLeft = true;
+            _isRight = false;
+            _spriteMap.Play("standLeft");
+        }
+
         public override void Update()
 		{
             base.Update();
 
             Controller c = Global.Player4Session.Controller;
+            bool canMove = !_bubbled && !_died && !_stunned && !Global.IsPlayer4DeathBubbled;
+            movement.Axis.ForceStateX(canMove ? (c.Button("P4Right").Down ? 1 : 0) - (c.Button("P4Left").Down ? 1 : 0) : 0);
+            movement.JumpButton.ForceState(canMove && c.Button("P4Jump").Down);
 
             //// global settings
             Global.Player4X = this.X;

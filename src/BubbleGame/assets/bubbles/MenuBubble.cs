@@ -250,22 +250,22 @@ namespace BubbleGame.entities.bubbles
         private void StartOnePlayerGame()
         {
             Global.MenuRoundCounter = 0;
-            Global.LoadLevel(0, true);
+            Global.LoadLevel(0, true, false, false, false, true);
         }
         private void StartTwoPlayerGame()
         {
             Global.MenuRoundCounter = 0;
-            Global.LoadLevel(0, false, true);
+            Global.LoadLevel(0, false, true, false, false, true);
         }
         private void StartThreePlayerGame()
         {
             Global.MenuRoundCounter = 0;
-            Global.LoadLevel(0, false, false, true);
+            Global.LoadLevel(0, false, false, true, false, true);
         }
         private void StartFourPlayerGame()
         {
             Global.MenuRoundCounter = 0;
-            Global.LoadLevel(0, false, false, false, true);
+            Global.LoadLevel(0, false, false, false, true, true);
         }
 
         private void StartOnePlayerContinue()
@@ -300,8 +300,8 @@ namespace BubbleGame.entities.bubbles
                 xAdder = 10;
                 for (int i = 0; i < s.Length; i++)
                 {
-                    Global.GAME.Scene.Add(new Numbers(385, 225, "0"));
-                    Global.GAME.Scene.Add(new Numbers(385 + xAdder, 225, s[i].ToString()));
+                    Global.GAME.Scene.Add(new Numbers(385, 225, "0", Color.White));
+                    Global.GAME.Scene.Add(new Numbers(385 + xAdder, 225, s[i].ToString(), Color.White));
                     xAdder += 8;
                 }
             }
@@ -309,7 +309,7 @@ namespace BubbleGame.entities.bubbles
             {
                 for (int i = 0; i < s.Length; i++)
                 {
-                    Global.GAME.Scene.Add(new Numbers(385 + xAdder, 225, s[i].ToString()));
+                    Global.GAME.Scene.Add(new Numbers(385 + xAdder, 225, s[i].ToString(), Color.White));
                     xAdder += 8;
                 }
             }

@@ -933,7 +933,7 @@ namespace BubbleGame.entities.Enemies
 
             if (_spriteMap.CurrentAnim == "death")
             {
-                bool hasfound = Shared.CheckIfImNextToAnother(
+                Shared.CheckIfImNextToAnother(
                     isPlayerOnePopped,
                     isPlayerTwoPopped,
                     isPlayerThreePopped,

@@ -30,6 +30,29 @@ namespace BubbleGame.entities.bubbles
         public bool isPlayerFourPopped = false;
 
         public bool isLeft = false;
+
+        public GreenBubble(float x, float y)
+        {
+            X = x;
+            Y = y;
+
+            SetHitbox(16, 16, 17);
+
+            _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
+            _spriteMap.Add("main", new[] { 3 }, 10, 10);
+            _spriteMap.Add("red", new[] { 3, 4 }, 5, 5);
+            _spriteMap.Add("dying", new[] { 4, 5 }, 5, 5);
+            _spriteMap.Add("pop", new[] { 6, 6 }, 5, 5);
+            _spriteMap.Add("death", new[] { 5, 6 }, 10, 10);
+
+            Graphic = _spriteMap;
+            _spriteMap.Play("main", true);
+
+            Movement = new BasicMovement(100, 100, 10);
+            var axis = new Axis();
+            Movement.Axis = axis;
+            AddComponents(axis, Movement);
+        }
         
         // ReSharper disable once RedundantOverriddenMember
         public override void Update()

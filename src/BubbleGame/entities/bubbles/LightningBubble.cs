@@ -32,6 +32,32 @@ namespace BubbleGame.entities.bubbles
         public bool isPlayerFourPopped = false;
         public bool isLeft = false;
         private readonly bool _isBossLevel;
+
+        public LightningBubble(float x, float y, string whichPlayer)
+        {
+            X = x;
+            Y = y;
+            _whichPlayer = whichPlayer;
+            _isBossLevel = Global.IsBossLevel;
+
+            SetHitbox(16, 16, 39);
+
+            _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
+            _spriteMap.Add("main", new[] { 37 }, 10, 10);
+            _spriteMap.Add("red", new[] { 37, 4 }, 5, 5);
+            _spriteMap.Add("dying", new[] { 37, 5 }, 5, 5);
+            _spriteMap.Add("pop", new[] { 6, 6 }, 5, 5);
+            _spriteMap.Add("death", new[] { 5, 6 }, 10, 10);
+
+            Graphic = _spriteMap;
+            _spriteMap.Play("main", true);
+
+            Movement = new BasicMovement(100, 100, 10);
+            var axis = new Axis();
+            Movement.Axis = axis;
+            AddComponents(axis, Movement);
+        }
+
         // ReSharper disable once RedundantOverriddenMember
         public override void Update()
         {

@@ -1,6 +1,4 @@
 using System;
-using BubbleGame.entities.popups;
-using BubbleGame.entities.Players;
 using BubbleGame.ui.FruitScores;
 using Otter;
 
@@ -38,6 +36,30 @@ namespace BubbleGame.entities.bubbles
         public bool isPlayerThreePopped;
         public bool isPlayerFourPopped;
         public bool isLeft;
+
+        public OrangeBubble(float x, float y)
+        {
+            X = x;
+            Y = y;
+            bubble = true;
+
+            SetHitbox(16, 16, (int)Global.Type.ORANGEBUBBLE);
+
+            _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
+            _spriteMap.Add("main", new[] { 22 }, 10, 10);
+            _spriteMap.Add("red", new[] { 22, 23 }, 5, 5);
+            _spriteMap.Add("dying", new[] { 23, 24 }, 5, 5);
+            _spriteMap.Add("pop", new[] { 24, 24 }, 5, 5);
+            _spriteMap.Add("death", new[] { 23, 24 }, 10, 10);
+
+            Graphic = _spriteMap;
+            _spriteMap.Play("main", true);
+
+            Movement = new BasicMovement(100, 100, 10);
+            var axis = new Axis();
+            Movement.Axis = axis;
+            AddComponents(axis, Movement);
+        }
 
         public override void Update()
         {

@@ -1,6 +1,4 @@
 using System;
-using BubbleGame.entities.popups;
-using BubbleGame.entities.Players;
 using BubbleGame.ui.FruitScores;
 using Otter;
 
@@ -38,6 +36,30 @@ namespace BubbleGame.entities.bubbles
         public bool isPlayerThreePopped;
         public bool isPlayerFourPopped;
         public bool isLeft;
+
+        public PurpleBubble(float x, float y)
+        {
+            X = x;
+            Y = y;
+            bubble = true;
+
+            SetHitbox(16, 16, (int)Global.Type.PURPLEBUBBLE);
+
+            _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
+            _spriteMap.Add("main", new[] { 16 }, 10, 10);
+            _spriteMap.Add("red", new[] { 16, 17 }, 5, 5);
+            _spriteMap.Add("dying", new[] { 17, 18 }, 5, 5);
+            _spriteMap.Add("pop", new[] { 18, 18 }, 5, 5);
+            _spriteMap.Add("death", new[] { 17, 18 }, 10, 10);
+
+            Graphic = _spriteMap;
+            _spriteMap.Play("main", true);
+
+            Movement = new BasicMovement(100, 100, 10);
+            var axis = new Axis();
+            Movement.Axis = axis;
+            AddComponents(axis, Movement);
+        }
 
         public override void Update()
         {

@@ -31,6 +31,29 @@ namespace BubbleGame.entities.bubbles
 
         public bool isLeft = false;
 
+        public X(float x, float y)
+        {
+            X = x;
+            Y = y;
+
+            SetHitbox(16, 16, 47);
+
+            _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
+            _spriteMap.Add("main", new[] { 49 }, 10, 10);
+            _spriteMap.Add("red", new[] { 49, 4 }, 5, 5);
+            _spriteMap.Add("dying", new[] { 49, 5 }, 5, 5);
+            _spriteMap.Add("pop", new[] { 6, 6 }, 5, 5);
+            _spriteMap.Add("death", new[] { 5, 6 }, 10, 10);
+
+            Graphic = _spriteMap;
+            _spriteMap.Play("main", true);
+
+            Movement = new BasicMovement(100, 100, 10);
+            var axis = new Axis();
+            Movement.Axis = axis;
+            AddComponents(axis, Movement);
+        }
+
         // ReSharper disable once RedundantOverriddenMember
         public override void Update()
         {

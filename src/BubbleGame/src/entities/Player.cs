@@ -100,11 +100,67 @@ namespace BubbleGame.entities
         private bool _onlySetOnce;
         #endregion
 
+        public Player(float x, float y)
+        {
+            X = x;
+            Y = y;
+
+            _spriteMap = new Spritemap<String>("assets/gfx/Player/Player.png", 32, 32);
+            AddNewSprites();
+            Graphic = _spriteMap;
+
+            //body hitbox, the one enemies, items and the other players collide with
+            SetHitbox(14, 14, (int) Global.Type.PLAYER);
+            Collider.X = 9;
+            Collider.Y = 9;
+
+            //same box, used to probe walls and bubbles around the player
+            jumpingCollider = new BoxCollider(14, 14, (int) Global.Type.PLAYERJUMPINGCOLLIDER);
+            jumpingCollider.X = 9;
+            jumpingCollider.Y = 9;
+            AddCollider(jumpingCollider);
+
+            //walking and jumping, fed from the P1 buttons at the start of Update
+            movement = new PlatformingMovement(150, 400, 10);
+            movement.Axis = new Axis();
+            movement.JumpButton = new Button();
+            movement.Collider = Collider;
+            movement.JumpStrength = 300;
+            movement.VariableJumpHeight = false;
+            movement.JumpsMax = 1;
+            movement.AddCollision((int) Global.Type.SOLID);
+            movement.Acceleration[AccelType.Ground] = 65;
+            movement.Acceleration[AccelType.Air] = 0;
+
+            //floating in the death bubble, driven by the air currents
+            bubbleMovement = new BasicMovement(100, 100, 10);
+            bubbleMovement.Axis = new Axis();
+            bubbleMovement.Freeze = true;
+            _forcedBubbleSpeed = 1;
+
+            AddComponents(movement.JumpButton, movement.Axis, bubbleMovement.Axis, movement, bubbleMovement);
+
+            _first = true;
+            _isAngle = true;
+            _onlySetOnce = true;
+            _playedDeathSoundOnce = true;
+            _soundReset = true;
+            _soundResetTimer = 5;
+            _stunTimerMax = 50;
+            tempTimer = 50;
+            _isRight = true;
+            _isLeft = false;
+            _spriteMap.Play("standRight");
+        }
+
         public override void Update()
         {
             base.Update();
 
             Controller c = Global.PlayerSession.Controller;
+            bool canMove = !_bubbled && !_died && !_stunned && !Global.IsPlayerDeathBubbled;
+            movement.Axis.ForceStateX(canMove ? (c.Button("P1Right").Down ? 1 : 0) - (c.Button("P1Left").Down ? 1 : 0) : 0);
+            movement.JumpButton.ForceState(canMove && c.Button("P1Jump").Down);
             Global.PlayerX = this.X;
             Global.PlayerY = this.Y;
             Global.PlayerCurrentAnim = _spriteMap.CurrentAnim;

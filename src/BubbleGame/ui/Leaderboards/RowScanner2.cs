@@ -75,7 +75,7 @@ internal class RowScanner2 : Entity
                 {
                     var s = _cl.Data.GetString(_b + "ScorePosition" + i);
                     var n = _cl.Data.GetString(_b + "NamePosition" + i);
-                    if (Global.Score2 > long.Parse(s) && !Global.PlayerTwoHighScoreIsSet) //if the score is higher than one of the previous scores AND only run once
+                    if (Global.Score2 >= long.Parse(s) && !Global.PlayerTwoHighScoreIsSet) //if the score is higher than one of the previous scores AND only run once
                     {
                         _cl.Data.SetData(_b + "NamePosition" + i, nametext);
                         _cl.Data.SetData(_b + "ScorePosition" + i, Global.Score2);

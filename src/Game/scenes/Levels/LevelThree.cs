@@ -759,7 +759,7 @@ namespace BubbleGame.scenes.Levels
 
                 Add(new Chomper(626, -20, 626, 296, "chomper10"));
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 11; i++)
                 {
                     Global.Chompers.Add("chomper" + i);
                 }
@@ -832,7 +832,7 @@ namespace BubbleGame.scenes.Levels
             int offset = 0;
             for (int i = 0; i < levelString.Length; i++)
             {
-                Add(new Numbers(351 + offset, 14, levelString[i].ToString()));
+                Add(new Numbers(351 + offset, 14, levelString[i].ToString(), Color.White));
                 offset += 7;
             }
 

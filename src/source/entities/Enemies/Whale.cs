@@ -90,6 +90,73 @@ namespace BubbleGame.entities.Enemies
         private float _X;
         private float _Y;
 
+        public Whale(float startX, float startY, float destinationX, float destinationY, string id) : base()
+        {
+            _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESEnemiesPng.png", 16, 16);
+
+            _spriteMap.Add("right", new int[] { 40, 41 }, 15, true);
+            _spriteMap.Add("left", new int[] { 42, 43 }, 15, true);
+            _spriteMap.Add("angryRight", new int[] { 44, 45 }, 10, true);
+            _spriteMap.Add("angryLeft", new int[] { 46, 47 }, 10, true);
+
+            _spriteMap.Add("greenTrapped", new int[] { 48 }, 5, true);
+            _spriteMap.Add("cyanTrapped", new int[] { 49 }, 5, true);
+            _spriteMap.Add("purpleTrapped", new int[] { 50 }, 5, true);
+            _spriteMap.Add("orangeTrapped", new int[] { 51 }, 5, true);
+            _spriteMap.Add("angryTrapped", new int[] { 52 }, 5, true);
+
+            _spriteMap.Add("red", new int[] { 52, 53 }, 5, true);
+            _spriteMap.Add("dying", new int[] { 53, 54 }, 10, true);
+            _spriteMap.Add("pop", new int[] { 54, 55 }, 15, false);
+            _spriteMap.Add("death", new int[] { 56, 57, 58, 59 }, 10, false);
+            _spriteMap.Add("blueRight", new int[] { 40 }, 5, true);
+            _spriteMap.Add("blueLeft", new int[] { 42 }, 5, true);
+
+            AddGraphic(_spriteMap);
+            button = new Button();
+
+            _cW = 14;
+            _cH = 14;
+            _cOffsetX = 1;
+            _cOffsetY = 1;
+
+            AddCollider(new BoxCollider(_cW, _cH, (int)Global.Type.WHALE));
+            Collider.X = _cOffsetX;
+            Collider.Y = _cOffsetY;
+
+            bubbledEnemy = new BoxCollider(16, 16, (int)Global.Type.BUBBLEDENEMY);
+            AddCollider(bubbledEnemy);
+            bubbledEnemy.Collidable = false;
+
+            movement = new PlatformingMovement(100, 200, 10);
+            movement.Axis = new Axis();
+            movement.JumpButton = button;
+            movement.Collider = Collider;
+
+            //Adding a movement
+            Movement = new BasicMovement(100, 100, 10);
+            Movement.Axis = new Axis();
+            Movement.Freeze = true;
+
+            //the movement it flies with
+            ActualMovement = new BasicMovement(1000, 1000, 100);
+            ActualMovement.Axis = new Axis();
+            ActualMovement.Collider = Collider;
+
+            AddComponents(button, movement.Axis, Movement.Axis, ActualMovement.Axis, Movement, ActualMovement, movement);
+
+            bubble = true;
+            GetRandomStartingAngle();
+
+            X = startX;
+            Y = startY;
+            destinX = destinationX;
+            destinY = destinationY;
+            ID = id;
+
+            ChangeAnimTo("left");
+        }
+
 
         public override void Update()
         {

@@ -95,6 +95,72 @@ namespace BubbleGame.entities.Enemies
 
         private bool _areYouDeadYet = false;
 
+        public Chomper(float startX, float startY, float destinationX, float destinationY, string id) : base()
+        {
+            _spriteMap = new Spritemap<String>("assets/gfx/originalNesStuff/NESEnemiesPng.png", 16, 16);
+
+            _spriteMap.Add("right", new int[] { 0, 1 }, 15, true);
+            _spriteMap.Add("left", new int[] { 2, 3 }, 15, true);
+            _spriteMap.Add("angryRight", new int[] { 4, 5 }, 10, true);
+            _spriteMap.Add("angryLeft", new int[] { 6, 7 }, 10, true);
+
+            _spriteMap.Add("greenTrapped", new int[] { 8 }, 5, true);
+            _spriteMap.Add("cyanTrapped", new int[] { 9 }, 5, true);
+            _spriteMap.Add("purpleTrapped", new int[] { 10 }, 5, true);
+            _spriteMap.Add("orangeTrapped", new int[] { 11 }, 5, true);
+            _spriteMap.Add("angryTrapped", new int[] { 12 }, 5, true);
+
+            _spriteMap.Add("red", new int[] { 12, 13 }, 5, true);
+            _spriteMap.Add("dying", new int[] { 13, 14 }, 10, true);
+            _spriteMap.Add("pop", new int[] { 14, 15 }, 15, false);
+            _spriteMap.Add("death", new int[] { 16, 17, 18, 19 }, 10, false);
+            _spriteMap.Add("blueRight", new int[] { 0 }, 5, true);
+            _spriteMap.Add("blueLeft", new int[] { 2 }, 5, true);
+
+            AddGraphic(_spriteMap);
+            button = new Button();
+
+            _cW = 14;
+            _cH = 14;
+            _cOffsetX = 1;
+            _cOffsetY = 1;
+
+            AddCollider(new BoxCollider(_cW, _cH, (int)Global.Type.ENEMY));
+            this.Collider.X = _cOffsetX;
+            this.Collider.Y = _cOffsetY;
+
+            bubbledEnemy = new BoxCollider(16, 16, (int)Global.Type.BUBBLEDENEMY);
+            AddCollider(bubbledEnemy);
+            bubbledEnemy.Collidable = false;
+
+            movement = new PlatformingMovement(100, 200, 10);
+            movement.Axis = new Axis();
+            movement.JumpButton = button;
+            movement.Collider = base.Collider;
+
+            //Adding a movement
+            Movement = new BasicMovement(100, 100, 10);
+            Movement.Axis = new Axis();
+            Movement.Freeze = true;
+
+            AddComponents(button, movement.Axis, Movement.Axis, Movement, movement);
+
+            bubbleLife = 1500;
+            bubbleRed = 1125;
+            bubbleDying = 1000;
+            bubble = true;
+            firstTimer = 200;
+            bubbleTimer = 500;
+
+            X = startX;
+            Y = startY;
+            destinX = destinationX;
+            destinY = destinationY;
+            ID = id;
+
+            ChangeAnimTo("right");
+        }
+
 
         public override void Update()
         {

@@ -23,6 +23,36 @@ namespace BubbleGame.entities.bubbles
         public bool isPlayerOnePopped, isPlayerTwoPopped, isPlayerThreePopped, isPlayerFourPopped;
         public bool isLeft;
 
+        public CyanBubble(float x, float y)
+        {
+            X = x;
+            Y = y;
+            bubbleLife = 356;
+            bubbleRed = 30;
+            bubbleDying = 30;
+            bubble = true;
+            forcedSpeed = 1f;
+            firstTimer = -1;
+            bubbleTimer = -1;
+
+            SetHitbox(16, 16, 18);
+
+            _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
+            _spriteMap.Add("main", new[] { 10 }, 10, 10);
+            _spriteMap.Add("red", new[] { 10, 11 }, 5, 5);
+            _spriteMap.Add("dying", new[] { 11, 12 }, 5, 5);
+            _spriteMap.Add("pop", new[] { 12, 12 }, 5, 5);
+            _spriteMap.Add("death", new[] { 11, 12 }, 10, 10);
+
+            Graphic = _spriteMap;
+            _spriteMap.Play("main", true);
+
+            Movement = new BasicMovement(100, 100, 10);
+            var axis = new Axis();
+            Movement.Axis = axis;
+            AddComponents(axis, Movement);
+        }
+
         public override void Update()
         {
             base.Update();

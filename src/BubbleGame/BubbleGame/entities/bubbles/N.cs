@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.Remoting.Messaging;
 using BubbleGame.ui.ExtendScores;
 using BubbleGame.Utility;
 using Otter;
@@ -39,6 +38,29 @@ namespace BubbleGame.entities.bubbles
         public bool isPlayerFourPopped = false;
         
         public bool isLeft = false;
+
+        public N(float x, float y)
+        {
+            X = x;
+            Y = y;
+
+            SetHitbox(16, 16, (int) Global.Type.N);
+
+            _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
+            _spriteMap.Add("main", new[] { 52 }, 10, 10);
+            _spriteMap.Add("red", new[] { 52, 4 }, 5, 5);
+            _spriteMap.Add("dying", new[] { 52, 5 }, 5, 5);
+            _spriteMap.Add("pop", new[] { 6, 6 }, 5, 5);
+            _spriteMap.Add("death", new[] { 5, 6 }, 10, 10);
+
+            Graphic = _spriteMap;
+            _spriteMap.Play("main", true);
+
+            Movement = new BasicMovement(100, 100, 10);
+            var axis = new Axis();
+            Movement.Axis = axis;
+            AddComponents(axis, Movement);
+        }
 
 
         public override void Update()

@@ -39,6 +39,29 @@ namespace BubbleGame.entities.bubbles
         
 		public bool isLeft = false;
 
+		public T(float x, float y)
+		{
+			X = x;
+			Y = y;
+
+			SetHitbox(16, 16, (int) Global.Type.T);
+
+			_spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
+			_spriteMap.Add("main", new[] { 50 }, 10, 10);
+			_spriteMap.Add("red", new[] { 50, 4 }, 5, 5);
+			_spriteMap.Add("dying", new[] { 50, 5 }, 5, 5);
+			_spriteMap.Add("pop", new[] { 6, 6 }, 5, 5);
+			_spriteMap.Add("death", new[] { 5, 6 }, 10, 10);
+
+			Graphic = _spriteMap;
+			_spriteMap.Play("main", true);
+
+			Movement = new BasicMovement(100, 100, 10);
+			var axis = new Axis();
+			Movement.Axis = axis;
+			AddComponents(axis, Movement);
+		}
+
 
 		public override void Update()
 		{

@@ -46,6 +46,30 @@ namespace BubbleGame.entities.bubbles
         
         public bool isLeft = false;
 
+        public WaterBubble(float x, float y, string whichPlayer)
+        {
+            X = x;
+            Y = y;
+            _whichPlayer = whichPlayer;
+
+            SetHitbox(16, 16, (int) Global.Type.WATERBUBBLE);
+
+            _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
+            _spriteMap.Add("main", new[] { 29 }, 10, 10);
+            _spriteMap.Add("red", new[] { 29, 4 }, 5, 5);
+            _spriteMap.Add("dying", new[] { 29, 5 }, 5, 5);
+            _spriteMap.Add("pop", new[] { 6, 6 }, 5, 5);
+            _spriteMap.Add("death", new[] { 5, 6 }, 10, 10);
+
+            Graphic = _spriteMap;
+            _spriteMap.Play("main", true);
+
+            Movement = new BasicMovement(100, 100, 10);
+            var axis = new Axis();
+            Movement.Axis = axis;
+            AddComponents(axis, Movement);
+        }
+
 
         public override void Update()
         {

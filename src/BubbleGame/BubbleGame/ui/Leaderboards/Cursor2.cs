@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using Otter;
-using BubbleGame.Levels;
 
 namespace BubbleGame.ui.Leaderboards
 {

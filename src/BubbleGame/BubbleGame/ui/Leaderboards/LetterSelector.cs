@@ -1,6 +1,5 @@
 using System;
 using Otter;
-using BubbleGame.Levels;
 using BubbleGame.Utility;
 
 namespace BubbleGame.ui.Leaderboards

@@ -1,7 +1,5 @@
 using Otter;
-using BubbleGame.entities.Players;
 using BubbleGame.entities.Enemies;
-using BubbleGame.scenes.Stages;
 
 namespace BubbleGame.entities.bullets
 {

@@ -616,7 +616,7 @@ namespace BubbleGame.scenes.Levels
                 Ghost baddie8 = new Ghost(50, -20, 50, 250, "ghost8"); Add(baddie8);
                 Ghost baddie9 = new Ghost(650, -20, 650, 250, "ghost9"); Add(baddie9);
 
-                for (var i = 0; i < 8; i++) { Global.Ghosts.Add("ghost" + i); }
+                for (var i = 0; i < 10; i++) { Global.Ghosts.Add("ghost" + i); }
             }
             #endregion
             #region FOUR PLAYERS

@@ -1,5 +1,4 @@
 using BubbleGame.entities.bubbles;
-using BubbleGame.entities.players;
 using Otter;
 
 namespace BubbleGame.entities.extend

@@ -1,11 +1,9 @@
 using Otter;
 using TiledSharp;
-using BubbleGame.entities.Bubbles;
 using BubbleGame.entities;
 using BubbleGame.entities.Enemies;
 using BubbleGame.ui;
 using BubbleGame.Utility;
-using BubbleGame.entities.Fruits;
 
 
 

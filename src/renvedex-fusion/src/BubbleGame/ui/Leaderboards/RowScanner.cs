@@ -85,7 +85,7 @@ namespace BubbleGame.ui.Leaderboards
                     {
                         string checkedNumber = _cl.Data.GetString(_b + "ScorePosition" + i.ToString());
                         string checkedName = _cl.Data.GetString(_b + "NamePosition" + i.ToString());
-                        if (Global.Score3 > long.Parse(checkedNumber) && Global.PlayerThreeHighScoreIsSet == false)
+                        if (Global.Score3 >= long.Parse(checkedNumber) && Global.PlayerThreeHighScoreIsSet == false)
                         {
                             _cl.Data.SetData(_b + "NamePosition" + i.ToString(), joinedName);
                             _cl.Data.SetData(_b + "ScorePosition" + i.ToString(), Global.Score3);

@@ -4,7 +4,6 @@ using TiledSharp;
 using BubbleGame.entities;
 using BubbleGame.entities.bubbles;
 using BubbleGame.entities.Enemies;
-using BubbleGame.entities.pickups;
 using BubbleGame.Utility;
 using BubbleGame.ui;
 
