@@ -16,5 +16,19 @@ namespace BubbleGame.Tests
             Assert.Contains("frame 301: scene MenuScreen", printed);
             Assert.IsType<MenuScreen>(Global.GAME.Scene);
         }
+
+        [Fact]
+        public void LeftIdleTheTitleShowsTheFourBoardsThenComesBack()
+        {
+            string printed = Harness.RunMain("wait 23000\n");
+
+            int title = printed.IndexOf("scene TitleScreen");
+            int one = printed.IndexOf("scene OnePlayerLeaderboards");
+            int two = printed.IndexOf("scene TwoPlayerLeaderboards");
+            int three = printed.IndexOf("scene ThreePlayerLeaderboards");
+            int four = printed.IndexOf("scene FourPlayerLeaderboards");
+            Assert.True(title < one && one < two && two < three && three < four, printed);
+            Assert.Contains("scene TitleScreen", printed.Substring(four));
+        }
     }
 }
