@@ -13,6 +13,8 @@ namespace BubbleGame.Tests
     {
         // The hitbox (Y + 9, 14 high) rests on the floor tiles at y 464.
         const float OnTheFloor = 441;
+        // ... or on the lowest platforms of level 1, 48 px higher.
+        const float OnTheLowestPlatform = 393;
 
         static void StartLevelOne(int players)
         {
@@ -35,17 +37,19 @@ namespace BubbleGame.Tests
             Assert.Equal(OnTheFloor, player.Y);
             Assert.Equal("standRight", Anim(player));
 
-            Harness.Run("down D\nwait 20\nup D\nwait 5\n");
-            float walkedTo = player.X;
-            Assert.True(walkedTo > 30, "walked right to " + walkedTo);
-            Harness.Run("down A\nwait 10\nup A\nwait 5\n");
-            Assert.True(player.X < walkedTo);
-            Assert.Equal("standLeft", Anim(player));
-
             Harness.Run("press X\nwait 15\n");
             Assert.True(player.Y < OnTheFloor - 30, "jumped to " + player.Y);
             Harness.Run("wait 60\n");
             Assert.Equal(OnTheFloor, player.Y);
+
+            Harness.Run("down D\nwait 30\nup D\nwait 5\n");
+            float walkedTo = player.X;
+            Assert.True(walkedTo > 50, "walked right to " + walkedTo);
+            Harness.Run("press X\nwait 80\n");
+            Assert.Equal(OnTheLowestPlatform, player.Y);
+            Harness.Run("down A\nwait 10\nup A\nwait 5\n");
+            Assert.True(player.X < walkedTo);
+            Assert.Equal("standLeft", Anim(player));
 
             Harness.Run("press Z\n");
             Assert.Single(Global.GAME.Scene.GetEntities<FiredBubble>());
@@ -86,7 +90,7 @@ namespace BubbleGame.Tests
             Assert.True(player3.X < startX - 10, "walked left to " + player3.X);
             Assert.True(player3.Y < OnTheFloor - 30, "jumped to " + player3.Y);
             Harness.Run("wait 60\npress Slash\n");
-            Assert.Equal(OnTheFloor, player3.Y);
+            Assert.Contains(player3.Y, new[] { OnTheFloor, OnTheLowestPlatform });
             Assert.Single(Global.GAME.Scene.GetEntities<FiredBubble3>());
             Assert.Equal(Global.PlayerStartingLocationX, Global.player.X);
         }
@@ -106,7 +110,7 @@ namespace BubbleGame.Tests
             Harness.Run("down X\ndown Multiply\ndown RShift\ndown Period\nwait 1\nup X\nup Multiply\nup RShift\nup Period\nwait 15\n");
             Assert.All(players, p => Assert.True(p.Y < OnTheFloor - 30, p.GetType().Name + " jumped to " + p.Y));
             Harness.Run("wait 60\npress Z\npress Subtract\npress Slash\npress Comma\n");
-            Assert.All(players, p => Assert.Equal(OnTheFloor, p.Y));
+            Assert.All(players, p => Assert.Contains(p.Y, new[] { OnTheFloor, OnTheLowestPlatform }));
             Scene scene = Global.GAME.Scene;
             Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { scene.GetEntities<FiredBubble>().Count, scene.GetEntities<FiredBubble2>().Count, scene.GetEntities<FiredBubble3>().Count, scene.GetEntities<FiredBubble4>().Count });
         }

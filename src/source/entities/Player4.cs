@@ -111,7 +111,7 @@ namespace BubbleGame.entities
             movement.Axis = new Axis();
             movement.JumpButton = new Button();
             movement.Collider = this.Collider;
-            movement.JumpStrength = 300;
+            movement.JumpStrength = 320;
             movement.VariableJumpHeight = false;
             movement.JumpsMax = 1;
             movement.AddCollision((int)Global.Type.SOLID);

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using BubbleGame.entities;
+using BubbleGame.entities.bubbles;
+using BubbleGame.entities.bullets;
+using BubbleGame.entities.effects;
+using BubbleGame.entities.Enemies;
+using BubbleGame.ui.FruitScores;
+using Xunit;
+
+namespace BubbleGame.Tests
+{
+    public class BubbleTests
+    {
+        static void StartLevel(int level)
+        {
+            Harness.NewGame();
+            Global.LoadLevel(level, isOnePlayer: true, isFromMenuScreen: true);
+        }
+
+        static List<T> All<T>()
+        {
+            return Global.GAME.Scene.GetEntities<T>();
+        }
+
+        static void RunUntil(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++) Harness.Run("wait 1\n");
+        }
+
+        [Fact]
+        public void FiredBubbleFloatsUpOnTheAirAndBurstsWhenItsLifeRunsOut()
+        {
+            StartLevel(1);
+            Harness.Run("press Z\nwait 25\n");
+            GreenBubble bubble = Assert.Single(All<GreenBubble>());
+            float firstY = bubble.Y;
+
+            Harness.Run("wait 300\n");
+            Assert.Same(Global.GAME.Scene, bubble.Scene);
+            Assert.True(bubble.Y < firstY - 200, "the air currents carry the bubble up");
+
+            Harness.Run("wait 150\n");
+            Assert.Null(bubble.Scene);
+            Assert.Equal(0, Global.Score);
+        }
+
+        [Fact]
+        public void PlayerWalkingIntoAFloatingBubblePopsIt()
+        {
+            StartLevel(1);
+            int popped = Global.emptyBubblesPopped;
+            Harness.Run("press Z\ndown D\nwait 25\n");
+            Assert.Single(All<GreenBubble>());
+
+            Harness.Run("wait 50\n");
+            Assert.Empty(All<GreenBubble>());
+            Assert.Equal(popped + 1, Global.emptyBubblesPopped);
+            Assert.Equal(10, Global.Score);
+        }
+
+        [Fact]
+        public void PoppedWaterBubbleReleasesWaterThatCarriesTheEnemiesAway()
+        {
+            StartLevel(1);
+            Harness.Run("wait 300\n");
+            int drowned = Global.drownedEnemies;
+            // The water levels drop these in from the top; this one comes down on the player's head.
+            Global.GAME.Scene.Add(new WaterBubble(20, 440, "default"));
+
+            Harness.Run("wait 15\n");
+            Assert.Empty(All<WaterBubble>());
+            Assert.NotEmpty(All<Water>());
+
+            Harness.Run("wait 250\n");
+            Assert.Empty(All<Chomper>());
+            Assert.Equal(drowned + 3, Global.drownedEnemies);
+        }
+
+        [Fact]
+        public void PlayerWithBlowLightningBubblesBlowsLightningWhoseBoltZapsAnEnemy()
+        {
+            StartLevel(10);
+            Player.BlowLightningBubbles = true;
+            int zapped = Global.zappedEnemies;
+            // Two chompers of level 10 land on the floor; the player blows against the left wall, so the bubble pops at once.
+            Harness.Run("press A\nwait 450\npress Z\n");
+
+            RunUntil(() => All<LightningBubble>().Count > 0, 40);
+            Assert.NotEmpty(All<LightningBubble>());
+            RunUntil(() => All<LittleLightningBolt>().Count > 0, 40);
+            Assert.NotEmpty(All<LittleLightningBolt>());
+
+            RunUntil(() => Global.zappedEnemies > zapped, 200);
+            Assert.True(Global.zappedEnemies > zapped, "the bolt hits an enemy");
+            Assert.True(All<Chomper>().Count < 4);
+        }
+
+        [Fact]
+        public void BlueBeadsScanTheHolesForExtendLettersThatThePlayerCollects()
+        {
+            StartLevel(11);
+            // Level 11 has a hole in the floor next to the player; he drops through it and out at the top.
+            Harness.Run("down D\n");
+            RunUntil(() => Global.player.Y < 0, 200);
+            Global.GAME.Scene.Add(new SpecialItem(Global.player.X + 32, Global.player.Y, "blueBeads"));
+
+            RunUntil(() => Global.PlayerExtend.Count > 0, 60);
+            Assert.NotEmpty(Global.PlayerExtend);
+            Assert.Subset(new HashSet<string> { "ered", "x", "t", "egreen", "n", "d" }, new HashSet<string>(Global.PlayerExtend));
+        }
+    }
+}
