@@ -1,0 +1,158 @@
+using System.Linq;
+using BubbleGame.entities.bubbles;
+using BubbleGame.entities.Enemies;
+using BubbleGame.entities.fruit;
+using BubbleGame.scenes;
+using BubbleGame.scenes.Levels;
+using Otter;
+using Xunit;
+
+namespace BubbleGame.Tests
+{
+    public class EnemyTests
+    {
+        static Scene Scene
+        {
+            get { return Global.GAME.Scene; }
+        }
+
+        static void StartLevel(int level)
+        {
+            Harness.NewGame();
+            Harness.Run("wait 1\n", new MenuScreen());
+            Global.LoadLevel(level, true, false, false, false, true);
+        }
+
+        static Entity[] Enemies()
+        {
+            return Scene.GetEntities<Entity>().Where(e => e is Chomper || e is Ghost || e is Whale).ToArray();
+        }
+
+        // The other enemies are sent apart out of the way; player 1 fires at the enemy in mid-air, where it can throw nothing back.
+        static void Trap(Entity enemy)
+        {
+            Entity[] others = Enemies().Where(e => e != enemy).ToArray();
+            for (int i = 0; i < others.Length; i++)
+            {
+                others[i].X = 420 + 50 * i;
+                others[i].Y = 449;
+            }
+            Harness.Run("wait 30\n");
+            Global.player.X = 250;
+            Global.player.Y = 100;
+            enemy.X = 290;
+            enemy.Y = 108;
+            Harness.Run("press Z\nwait 10\n");
+        }
+
+        // Player 1 lands on it.
+        static void Pop(Entity bubbled)
+        {
+            Global.player.X = bubbled.X - 4;
+            Global.player.Y = bubbled.Y - 16;
+            Harness.Run("wait 2\n");
+        }
+
+        [Fact]
+        public void ChompersDropToTheirPlacesAndWalk()
+        {
+            StartLevel(1);
+
+            Harness.Run("wait 160\n");
+            Assert.Equal(3, Scene.GetEntities<Chomper>().Count);
+            Assert.All(Scene.GetEntities<Chomper>(), c => Assert.Equal(120, c.X));
+            Assert.All(Scene.GetEntities<Chomper>(), c => Assert.True(c.Y >= 130));
+
+            Harness.Run("wait 80\n");
+            Assert.All(Scene.GetEntities<Chomper>(), c => Assert.NotEqual(120, c.X));
+        }
+
+        [Fact]
+        public void TrappedChompersPopIntoFruitThatScoresAndPoppingTheLastClearsTheRound()
+        {
+            StartLevel(1);
+            Harness.Run("wait 180\n");
+
+            Chomper[] chompers = Scene.GetEntities<Chomper>().ToArray();
+            foreach (Chomper chomper in chompers)
+            {
+                Trap(chomper);
+            }
+            Assert.All(chompers, c => Assert.True(c.IsTrapped));
+
+            Pop(chompers[0]);
+            Assert.DoesNotContain(chompers[0], Scene.GetEntities<Chomper>());
+            Assert.DoesNotContain(chompers[0].ID, Global.Chompers);
+            Assert.Single(Scene.GetEntities<Fruit>());
+
+            Pop(chompers[1]);
+            Pop(chompers[2]);
+            Assert.Empty(Scene.GetEntities<Chomper>());
+            Assert.Equal(2, Global.PlayerLives);
+
+            // A fruit still flying shows the chomper.
+            Harness.Run("wait 700\n");
+            Fruit fruit = Scene.GetEntities<Fruit>().First(f => ((Spritemap<string>)f.Graphic).CurrentAnim != "chomper");
+            long score = Global.Score;
+            Global.player.X = fruit.X - 8;
+            Global.player.Y = fruit.Y - 8;
+            Harness.Run("wait 2\n");
+            Assert.True(Global.Score > score);
+            Assert.DoesNotContain(fruit, Scene.GetEntities<Fruit>());
+            Assert.False(Global.IsRoundWon);
+
+            Harness.Run("wait 420\n");
+            Assert.True(Global.IsRoundWon);
+            Assert.Contains("scene LevelTwo", Harness.Run("wait 400\n"));
+            Assert.Equal(2, Global.Level);
+        }
+
+        [Theory]
+        [InlineData(7)]
+        [InlineData(12)]
+        public void GhostsAndWhalesDropInAndAreTrappedAndPopped(int level)
+        {
+            StartLevel(level);
+            Harness.Run("wait 180\n");
+            Entity[] enemies = Enemies();
+            int registered = Global.Ghosts.Count + Global.Whales.Count;
+            Assert.Equal(registered, enemies.Length);
+            Assert.All(enemies, e => Assert.True(e.Y > 100));
+
+            Trap(enemies[0]);
+            Pop(enemies[0]);
+
+            Assert.DoesNotContain(enemies[0], Enemies());
+            Assert.Equal(registered - 1, Global.Ghosts.Count + Global.Whales.Count);
+            Assert.Equal(2, Global.PlayerLives);
+        }
+
+        [Fact]
+        public void TheBossLevelStartsWithItsBossWhichLightningHurts()
+        {
+            StartLevel(16);
+            Harness.Run("wait 2\n");
+            Assert.IsType<LevelOneHundred>(Scene);
+            Boss boss = Assert.Single(Scene.GetEntities<Boss>());
+            Assert.Equal(310, boss.X);
+            Assert.Equal(190, boss.Y);
+            Assert.Contains(boss.ID, Global.Bosses);
+            Assert.Equal(60, Global.BossHealth);
+
+            // Player 1 takes the lightning bottle, then faces left and blows a lightning bubble; its bolt will fly right.
+            Global.player.X = 128;
+            Global.player.Y = 58;
+            Harness.Run("wait 2\n");
+            Global.player.X = 600;
+            Global.player.Y = 300;
+            Harness.Run("press A\npress Z\nwait 100\n");
+            LightningBubble lightning = Assert.Single(Scene.GetEntities<LightningBubble>());
+            boss.X = lightning.X + 24;
+            boss.Y = lightning.Y - 40;
+            Pop(lightning);
+            Harness.Run("wait 30\n");
+
+            Assert.True(Global.BossHealth < 60);
+        }
+    }
+}
