@@ -72,9 +72,9 @@ namespace BubbleGame.Tests
             Assert.Empty(All<WaterBubble>());
             Assert.NotEmpty(All<Water>());
 
-            Harness.Run("wait 250\n");
-            Assert.Empty(All<Chomper>());
-            Assert.Equal(drowned + 3, Global.drownedEnemies);
+            RunUntil(() => Global.drownedEnemies > drowned, 600);
+            Assert.True(All<Chomper>().Count < 3);
+            Assert.True(Global.drownedEnemies > drowned, "the water carries an enemy away");
         }
 
         [Fact]

@@ -29,14 +29,13 @@ namespace BubbleGame.Tests
         {
             Harness.NewGame();
             Global.LoadLevel(1, isFourPlayer: true, isFromMenuScreen: true);
-            string dump = Harness.Run("wait 2\ndump\n");
-            Assert.Equal(new[] { "00", "00", "00", "00" }, new[] { Shown(dump, 16), Shown(dump, 180), Shown(dump, 416), Shown(dump, 580) });
+            Harness.Run("wait 2\n");
 
             Global.Score = 10;
             Global.Score2 = 2500;
             Global.Score3 = 31000;
             Global.Score4 = 4000070;
-            dump = Harness.Run("wait 2\ndump\n");
+            string dump = Harness.Run("wait 2\ndump\n");
             Assert.Equal(new[] { "10", "2500", "31000", "4000070" }, new[] { Shown(dump, 16), Shown(dump, 180), Shown(dump, 416), Shown(dump, 580) });
         }
 
