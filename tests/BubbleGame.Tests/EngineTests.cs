@@ -1,8 +1,6 @@
 using BubbleGame.entities;
 using BubbleGame.entities.bubbles;
-using BubbleGame.entities.Controllers;
 using BubbleGame.scenes;
-using Otter;
 using Xunit;
 
 namespace BubbleGame.Tests
@@ -44,13 +42,7 @@ namespace BubbleGame.Tests
             Harness.Run("press Escape\npress S\npress Return\nwait 1\npress Return\nwait 10\npress I\nwait 5\npress Escape\nwait 1\n", new MenuScreen());
             Assert.False(Global.IsGamePaused);
 
-            Controllers.PlayerOneKeys.Clear();
-            Controllers.PlayerTwoKeys.Clear();
-            Controllers.PlayerThreeKeys.Clear();
-            Controllers.PlayerFourKeys.Clear();
-            Controllers.PausePersonKeys.Clear();
-            Global.GAME = new Game("BubbleGame", Global.MW, Global.MH);
-            OtterAssembler.InitializeBasicControlSetup();
+            Harness.Restart();
             Harness.Run("press I\nwait 1\n", new MenuScreen());
 
             Assert.Equal(296, Global.GAME.Scene.GetEntity<MenuBubble>().Y);

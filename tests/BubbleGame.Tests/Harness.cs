@@ -26,13 +26,20 @@ namespace BubbleGame.Tests
         public static void NewGame()
         {
             ResetData();
+            Restart();
+        }
+
+        // Starts the game again as a new process would, keeping the data files that the last one saved.
+        public static void Restart()
+        {
+            ClearStartUpTables();
             Global.GAME = new Game("BubbleGame", Global.MW, Global.MH);
             OtterAssembler.InitializeBasicControlSetup();
             new SoundManager();
         }
 
-        // The working folder holds only the shipped data files, and the start-up tables are empty as in a new process.
-        public static void ResetData()
+        // The tables that the start fills are empty, as in a new process.
+        static void ClearStartUpTables()
         {
             Controllers.PlayerOneKeys.Clear();
             Controllers.PlayerTwoKeys.Clear();
@@ -40,6 +47,11 @@ namespace BubbleGame.Tests
             Controllers.PlayerFourKeys.Clear();
             Controllers.PausePersonKeys.Clear();
             SoundManager.sounds.Clear();
+        }
+
+        // The working folder holds only the shipped data files.
+        public static void ResetData()
+        {
             Directory.SetCurrentDirectory(Folder);
             foreach (string file in Directory.GetFiles(Folder, "*.data")) File.Delete(file);
             foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*.data")) File.Copy(file, Path.Combine(Folder, Path.GetFileName(file)));
@@ -67,6 +79,7 @@ namespace BubbleGame.Tests
         public static string RunMain(string script)
         {
             ResetData();
+            ClearStartUpTables();
             TextWriter output = Console.Out;
             StringWriter printed = new StringWriter();
             Console.SetOut(printed);
