@@ -271,22 +271,22 @@ namespace BubbleGame.entities.bubbles
         private void StartOnePlayerContinue()
         {
             Global.multiplayerContinues++;
-            Global.LoadLevel(Global.MenuRoundCounter, true);
+            Global.LoadLevel(Global.MenuRoundCounter, true, false, false, false, true);
         }
         private void StartTwoPlayerContinue()
         {
             Global.multiplayerContinues++;
-            Global.LoadLevel(Global.MenuRoundCounter, false, true);
+            Global.LoadLevel(Global.MenuRoundCounter, false, true, false, false, true);
         }
         private void StartThreePlayerContinue()
         {
             Global.multiplayerContinues++;
-            Global.LoadLevel(Global.MenuRoundCounter, false, false, true);
+            Global.LoadLevel(Global.MenuRoundCounter, false, false, true, false, true);
         }
         private void StartFourPlayerContinue()
         {
             Global.multiplayerContinues++;
-            Global.LoadLevel(Global.MenuRoundCounter, false, false, false, true);
+            Global.LoadLevel(Global.MenuRoundCounter, false, false, false, true, true);
         }
 
         private void AddRoundCounter()
