@@ -1,6 +1,10 @@
+using System.Globalization;
+using System.IO;
+using System.Linq;
 using BubbleGame.entities;
 using BubbleGame.entities.bubbles;
 using BubbleGame.scenes;
+using Otter;
 using Xunit;
 
 namespace BubbleGame.Tests
@@ -46,6 +50,51 @@ namespace BubbleGame.Tests
             Harness.Run("press I\nwait 1\n", new MenuScreen());
 
             Assert.Equal(296, Global.GAME.Scene.GetEntity<MenuBubble>().Y);
+        }
+            // The text that the Controls screen shows on the line at y, its four columns run together.
+        static string ControlsLine(string dump, int y)
+        {
+            const string characters = "0123456789&! ABCDEFGHIJKLMNOPQRSTUVWXYZ.,:";
+            return string.Concat(dump.Split('\n').Select(line => line.Split(' '))
+                .Where(w => w[0] == "PauseMenuNumbers" && w[2] == y.ToString())
+                .OrderBy(w => float.Parse(w[1], CultureInfo.InvariantCulture))
+                .Select(w => characters[int.Parse(w[3].Substring(5))]));
+        }
+
+        [Fact]
+        public void TheControlsScreenShowsEveryPlayersKeysFromTheFirstStartAndARemappedKeyAfterARestart()
+        {
+            const string openControls = "wait 2\npress Escape\nwait 5\npress S\nwait 3\npress Return\nwait 5\n";
+            Harness.NewGame();
+            string dump = Harness.Run(openControls + "dump\n", new MenuScreen());
+            Assert.Equal("UP:   KEY.WUP:   KEY.NUMPAD5UP:   KEY.UPUP:   KEY.G", ControlsLine(dump, 170));
+            Assert.Equal("LEFT: KEY.ALEFT: KEY.NUMPAD1LEFT: KEY.LEFTLEFT: KEY.V", ControlsLine(dump, 210));
+
+            // Player 1's Left, two rows below Up, becomes J.
+            Harness.Run("press S\nwait 1\npress S\nwait 1\npress Return\nwait 10\npress J\nwait 5\npress Escape\nwait 1\n");
+            Harness.Restart();
+            dump = Harness.Run(openControls + "dump\npress Escape\nwait 1\n", new MenuScreen());
+            Assert.Equal("UP:   KEY.WUP:   KEY.NUMPAD5UP:   KEY.UPUP:   KEY.G", ControlsLine(dump, 170));
+            Assert.Equal("LEFT: KEY.JLEFT: KEY.NUMPAD1LEFT: KEY.LEFTLEFT: KEY.V", ControlsLine(dump, 210));
+        }
+
+        [Fact]
+        public void APadButtonSavedForAPlayerIsBoundAtStartOnItsSavedJoystick()
+        {
+            Harness.ResetData();
+            File.WriteAllLines("Player1.data", new[] { "P1Jump=JoyButtonA", "P1JoystickNumber=2" });
+            Harness.Restart();
+            Button jump = Global.PlayerSession.Controller.Button("P1Jump");
+            Harness.Run("press X\n");
+            Assert.False(jump.Down);
+
+            Button padA = Global.xBoxController3.A;
+            padA.ForceState(true);
+            padA.UpdateFirst();
+            Harness.Run("wait 1\n");
+            padA.ReleaseState();
+            padA.UpdateFirst();
+            Assert.True(jump.Down);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using BubbleGame;
 using BubbleGame.entities.Controllers;
 using BubbleGame.Utility;
+using BubbleGame.ui.PauseMenu;
 using Otter;
 using Xunit;
 
@@ -38,9 +39,10 @@ namespace BubbleGame.Tests
             new SoundManager();
         }
 
-        // The tables that the start fills are empty, as in a new process.
+        // The tables that the start fills are empty, and the pause menu's flags as they start, as in a new process.
         static void ClearStartUpTables()
         {
+            PauseMenuBackground.IsDestroy = false;
             Controllers.PlayerOneKeys.Clear();
             Controllers.PlayerTwoKeys.Clear();
             Controllers.PlayerThreeKeys.Clear();

@@ -34,10 +34,12 @@ namespace BubbleGame.Tests
             Assert.Equal(2, Global.PlayerLives);
 
             // The last life goes to a chomper: game over, the board, back to the menu and "1P CONTINUE" twice.
+            // (No score to enter on the board, even if a falling item scored.)
             Global.PlayerLives = 0;
-            Global.GAME.Scene.Add(new Chomper(80, 441, 80, 441, "chomperOnTheFloor"));
-            Harness.Run("down D\nwait 60\nup D\nwait 700\n");
+            Global.GAME.Scene.Add(new Chomper(Global.player.X, 441, Global.player.X, 441, "chomperOnThePlayer"));
+            Harness.Run("wait 700\n");
             Assert.IsType<LoseScreen>(Global.GAME.Scene);
+            Global.Score = 0;
             Harness.Run("press Return\nwait 20\npress Return\nwait 20\n" + Presses("S", 4) + Presses("Return", 2) + "wait 20\n");
 
             Assert.IsType<LevelThree>(Global.GAME.Scene);
