@@ -188,7 +188,8 @@ namespace Otter
             OnGround = Blocked(0, 1);
             if (OnGround) jumpsLeft = JumpsMax;
             else if (jumpsLeft == JumpsMax) jumpsLeft--;
-            if (JumpEnabled && jumpsLeft > 0 && JumpButton != null && JumpButton.Pressed)
+            // A jump still held on landing on a bubble jumps off it again.
+            if (JumpEnabled && jumpsLeft > 0 && JumpButton != null && (JumpButton.Pressed || JumpButton.Down && OnBubble(1)))
             {
                 Speed.Y = -JumpStrength;
                 jumpsLeft--;
@@ -207,10 +208,16 @@ namespace Otter
 
         protected override bool Blocked(int dx, int dy)
         {
-            if (base.Blocked(dx, dy)) return true;
-            return dy > 0 && Collider != null && bubbleCollisions.Count > 0
+            return base.Blocked(dx, dy) || dy > 0 && OnBubble(dy);
+        }
+
+        // A bubble under the collider's bottom edge, or risen into it by no more than the 2 px that a bubble rises
+        // in a frame or two; one that the collider is deeper in is passed through.
+        bool OnBubble(int dy)
+        {
+            return Collider != null && bubbleCollisions.Count > 0
                 && Collider.Collide(Entity.X, Entity.Y + dy, bubbleCollisions) != null
-                && Collider.Collide(Entity.X, Entity.Y, bubbleCollisions) == null;
+                && Collider.Collide(Entity.X, Entity.Y - 2, bubbleCollisions) == null;
         }
 
         protected override void MoveCollideX()

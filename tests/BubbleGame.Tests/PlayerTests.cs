@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using BubbleGame.entities;
 using BubbleGame.entities.bubbles;
@@ -57,6 +58,33 @@ namespace BubbleGame.Tests
             Harness.Run("wait 40\n");
             Assert.Empty(Global.GAME.Scene.GetEntities<FiredBubble>());
             Assert.Single(Global.GAME.Scene.GetEntities<GreenBubble>());
+        }
+
+        [Fact]
+        public void HoldingJumpPlayerOneBouncesOffABubbleAboveAFloorJumpsReachAndLetGoHePopsIt()
+        {
+            StartLevelOne(1);
+            Player player = Global.player;
+            int popped = Global.emptyBubblesPopped;
+            // A bubble rises under him as he comes down from a jump.
+            Harness.Run("down X\nwait 20\n");
+            GreenBubble bubble = new GreenBubble(player.X + 8, player.Y + 40);
+            Global.GAME.Scene.Add(bubble);
+            float highest = OnTheFloor;
+            for (int i = 0; i < 60; i++)
+            {
+                Harness.Run("wait 1\n");
+                highest = Math.Min(highest, player.Y);
+            }
+            // A jump from the floor tops out at 389.
+            Assert.True(highest < 380, "bounced up to " + highest);
+            Assert.Same(Global.GAME.Scene, bubble.Scene);
+
+            Harness.Run("up X\nwait 60\n");
+            Assert.Null(bubble.Scene);
+            Assert.Equal(popped + 1, Global.emptyBubblesPopped);
+            Harness.Run("wait 120\n");
+            Assert.Equal(OnTheFloor, player.Y);
         }
 
         [Fact]

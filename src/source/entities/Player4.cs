@@ -115,6 +115,10 @@ namespace BubbleGame.entities
             movement.VariableJumpHeight = false;
             movement.JumpsMax = 1;
             movement.AddCollision((int)Global.Type.SOLID);
+            //stands on the bubbles that SetCollidingBubble pops from above while jump isn't held
+            movement.AddBubbleCollision((int)Global.Type.GREENBUBBLE, (int)Global.Type.CYANBUBBLE, (int)Global.Type.ORANGEBUBBLE, (int)Global.Type.PURPLEBUBBLE,
+                (int)Global.Type.LIGHTNINGBUBBLE, (int)Global.Type.WATERBUBBLE, (int)Global.Type.FIREBUBBLE,
+                (int)Global.Type.ERED, (int)Global.Type.X, (int)Global.Type.T, (int)Global.Type.EGREEN, (int)Global.Type.N, (int)Global.Type.D);
             movement.Acceleration[AccelType.Ground] = 65;
             movement.Acceleration[AccelType.Air] = 0;
 
