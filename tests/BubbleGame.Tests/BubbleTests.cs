@@ -64,9 +64,13 @@ namespace BubbleGame.Tests
         {
             StartLevel(1);
             Harness.Run("wait 300\n");
+            // The water runs along the floor and falls through the opening in its middle: it comes when the enemies are down,
+            // on player 1 out of their way.
+            Global.player.X = 300;
+            RunUntil(() => All<Chomper>().Exists(c => c.Y > 440), 300);
             int drowned = Global.drownedEnemies;
             // The water levels drop these in from the top; this one comes down on the player's head.
-            Global.GAME.Scene.Add(new WaterBubble(20, 440, "default"));
+            Global.GAME.Scene.Add(new WaterBubble(304, 440, "default"));
 
             Harness.Run("wait 15\n");
             Assert.Empty(All<WaterBubble>());

@@ -76,8 +76,8 @@ namespace BubbleGame.Tests
         public void PotionRoundEndsWhenEveryItemIsEaten()
         {
             CollectGreenPotion();
-            // Only the floor row is in the player's reach; the items above go as if eaten.
-            foreach (Clover clover in Global.GAME.Scene.GetEntities<Clover>().Where(c => c.Y < 440)) clover.Destroy();
+            // Only the floor row up to the opening in its middle is in the player's reach; the other items go as if eaten.
+            foreach (Clover clover in Global.GAME.Scene.GetEntities<Clover>().Where(c => c.Y < 440 || c.X > 330)) clover.Destroy();
 
             Harness.Run("down D\n");
             for (int i = 0; i < 600 && Global.GAME.Scene.GetEntities<Clover>().Count > 0; i++) Harness.Run("wait 1\n");
