@@ -29,7 +29,7 @@ namespace BubbleGame.Tests
         }
 
         // The other enemies are sent apart out of the way; player 1 fires at the enemy in mid-air, where it can throw nothing back.
-        static void Trap(Entity enemy)
+        internal static void Trap(Entity enemy)
         {
             Entity[] others = Enemies().Where(e => e != enemy).ToArray();
             for (int i = 0; i < others.Length; i++)

@@ -75,20 +75,10 @@ namespace BubbleGame.Tests
             Harness.NewGame();
             Global.LoadLevel(3, isOnePlayer: true, isFromMenuScreen: true);
             Harness.Run("wait 180\n");
-            Chomper[] chompers = Global.GAME.Scene.GetEntities<Chomper>().ToArray();
-            for (int i = 1; i < chompers.Length; i++)
-            {
-                chompers[i].X = 420 + 50 * i;
-                chompers[i].Y = 449;
-            }
-            Harness.Run("wait 30\n");
             // Player 1 blows a bubble at the enemy in mid-air, then lands on the top platform (y 176).
-            Chomper trapped = chompers[0];
-            Global.player.X = 250;
-            Global.player.Y = 100;
-            trapped.X = 290;
-            trapped.Y = 108;
-            Harness.Run("press Z\nwait 60\n");
+            Chomper trapped = Global.GAME.Scene.GetEntity<Chomper>();
+            EnemyTests.Trap(trapped);
+            Harness.Run("wait 50\n");
             Assert.True(trapped.IsTrapped);
             for (int i = 0; i < 400 && trapped.Y > 4; i++) Harness.Run("wait 1\n");
             Assert.True(trapped.Y <= 4, "the air holds the trapped enemy at the top");
