@@ -9,7 +9,7 @@ namespace Otter
     public abstract class Collider
     {
         public Entity Entity;
-        // Offset from the entity's position.
+        // Offset from the entity's position, which counts in whole pixels as the game's own (int)X, (int)Y checks do.
         public float X;
         public float Y;
         public bool Collidable = true;
@@ -26,12 +26,12 @@ namespace Otter
 
         internal float Left
         {
-            get { return (Entity == null ? 0 : Entity.X) + X; }
+            get { return (Entity == null ? 0 : (int)Entity.X) + X; }
         }
 
         internal float Top
         {
-            get { return (Entity == null ? 0 : Entity.Y) + Y; }
+            get { return (Entity == null ? 0 : (int)Entity.Y) + Y; }
         }
 
         public void RemoveTag(params int[] tags)

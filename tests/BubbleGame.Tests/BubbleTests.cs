@@ -82,6 +82,21 @@ namespace BubbleGame.Tests
         }
 
         [Fact]
+        public void WaterStartedAFractionOfAPixelAbovePlatformRunsOffItsEnd()
+        {
+            StartLevel(5);
+            Harness.Run("wait 1\n");
+            // Level 5's platform at y 216 runs from x 472 to the right wall; this water's box ends 0.7 px above it.
+            Water water = new Water(600.3f, 203.3f, false, "player");
+            Global.GAME.Scene.Add(water);
+
+            RunUntil(() => water.X < 440, 300);
+            Assert.True(water.X < 440, "the water runs left along the platform and off its end");
+            RunUntil(() => water.Scene == null, 300);
+            Assert.True(water.Y > 480, "and falls on down through the floor");
+        }
+
+        [Fact]
         public void PlayerWithBlowLightningBubblesBlowsLightningWhoseBoltZapsAnEnemy()
         {
             StartLevel(10);
