@@ -91,9 +91,12 @@ namespace Otter
             }
         }
 
+        // A solid that the collider is already inside (the game can place an entity there, as water does a player it
+        // carries) does not hold it: it moves on until it is out.
         protected virtual bool Blocked(int dx, int dy)
         {
-            return Collider != null && CollisionsSolid.Count > 0 && Collider.Collide(Entity.X + dx, Entity.Y + dy, CollisionsSolid) != null;
+            return Collider != null && CollisionsSolid.Count > 0 && Collider.Collide(Entity.X + dx, Entity.Y + dy, CollisionsSolid) != null
+                && Collider.Collide(Entity.X, Entity.Y, CollisionsSolid) == null;
         }
 
         protected abstract void MoveCollideX();

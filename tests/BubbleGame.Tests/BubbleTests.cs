@@ -97,6 +97,28 @@ namespace BubbleGame.Tests
         }
 
         [Fact]
+        public void WaterRunningLeftIntoAFloorOpeningTakesThePlayerItCarriesThroughAndBackInAtTheTop()
+        {
+            StartLevel(5);
+            Harness.Run("wait 1\n");
+            // Level 5's floor is open at x 96-143; the player rides water running left along the floor toward it.
+            Water water = new Water(200, 452, false, "player");
+            Global.GAME.Scene.Add(water);
+            Global.player.X = 200;
+            Global.player.Y = 441;
+
+            bool wrapped = false;
+            for (int i = 0; i < 200 && !wrapped; i++)
+            {
+                Harness.Run("wait 1\n");
+                wrapped = Global.player.Y < 0;
+            }
+            Assert.Null(water.Scene);
+            Assert.True(wrapped, "he goes down through the opening with the water and comes back at the top");
+            Assert.InRange(Global.player.X, 96, 143);
+        }
+
+        [Fact]
         public void PlayerWithBlowLightningBubblesBlowsLightningWhoseBoltZapsAnEnemy()
         {
             StartLevel(10);
