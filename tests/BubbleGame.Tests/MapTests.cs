@@ -95,23 +95,75 @@ namespace BubbleGame.Tests
         }
 
         [Fact]
-        public void OnLevelOneABubbleRisingInTheColumnWrapsThroughTheOpeningsAndNeverEntersASolidTile()
+        public void InEveryLevelTheTopIsOpenBetweenTheSideWallsAndWhatDropsThroughAFloorOpeningLandsOnATile()
+        {
+            Harness.NewGame();
+            for (int level = 1; level <= 15; level++)
+            {
+                Global.LoadLevel(level, true, false, false, false, true);
+                Harness.Run("wait 1\n");
+                Entity ceiling = Global.GAME.Scene.Add(new Entity(0, 0, null, new BoxCollider(688, 16)));
+                Entity floor = Global.GAME.Scene.Add(new Entity(0, 0, null, new BoxCollider(8, 16)));
+                Entity run = Global.GAME.Scene.Add(new Entity(0, 0, null, new BoxCollider(8, 464)));
+                Harness.Run("wait 1\n");
+
+                // Enemies, ores and fruit come in from above the top edge, and the air holds trapped enemies there.
+                Assert.Null(ceiling.Collide(16, 0, 9));
+                // Something falling through the floor comes back at the top, over the same opening.
+                for (int x = 16; x < 704; x += 8)
+                {
+                    if (floor.Collide(x, 464, 9) == null) Assert.True(run.Collide(x, 0, 9) != null, "level " + level + ": nothing to land on over the floor at x " + x);
+                }
+            }
+        }
+
+        [Fact]
+        public void OnLevelOnePlayerOneDroppingThroughTheFloorInTheColumnLandsAboveItAndWalksOff()
         {
             Harness.NewGame();
             Global.LoadLevel(1, isOnePlayer: true, isFromMenuScreen: true);
-            Harness.Run("wait 1\n");
-            // In the column (x 344-375) where the air at the top gathers bubbles and trapped enemies.
-            GreenBubble bubble = Global.GAME.Scene.Add(new GreenBubble(352, 100));
+            Harness.Run("wait 20\n");
+            Player player = Global.player;
+            Harness.Run("down D\n");
+            for (int i = 0; i < 300 && player.X < 337; i++) Harness.Run("wait 1\n");
+            Harness.Run("up D\n");
+
             bool wrapped = false;
-            for (int frame = 0; frame < 360; frame++)
+            for (int i = 0; i < 120 && !(wrapped && player.Y == 57); i++)
             {
-                float lastY = bubble.Y;
                 Harness.Run("wait 1\n");
-                wrapped |= lastY < 0 && bubble.Y > 400;
-                Assert.Null(bubble.Collide(bubble.X, bubble.Y, 9));
+                wrapped |= player.Y < 0;
             }
-            Assert.True(wrapped, "the bubble wraps from the top to the bottom");
-            Assert.True(bubble.Y < 300, "and rises on from the bottom");
+            Assert.True(wrapped, "he falls through the floor's opening and comes back at the top");
+            Assert.Equal(80, player.Y + player.Collider.Y + player.Collider.Height);
+            Harness.Run("down D\nwait 90\nup D\nwait 30\n");
+            Assert.True(player.X > 440 && player.Y > 100, "and walks off the platform to one below");
+        }
+
+        [Fact]
+        public void OnLevelOneATrappedEnemyWrappingUpTheColumnIsPoppedByPlayerOneStandingInIt()
+        {
+            Harness.NewGame();
+            Global.LoadLevel(1, isOnePlayer: true, isFromMenuScreen: true);
+            Harness.Run("wait 180\n");
+            Chomper trapped = Global.GAME.Scene.GetEntity<Chomper>();
+            EnemyTests.Trap(trapped);
+            // The others stand still as a clock holds them.
+            foreach (Chomper other in Global.GAME.Scene.GetEntities<Chomper>()) other.IsClock = other != trapped;
+            // On the y 80 platform, across the column where the air takes it up past the top and back in at the bottom.
+            Global.player.X = 337;
+            Global.player.Y = 57;
+
+            bool wrapped = false;
+            for (int i = 0; i < 700 && trapped.Scene != null; i++)
+            {
+                float lastY = trapped.Y;
+                Harness.Run("wait 1\n");
+                wrapped |= lastY < 20 && trapped.Y > 400;
+            }
+            Assert.True(wrapped, "the trapped enemy wraps from the top to the bottom");
+            Assert.DoesNotContain(trapped.ID, Global.Chompers);
+            Assert.Equal(57, Global.player.Y);
         }
     }
 }
