@@ -1,6 +1,5 @@
 using System.Linq;
 using BubbleGame.entities;
-using BubbleGame.entities.bubbles;
 using BubbleGame.entities.Enemies;
 using BubbleGame.entities.items;
 using Otter;
