@@ -107,14 +107,9 @@ namespace BubbleGame.Tests
             Global.player.X = 200;
             Global.player.Y = 441;
 
-            bool wrapped = false;
-            for (int i = 0; i < 200 && !wrapped; i++)
-            {
-                Harness.Run("wait 1\n");
-                wrapped = Global.player.Y < 0;
-            }
+            RunUntil(() => Global.player.Y < 0, 200);
             Assert.Null(water.Scene);
-            Assert.True(wrapped, "he goes down through the opening with the water and comes back at the top");
+            Assert.True(Global.player.Y < 0, "he goes down through the opening with the water and comes back at the top");
             Assert.InRange(Global.player.X, 96, 143);
         }
 

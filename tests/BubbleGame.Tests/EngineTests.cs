@@ -51,7 +51,8 @@ namespace BubbleGame.Tests
 
             Assert.Equal(296, Global.GAME.Scene.GetEntity<MenuBubble>().Y);
         }
-            // The text that the Controls screen shows on the line at y, its four columns run together.
+
+        // The text that the Controls screen shows on the line at y, its four columns run together.
         static string ControlsLine(string dump, int y)
         {
             const string characters = "0123456789&! ABCDEFGHIJKLMNOPQRSTUVWXYZ.,:";
