@@ -454,7 +454,7 @@ namespace BubbleGame
 
 
 				//is it time for a random item to appear...
-				else if (!Global.IsRoundWon) {
+				else if (!Global.IsRoundWon && !Global.HasLastFruitLanded) {
 
 					//we dont want extra or special things to happen if the round has already been cleared...
 					if (RandomItemTimer > 0) {

@@ -4,6 +4,7 @@ using BubbleGame.entities.Enemies;
 using BubbleGame.entities.fruit;
 using BubbleGame.scenes;
 using BubbleGame.scenes.Levels;
+using BubbleGame.ui;
 using Otter;
 using Xunit;
 
@@ -105,6 +106,34 @@ namespace BubbleGame.Tests
             Assert.True(Global.IsRoundWon);
             Assert.Contains("scene LevelTwo", Harness.Run("wait 400\n"));
             Assert.Equal(2, Global.Level);
+        }
+
+        [Fact]
+        public void ARoundClearedJustBeforeItsHurryUpTimeGetsNoHurryUpOrSkullsBeforeTheNextLevel()
+        {
+            StartLevel(1);
+            Harness.Run("wait 180\n");
+            Chomper[] chompers = Scene.GetEntities<Chomper>().ToArray();
+            foreach (Chomper chomper in chompers)
+            {
+                Trap(chomper);
+            }
+            // The last chomper dies a few frames before the hurry-up time.
+            Shared.HurryTimer = 10;
+            foreach (Chomper chomper in chompers)
+            {
+                Pop(chomper);
+            }
+            Assert.Empty(Scene.GetEntities<Chomper>());
+
+            for (int i = 0; i < 2500 && Global.Level == 1; i++)
+            {
+                Harness.Run("wait 1\n");
+                Assert.Empty(Scene.GetEntities<HurryUp>());
+                Assert.Empty(Scene.GetEntities<Skulls>());
+            }
+            Assert.Equal(2, Global.Level);
+            Assert.Equal(2, Global.PlayerLives);
         }
 
         [Theory]
