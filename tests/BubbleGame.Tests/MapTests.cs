@@ -1,7 +1,9 @@
 using System.Linq;
+using System.Reflection;
 using BubbleGame.entities;
 using BubbleGame.entities.Enemies;
 using BubbleGame.entities.items;
+using BubbleGame.scenes;
 using Otter;
 using Xunit;
 
@@ -94,26 +96,66 @@ namespace BubbleGame.Tests
         }
 
         [Fact]
-        public void InEveryLevelTheTopIsOpenBetweenTheSideWallsAndWhatDropsThroughAFloorOpeningLandsOnATile()
+        public void InEveryLevelTheTopIsOpenOverTheMiddleAndClosedInTheCornersAndWhatDropsThroughAFloorOpeningLandsOnATile()
         {
             Harness.NewGame();
             for (int level = 1; level <= 15; level++)
             {
                 Global.LoadLevel(level, true, false, false, false, true);
                 Harness.Run("wait 1\n");
-                Entity ceiling = Global.GAME.Scene.Add(new Entity(0, 0, null, new BoxCollider(688, 16)));
+                Entity cell = Global.GAME.Scene.Add(new Entity(0, 0, null, new BoxCollider(8, 8)));
                 Entity floor = Global.GAME.Scene.Add(new Entity(0, 0, null, new BoxCollider(8, 16)));
                 Entity run = Global.GAME.Scene.Add(new Entity(0, 0, null, new BoxCollider(8, 464)));
                 Harness.Run("wait 1\n");
 
-                // Enemies, ores and fruit come in from above the top edge, and the air holds trapped enemies there.
-                Assert.Null(ceiling.Collide(16, 0, 9));
+                // Enemies, ores and fruit come in from above the top edge over x 64-671, and the air holds trapped enemies there;
+                // in the corners, rows 0-1 are solid from each side wall in, so that no whale flies out over a wall.
+                for (int x = 16; x < 704; x += 8)
+                {
+                    for (int y = 0; y < 16; y += 8) Assert.True((cell.Collide(x, y, 9) != null) == (x < 64 || x >= 672), "level " + level + ": the top at x " + x + ", y " + y);
+                }
                 // Something falling through the floor comes back at the top, over the same opening.
                 for (int x = 16; x < 704; x += 8)
                 {
                     if (floor.Collide(x, 464, 9) == null) Assert.True(run.Collide(x, 0, 9) != null, "level " + level + ": nothing to land on over the floor at x " + x);
                 }
             }
+        }
+
+        [Fact]
+        public void InEveryLevelAndForOneToFourPlayersNoEnemyStopsInsideATileWhereItDropsIn()
+        {
+            // Each level's code drops its enemies from above the top to places of its own and switches their collisions on there.
+            string overlaps = "";
+            for (int level = 1; level <= 15; level++)
+            {
+                for (int players = 1; players <= 4; players++)
+                {
+                    Harness.NewGame();
+                    Harness.Run("wait 1\n", new MenuScreen());
+                    Global.LoadLevel(level, players == 1, players == 2, players == 3, players == 4, true);
+                    Harness.Run("wait 1\n");
+                    Entity[] enemies = Global.GAME.Scene.GetEntities<Entity>().Where(e => e is Chomper || e is Ghost || e is Whale).ToArray();
+                    Assert.NotEmpty(enemies);
+                    var placed = new System.Collections.Generic.HashSet<Entity>();
+                    for (int frame = 0; frame < 600 && placed.Count < enemies.Length; frame++)
+                    {
+                        Harness.Run("wait 1\n");
+                        foreach (Entity enemy in enemies.Where(e => !placed.Contains(e) && InPosition(e)))
+                        {
+                            placed.Add(enemy);
+                            if (enemy.Collide(enemy.X, enemy.Y, 9) != null) overlaps += " level " + level + ", " + players + "P: " + enemy.GetType().Name + " at " + enemy.X + ", " + enemy.Y + ";";
+                        }
+                    }
+                    Assert.True(enemies.Length == placed.Count, "level " + level + ", " + players + "P: " + string.Join(" ", enemies.Where(e => !placed.Contains(e)).Select(e => e.GetType().Name + " " + e.X + "," + e.Y)));
+                }
+            }
+            Assert.True(overlaps == "", overlaps);
+        }
+
+        static bool InPosition(Entity enemy)
+        {
+            return (bool)enemy.GetType().GetField("_amIInPosition", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(enemy);
         }
 
         [Fact]
