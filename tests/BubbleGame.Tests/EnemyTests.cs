@@ -24,7 +24,7 @@ namespace BubbleGame.Tests
             Global.LoadLevel(level, true, false, false, false, true);
         }
 
-        static Entity[] Enemies()
+        internal static Entity[] Enemies()
         {
             return Scene.GetEntities<Entity>().Where(e => e is Chomper || e is Ghost || e is Whale).ToArray();
         }

@@ -135,7 +135,7 @@ namespace BubbleGame.Tests
                     Harness.Run("wait 1\n", new MenuScreen());
                     Global.LoadLevel(level, players == 1, players == 2, players == 3, players == 4, true);
                     Harness.Run("wait 1\n");
-                    Entity[] enemies = Global.GAME.Scene.GetEntities<Entity>().Where(e => e is Chomper || e is Ghost || e is Whale).ToArray();
+                    Entity[] enemies = EnemyTests.Enemies();
                     Assert.NotEmpty(enemies);
                     var placed = new System.Collections.Generic.HashSet<Entity>();
                     for (int frame = 0; frame < 600 && placed.Count < enemies.Length; frame++)
