@@ -157,6 +157,33 @@ namespace BubbleGame.Tests
         }
 
         [Fact]
+        public void AWhaleThatBreaksOutOfItsBubbleInAnAirCurrentFliesOnBetweenTheSideWalls()
+        {
+            StartLevel(12);
+            Harness.Run("wait 180\n");
+            Whale whale = Scene.GetEntities<Whale>().First();
+            Trap(whale);
+            Assert.True(whale.IsTrapped);
+
+            // The top left's air carries the bubble right until the whale breaks out of it, angry.
+            whale.X = 24;
+            whale.Y = 24;
+            Global.player.X = 600;
+            Global.player.Y = 449;
+            for (int frame = 0; frame < 400 && !whale.IsAngry; frame++) Harness.Run("wait 1\n");
+            Assert.True(whale.IsAngry);
+
+            // Let go beside the right wall, it bounces off the walls and never passes one.
+            whale.X = 680;
+            whale.Y = 300;
+            for (int frame = 0; frame < 3000; frame++)
+            {
+                Harness.Run("wait 1\n");
+                Assert.InRange(whale.X, 0, 704);
+            }
+        }
+
+        [Fact]
         public void TheBossLevelStartsWithItsBossWhichLightningHurts()
         {
             StartLevel(16);

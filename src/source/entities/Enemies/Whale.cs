@@ -276,6 +276,7 @@ namespace BubbleGame.entities.Enemies
                 }
                 else
                 {
+                    Movement.Freeze = true;
                     ActualMovement.Freeze = false;
                     //restore collider
                     if (Collider.Width != _cW)
