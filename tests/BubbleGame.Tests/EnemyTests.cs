@@ -183,6 +183,38 @@ namespace BubbleGame.Tests
             }
         }
 
+        // At the inner edge of a top corner's block (rows 0-1 from the side wall in), flying down at angle (degrees).
+        [Theory]
+        [InlineData(669, 45)]
+        [InlineData(676, 135)]
+        [InlineData(44, 45)]
+        [InlineData(51, 135)]
+        public void AWhaleComingDownOntoATopCornerIsSoonBackInThePlayfieldAndStaysInReach(int x, int angle)
+        {
+            StartLevel(13);
+            Harness.Run("wait 700\n");
+            Whale whale = Scene.GetEntities<Whale>().First();
+            foreach (Whale other in Scene.GetEntities<Whale>()) other.IsClock = other != whale;
+            typeof(Whale).GetField("angleInRadians", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(whale, angle * System.Math.PI / 180);
+            // One frame just above the top sets it flying at the angle; then it is at the block's edge.
+            whale.X = x;
+            whale.Y = -20;
+            Harness.Run("wait 1\n");
+            whale.X = x;
+            whale.Y = -24;
+
+            int back = -1, outside = 0, longest = 0;
+            for (int frame = 0; frame < 1600; frame++)
+            {
+                Harness.Run("wait 1\n");
+                outside = whale.X < 16 || whale.X > 703 || whale.Y < 0 || whale.Y > 463 ? outside + 1 : 0;
+                if (back < 0 && outside == 0) back = frame;
+                if (back >= 0) longest = System.Math.Max(longest, outside);
+            }
+            Assert.InRange(back, 0, 600);
+            Assert.True(longest < 300, "outside the playfield for " + longest + " frames in a row");
+        }
+
         [Fact]
         public void TheBossLevelStartsWithItsBossWhichLightningHurts()
         {

@@ -304,6 +304,11 @@ namespace BubbleGame.entities.Enemies
                     if (c_u != null || c_d != null || c_l != null || c_r != null)
                     {
                         ChangeDirection2(c_l, c_r, c_u, c_d, c);
+                        //above the screen, from the top of a corner back down to the open middle
+                        if (Y < 0 && c_d != null)
+                        {
+                            angleInRadians = MathHelper.ToRadians(X < 360 ? 45 : 135);
+                        }
                     }
                     else
                     {
