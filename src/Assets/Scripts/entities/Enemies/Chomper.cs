@@ -734,6 +734,9 @@ namespace BubbleGame.entities.Enemies
                     Y);
             }
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(base.Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 float _fSB = _forcedBubbleSpeed * 7;
                 X -= _fSB * (float)Math.Cos(bubbleAngleInRadians);
@@ -871,7 +874,7 @@ namespace BubbleGame.entities.Enemies
             }
             if (firstTimer <= 0 && _amICollidingWithBubbles)
             {
-                angleInRadians = GetAngle(Rand.Float(0, 359));
+                bubbleAngleInRadians = GetAngle(Rand.Float(0, 359));
                 firstTimer = Rand.Int(100, 200);
             }
             if (bubbleTimer > 0)
@@ -968,7 +971,7 @@ namespace BubbleGame.entities.Enemies
 
                 float angle = MathHelper.ToDegrees((float)angleInRadians);
 
-                Player po = GetEntity<Player>();
+                Entity po = closestItem;
                 float diffP1 = po.X - X;
                 float ups = Math.Abs(po.Y - Y);
                 if (angle < 0)
