@@ -664,6 +664,9 @@ namespace BubbleGame.entities.Enemies
             }
 
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(base.Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 float forcedBubbleSpeed = _forcedBubbleSpeed * 7;
                 X -= forcedBubbleSpeed * (float)Math.Cos(bubbleAngleInRadians); //COS
@@ -780,7 +783,7 @@ namespace BubbleGame.entities.Enemies
             if (firstTimer > 0) { firstTimer -= 1; }
             if (firstTimer <= 0 && _amICollidingWithBubbles)
             {
-                angleInRadians = GetAngle(Rand.Float(0, 359));
+                bubbleAngleInRadians = GetAngle(Rand.Float(0, 359));
                 firstTimer = Rand.Int(100, 200);
             }
 
@@ -895,7 +898,7 @@ namespace BubbleGame.entities.Enemies
                 angleInRadians = Math.Atan2(mePoint.Y - tgtPoint.Y, mePoint.X - tgtPoint.X);
 
                 float angleInDegrees = MathHelper.ToDegrees((float)angleInRadians);
-                Player closestPlayer = this.GetEntity<Player>();
+                Entity closestPlayer = closestItem;
                 float xToPlayer = closestPlayer.X - this.X;
                 float yDist = Math.Abs(closestPlayer.Y - this.Y);
 
