@@ -53,6 +53,9 @@ namespace BubbleGame.entities.bubbles
 			}
 
 			if (_amICollidingWithBubbles)
+				_amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+			if (_amICollidingWithBubbles)
 			{
 				var _forcedSpeed = forcedSpeed * 7;
 				X -= _forcedSpeed * (float) Math.Cos(angleInRadians);
@@ -121,7 +124,7 @@ namespace BubbleGame.entities.bubbles
 
 			if (_spriteMap.CurrentAnim == "death" && _spriteMap.CurrentFrameIndex == 1)
 			{
-				Destroy();
+				RemoveSelf();
 			}
 			else if (_spriteMap.CurrentAnim == "pop" && _spriteMap.CurrentFrameIndex == 1)
 			{
