@@ -305,6 +305,8 @@ namespace BubbleGame.ui.PotionScores
             isUnit = true;
             unitsStart = 0;
 
+            isHunThousands = false;
+
             isTens = false;
             
             isHundreds = false;
@@ -336,6 +338,8 @@ namespace BubbleGame.ui.PotionScores
         {
             isUnit = true;
             unitsStart = 1;
+
+            isHunThousands = false;
 
 
             isTens = true;
@@ -374,6 +378,8 @@ namespace BubbleGame.ui.PotionScores
             isUnit = true;
             unitsStart = 2;
 
+            isHunThousands = false;
+
             isTens = true;
             tensStart = 1;
 
@@ -410,6 +416,8 @@ namespace BubbleGame.ui.PotionScores
             isUnit = true;
             unitsStart = 3;
 
+            isHunThousands = false;
+
             isTens = true;
             tensStart = 2;
 
@@ -444,6 +452,8 @@ namespace BubbleGame.ui.PotionScores
         {
             isUnit = true;
             unitsStart = 4;
+
+            isHunThousands = false;
 
             isTens = true;
             tensStart = 3;
