@@ -4,6 +4,7 @@ using System.Linq;
 using BubbleGame.entities;
 using BubbleGame.entities.bubbles;
 using BubbleGame.scenes;
+using BubbleGame.ui.PauseMenu;
 using Otter;
 using Xunit;
 
@@ -50,6 +51,24 @@ namespace BubbleGame.Tests
             Harness.Run("press I\nwait 1\n", new MenuScreen());
 
             Assert.Equal(296, Global.GAME.Scene.GetEntity<MenuBubble>().Y);
+        }
+
+        [Fact]
+        public void EscapeAndReturnPressedAsNewKeysAreBoundWithThePauseMenuLeftOpenAndNoPromptAgain()
+        {
+            Harness.NewGame();
+            // In the Controls screen P1 Up becomes Escape, then P1 Down, the row below, Return.
+            Harness.Run("wait 2\npress Escape\nwait 5\npress S\nwait 3\npress Return\nwait 5\npress Return\nwait 10\npress Escape\nwait 15\n"
+                + "press S\nwait 1\npress Return\nwait 10\npress Return\nwait 15\n", new MenuScreen());
+
+            Assert.NotNull(Global.GAME.Scene.GetEntity<PauseMenuBubble>());
+            Assert.Empty(Global.GAME.Scene.GetEntities<PressKeyMessage>());
+            string saved = File.ReadAllText("Player1.data");
+            Assert.Contains("P1Up=Key.Escape", saved);
+            Assert.Contains("P1Down=Key.Return", saved);
+
+            Harness.Run("press Escape\nwait 1\n");
+            Assert.False(Global.IsGamePaused);
         }
 
         // The text that the Controls screen shows on the line at y, its four columns run together.

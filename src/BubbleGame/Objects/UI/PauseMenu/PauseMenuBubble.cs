@@ -335,7 +335,7 @@ namespace BubbleGame.ui.PauseMenu
 					_isControlOptionsActive = false;
 				}
 			}
-			else if(_isControlOptionsActive)
+			else if(_isControlOptionsActive && _isChangingStart == false)
 			{
 
 				if (X == 25 - _x && c.Button("PPStart").Pressed)
@@ -740,6 +740,8 @@ namespace BubbleGame.ui.PauseMenu
 		#region WaitForKey
         private IEnumerator WaitForKeyRoutine(int player, string controlToUpdate)
         {
+			_isChangingStart = true;
+			IsChangingEscape = true;
 			_key = (Key)(-1);
             for (int i = 0; i < Input.JoysticksConnected; i++)
 			{
@@ -791,6 +793,8 @@ namespace BubbleGame.ui.PauseMenu
             UpdateKeyData(player, controlToUpdate);
 			Scene.GetEntity<PressKeyMessage>().Destroy();
 			_keyPressed = false;
+			_isChangingStart = controlToUpdate == "Start";
+			IsChangingEscape = controlToUpdate == "Escape";
         }
 		#endregion
 
