@@ -817,6 +817,9 @@ namespace BubbleGame.entities.Enemies
             }
 
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 float pushDistance = _forcedBubbleSpeed * 7;
 
@@ -954,7 +957,7 @@ namespace BubbleGame.entities.Enemies
             if (firstTimer <= 0 &&
                 _amICollidingWithBubbles)
             {
-                angleInRadians = GetAngle(Rand.Float(0f, 359f));
+                bubbleAngleInRadians = GetAngle(Rand.Float(0f, 359f));
                 firstTimer = Rand.Int(100, 200);
             }
 
@@ -1079,7 +1082,7 @@ namespace BubbleGame.entities.Enemies
 
                 float angle = MathHelper.ToDegrees((float)angleInRadians);
 
-                Player player = GetEntity<Player>();
+                Entity player = closestItem;
                 float xDif = player.X - X;
                 float yDif = Math.Abs(player.Y - Y);
 
