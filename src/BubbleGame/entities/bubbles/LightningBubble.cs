@@ -70,6 +70,9 @@ namespace BubbleGame.entities.bubbles
             }
 
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 var speed = forcedSpeed * 7;
                 X -= speed * (float)Math.Cos(angleInRadians);
@@ -91,6 +94,11 @@ namespace BubbleGame.entities.bubbles
             else if (AmICollidingWithAirDown(Collider))
             {
                 Movement.Axis.ForceState(0, forcedSpeed);
+            }
+
+            if (bubbleLife > 0 && bubble)
+            {
+                bubbleLife--;
             }
 
             if (bubbleLife <= 0 && bubble)
