@@ -101,6 +101,28 @@ namespace BubbleGame.Tests
         }
 
         [Fact]
+        public void PlayerOneOutOfLivesIsPoppedOutOfHisDeathBubbleByPlayerTwoAndJumpsAgain()
+        {
+            StartLevelOne(2);
+            Player player = Global.player;
+            Global.PlayerLives = 0;
+            Global.GAME.Scene.Add(new Chomper(80, OnTheFloor, 80, OnTheFloor, "chomperOnTheFloor"));
+            Harness.Run("down D\nwait 60\nup D\n");
+            for (int i = 0; i < 600 && !(Global.IsPlayerDeathBubbled && player.Y < 420); i++) Harness.Run("wait 1\n");
+            Assert.True(Global.IsPlayerDeathBubbled);
+
+            // Player two jumps into the bubble from the floor under it.
+            foreach (Chomper chomper in Global.GAME.Scene.GetEntities<Chomper>()) chomper.RemoveSelf();
+            Global.player2.X = player.X;
+            Harness.Run("wait 1\ndown Multiply\nwait 1\nup Multiply\nwait 150\n");
+            Assert.False(Global.IsPlayerDeathBubbled);
+            Assert.Equal(OnTheFloor, player.Y);
+
+            Harness.Run("press X\nwait 15\n");
+            Assert.True(player.Y < OnTheFloor - 30, "jumped to " + player.Y);
+        }
+
+        [Fact]
         public void TheThreePlayerGameStartsFromTheMenuAndPlayerThreeWalksJumpsAndFires()
         {
             Harness.NewGame();

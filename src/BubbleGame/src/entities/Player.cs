@@ -1164,7 +1164,7 @@ namespace BubbleGame.entities
             }
 
             Collider bossCollider = Collider.Collide((int) X, (int) Y, (int) Global.Type.BOSS);
-            if (bossCollider != null && !((Boss) bossCollider.Entity).IsTrapped)
+            if (bossCollider != null && !((Boss) bossCollider.Entity).IsTrapped && !_invincibility)
             {
                 PlayerDeathCode();
             }
@@ -2217,9 +2217,9 @@ namespace BubbleGame.entities
                         {
                             _scoreP4Once = false;
                             Scene.Add(new FruitScore(X, Y, 1, 1000));
+                            Global.GAME.Coroutine.Start(Wait(20, Scene, X, Y, 1, 1000));
                         }
 
-                        Global.GAME.Coroutine.Start(Wait(20, Scene, X, Y, 1, 1000));
                         Global.PlayerOneEnemyPoppedX = X;
                         Global.PlayerOneEnemyPoppedY = Y;
                     }
@@ -2465,6 +2465,9 @@ namespace BubbleGame.entities
                 _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
             }
 
+            if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
             //if colliding with other bubbles then bubble yourself to a random angle
             if (_amICollidingWithBubbles)
             {
@@ -2511,6 +2514,7 @@ namespace BubbleGame.entities
 
                 //Reset Booleans
                 Global.IsPlayerDeathBubbled = false;
+                movement.JumpButton.Enabled = true;
                 isPlayerOnePopped = false;
                 isPlayerTwoPopped = false;
                 isPlayerThreePopped = false;
@@ -2536,7 +2540,7 @@ namespace BubbleGame.entities
 
             if (firstTimer <= 0 && _amICollidingWithBubbles)
             {
-                angleInRadians = GetAngle(Rand.Float(0, 359));
+                bubbleAngleInRadians = GetAngle(Rand.Float(0, 359));
                 firstTimer = Rand.Int(100, 200);
             }
 
