@@ -268,6 +268,7 @@ namespace BubbleGame.ui.PotionScores
             isHundreds = false;
             isThousands = false;
             isTenThousands = false;
+            isHunThousands = false;
             isMillions = false;
             isTenMillions = false;
             isHunMillions = false;
@@ -294,6 +295,7 @@ namespace BubbleGame.ui.PotionScores
             isHundreds = false;
             isThousands = false;
             isTenThousands = false;
+            isHunThousands = false;
             isMillions = false;
             isTenMillions = false;
             isHunMillions = false;
@@ -322,6 +324,7 @@ namespace BubbleGame.ui.PotionScores
             hunStart = 0;
             isThousands = false;
             isTenThousands = false;
+            isHunThousands = false;
             isMillions = false;
             isTenMillions = false;
             isHunMillions = false;
@@ -351,6 +354,7 @@ namespace BubbleGame.ui.PotionScores
             isThousands = true;
             thouStart = 0;
             isTenThousands = false;
+            isHunThousands = false;
             isMillions = false;
             isTenMillions = false;
             isHunMillions = false;
@@ -381,6 +385,7 @@ namespace BubbleGame.ui.PotionScores
             thouStart = 1;
             isTenThousands = true;
             tenThouStart = 0;
+            isHunThousands = false;
             isMillions = false;
             isTenMillions = false;
             isHunMillions = false;
