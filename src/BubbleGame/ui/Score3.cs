@@ -106,6 +106,7 @@ namespace BubbleGame.ui
             if (this.holdingNumber != Global.Score3)
             {
                 this.size = Global.Score3.ToString().Length;
+                this.isHunThousands = false;
                 if (this.size == 1)
                 {
                     this.Units();
