@@ -295,6 +295,7 @@ namespace BubbleGame.ui
         {
             this.isUnit = true;
             this.unitsStart = 0;
+            this.isHunThousands = false;
            
 
             this.isTens = false;
@@ -345,6 +346,7 @@ namespace BubbleGame.ui
 
             this.isTens = true;
             this.tensStart = 0;
+            this.isHunThousands = false;
            
 
             this.isHundreds = false;
@@ -394,6 +396,7 @@ namespace BubbleGame.ui
 
             this.isHundreds = true;
             this.hunStart = 0;
+            this.isHunThousands = false;
             
 
             this.isThousands = false;
@@ -444,6 +447,7 @@ namespace BubbleGame.ui
 
             this.isThousands = true;
             this.thouStart = 0;
+            this.isHunThousands = false;
             
 
             this.isTenThousands = false;
@@ -495,6 +499,7 @@ namespace BubbleGame.ui
 
             this.isTenThousands = true;
             this.tenThouStart = 0;
+            this.isHunThousands = false;
            
 
             this.isMillions = false;
