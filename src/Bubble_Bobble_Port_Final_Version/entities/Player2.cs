@@ -1307,7 +1307,7 @@ namespace BubbleGame.entities
             if (bossCollider != null)
             {
                 Boss boss = (Boss)bossCollider.Entity;
-                if (!boss.IsTrapped)
+                if (!boss.IsTrapped && _invincibility == false)
                 {
                     Player2DeathCode();
                 }
@@ -2626,6 +2626,9 @@ namespace BubbleGame.entities
                 _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
             }
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 float force = _forcedBubbleSpeed * 7;
                 X -= force * (float)System.Math.Cos(bubbleAngleInRadians);
@@ -2660,6 +2663,7 @@ namespace BubbleGame.entities
             {
                 Shared.CheckIfImNextToAnother(isPlayerOnePopped, isPlayerTwoPopped, isPlayerThreePopped, isPlayerFourPopped, this.Collider, this, _isLeft, Scene);
                 Global.IsPlayer2DeathBubbled = false;
+                movement.JumpButton.Enabled = true;
                 isPlayerOnePopped = false;
                 isPlayerTwoPopped = false;
                 isPlayerThreePopped = false;
@@ -2680,7 +2684,7 @@ namespace BubbleGame.entities
             }
             if (firstTimer <= 0 && _amICollidingWithBubbles)
             {
-                angleInRadians = GetAngle(Rand.Float(0, 359));
+                bubbleAngleInRadians = GetAngle(Rand.Float(0, 359));
                 firstTimer = Rand.Int(100, 200);
             }
             if (bubbleTimer > 0)
