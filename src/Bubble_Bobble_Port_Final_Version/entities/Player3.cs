@@ -1298,7 +1298,7 @@ namespace BubbleGame.entities
             if (bossCollider != null)
             {
                 Boss boss = (Boss)bossCollider.Entity;
-                if (!boss.IsTrapped)
+                if (!boss.IsTrapped && _invincibility == false)
                 {
                     Player3DeathCode();
                 }
@@ -2612,6 +2612,9 @@ namespace BubbleGame.entities
                 _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
             }
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 float force = _forcedBubbleSpeed * 7;
                 X -= force * (float)System.Math.Cos(bubbleAngleInRadians);
@@ -2646,6 +2649,7 @@ namespace BubbleGame.entities
             {
                 Shared.CheckIfImNextToAnother(isPlayerOnePopped, isPlayerTwoPopped, isPlayerThreePopped, isPlayerFourPopped, this.Collider, this, _isLeft, Scene);
                 Global.IsPlayer3DeathBubbled = false;
+                movement.JumpButton.Enabled = true;
                 isPlayerOnePopped = false;
                 isPlayerTwoPopped = false;
                 isPlayerThreePopped = false;
@@ -2666,7 +2670,7 @@ namespace BubbleGame.entities
             }
             if (firstTimer <= 0 && _amICollidingWithBubbles)
             {
-                angleInRadians = GetAngle(Rand.Float(0, 359));
+                bubbleAngleInRadians = GetAngle(Rand.Float(0, 359));
                 firstTimer = Rand.Int(100, 200);
             }
             if (bubbleTimer > 0)
