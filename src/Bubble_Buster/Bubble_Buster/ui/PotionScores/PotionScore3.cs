@@ -176,6 +176,7 @@ namespace BubbleGame.ui.PotionScores
             isHundreds = false;
             isThousands = false;
             isTenThousands = false;
+            isHunThousands = false;
             isMillions = false;
             isTenMillions = false;
             isHunMillions = false;
@@ -196,6 +197,7 @@ namespace BubbleGame.ui.PotionScores
             isHundreds = false;
             isThousands = false;
             isTenThousands = false;
+            isHunThousands = false;
             isMillions = false;
             isTenMillions = false;
             isHunMillions = false;
@@ -217,6 +219,7 @@ namespace BubbleGame.ui.PotionScores
 
             isThousands = false;
             isTenThousands = false;
+            isHunThousands = false;
             isMillions = false;
             isTenMillions = false;
             isHunMillions = false;
@@ -239,6 +242,7 @@ namespace BubbleGame.ui.PotionScores
             thouStart = 0;
 
             isTenThousands = false;
+            isHunThousands = false;
             isMillions = false;
             isTenMillions = false;
             isHunMillions = false;
@@ -262,6 +266,7 @@ namespace BubbleGame.ui.PotionScores
             isTenThousands = true;
             tenThouStart = 0;
 
+            isHunThousands = false;
             isMillions = false;
             isTenMillions = false;
             isHunMillions = false;
