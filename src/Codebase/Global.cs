@@ -949,6 +949,9 @@ class Global
                 GAME.Scene.Add(new Item(Rand.Float(200, 400), GetHeight(), Rand.Int(46, 53), score * 4));
                 GAME.Scene.Add(new Item(Rand.Float(400, MW - 32), GetHeight(), Rand.Int(42, 45), score * 4));
             }
+        }
+        else
+        {
 
             if (v == 1 || v == 2)
             {
