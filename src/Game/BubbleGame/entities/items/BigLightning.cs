@@ -44,9 +44,11 @@ namespace BubbleGame.entities.items
             X -= 8 * (float)(Math.Cos(_angleInRadians));
             Y -= 8 * (float)(Math.Sin(_angleInRadians));
 
+            bool countedThisFrame = false;
             if ((X <= 0) || (Y >= 480))
             {
                 Global.LightningCounter++;
+                countedThisFrame = true;
                 RemoveSelf();
             }
             if (Global.LightningCounter <= 2)
@@ -173,23 +175,23 @@ namespace BubbleGame.entities.items
             }
             //screen removal 
 
-            if (Global.LightningCounter == 3)
+            if (countedThisFrame && Global.LightningCounter == 3)
             {
                 Scene.Add(new Screenkiller(360, 0, 360, 480, "isLightning", false));
             }
 
-            if (Global.LightningCounter == 4)
+            if (countedThisFrame && Global.LightningCounter == 4)
             {
                 Scene.Add(new Screenkiller(0, 0, 360, 480, "isLightning", false));
             }
 
-            if (Global.LightningCounter == 5)
+            if (countedThisFrame && Global.LightningCounter == 5)
             {
                 Scene.Add(new Screenkiller(0, 0, 720, 480, "isLightning", false));
             }
 
 
-            if (Global.LightningCounter == 6)
+            if (countedThisFrame && Global.LightningCounter == 6)
             {
                 Global.IsGreenCross = false;
                 Global.greenCrosses++;
