@@ -827,6 +827,9 @@ namespace BubbleGame.entities.Enemies
             }
 
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 var speed = _forcedBubbleSpeed * 7;
 
@@ -955,7 +958,7 @@ namespace BubbleGame.entities.Enemies
             {
                 if (_amICollidingWithBubbles)
                 {
-                    angleInRadians = GetAngle(Rand.Float(0, 359));
+                    bubbleAngleInRadians = GetAngle(Rand.Float(0, 359));
                     firstTimer = Rand.Int(100, 200);
                 }
             }
@@ -1069,7 +1072,7 @@ namespace BubbleGame.entities.Enemies
                 angleInRadians = Math.Atan2(myLoc.Y - itemloc.Y, myLoc.X - itemloc.X);
                 float angle = MathHelper.ToDegrees((float)angleInRadians);
 
-                Player tempPlayer = GetEntity<Player>();
+                Entity tempPlayer = closestItem;
                 float PlayerXDistance = tempPlayer.X - X;
                 float PlayerYDistance = Math.Abs(tempPlayer.Y - Y);
 
