@@ -83,7 +83,10 @@ namespace BubbleGame.entities.Enemies
 
             if (IsAngry)
             {
-                ChangeAnimTo("angryLeft");
+                if (!IsTrapped)
+                {
+                    ChangeAnimTo("angryLeft");
+                }
                 _speed = 0.2f;
             }else
             {
@@ -473,6 +476,9 @@ namespace BubbleGame.entities.Enemies
             }
 
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(base.Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 float _float = _forcedBubbleSpeed * 7;
                 X -= _float * (float)Math.Cos(bubbleAngleInRadians);
@@ -589,7 +595,7 @@ namespace BubbleGame.entities.Enemies
 
             if (firstTimer <= 0 && _amICollidingWithBubbles)
             {
-                angleInRadians = GetAngle(Rand.Float(0,359));
+                bubbleAngleInRadians = GetAngle(Rand.Float(0,359));
                 firstTimer = Rand.Int(100, 200);
             }
 
