@@ -691,6 +691,8 @@ namespace BubbleGame.entities.Enemies
                 _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
             }
 
+            if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
 
             if (_amICollidingWithBubbles == true)
             {
@@ -852,7 +854,7 @@ namespace BubbleGame.entities.Enemies
 
                 if (_amICollidingWithBubbles == true)
                 {
-                    angleInRadians = GetAngle(Rand.Float(0, 359));
+                    bubbleAngleInRadians = GetAngle(Rand.Float(0, 359));
 
                     firstTimer = Rand.Int(100, 200);
                 }
@@ -976,7 +978,7 @@ namespace BubbleGame.entities.Enemies
 
                 var angle = MathHelper.ToDegrees((float)angleInRadians);
 
-                var player = GetEntity<Player>();
+                var player = closestItem;
                 var distanceX = player.X - X;
 
                 var distanceY = Math.Abs(player.Y - Y);
