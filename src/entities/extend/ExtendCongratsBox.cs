@@ -6,6 +6,8 @@ namespace BubbleGame.entities.extend {
         private bool _onlyOneLife;
         private const int COLORCHANGERMAX = 10;
         private int colorChangerTimer;
+        private readonly float _baseX;
+        private readonly float _baseY;
 
         private readonly int startX = 305;
         private readonly int startY = 233;
@@ -14,6 +16,8 @@ namespace BubbleGame.entities.extend {
         public ExtendCongratsBox(float x, float y, int sizeX, int sizeY) : base() {
             X = x;
             Y = y;
+            _baseX = x;
+            _baseY = y;
 
             SetHitbox(sizeX, sizeY, Global.Type.EXTENDCONGRATSBOX);
 
@@ -24,8 +28,8 @@ namespace BubbleGame.entities.extend {
 
         public override void Update() {
             base.Update();
-            X = Scene.CameraX + X;
-            Y = Scene.CameraY + Y;
+            X = Scene.CameraX + _baseX;
+            Y = Scene.CameraY + _baseY;
 
             if (colorChangerTimer <= 0) {
                 colorChangerTimer = COLORCHANGERMAX;
