@@ -175,15 +175,15 @@ namespace BubbleGame.entities.items
 
         public void AwardPlayerPoints()
         {
-            if (Global.NumberOfPlayers <= 4)
+            if (Global.NumberOfPlayers >= 4)
             {
                 Global.Score4 += 1500;
             }
-            if (Global.NumberOfPlayers <= 3)
+            if (Global.NumberOfPlayers >= 3)
             {
                 Global.Score3 += 1500;
             }
-            if (Global.NumberOfPlayers <= 2)
+            if (Global.NumberOfPlayers >= 2)
             {
                 Global.Score2 += 1500;
             }
