@@ -595,6 +595,9 @@ namespace BubbleGame.entities.Enemies
             }
 
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 var speedTimesFirstTimerOver1000 = _forcedBubbleSpeed * 7;
 
@@ -723,7 +726,7 @@ namespace BubbleGame.entities.Enemies
                 }
                 if (firstTimer <= 0 && _amICollidingWithBubbles)
                 {
-                    angleInRadians = GetAngle(Rand.Float(0, 359));
+                    bubbleAngleInRadians = GetAngle(Rand.Float(0, 359));
                     firstTimer = Rand.Int(100, 200);
                 }
 
