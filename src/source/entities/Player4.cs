@@ -1249,7 +1249,7 @@ namespace BubbleGame.entities
             if (hit16 != null)
             {
                 Boss enemy = (Boss)hit16.Entity;
-                if (!enemy.IsTrapped)
+                if (!enemy.IsTrapped && !_invincibility)
                 {
                     Player4DeathCode();
                 }
@@ -2514,6 +2514,9 @@ namespace BubbleGame.entities
             }
 
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 float speedToAdd = this._forcedBubbleSpeed * 7;
                 X -= speedToAdd * (float)Math.Cos(bubbleAngleInRadians);
@@ -2548,6 +2551,7 @@ namespace BubbleGame.entities
             {
                 Shared.CheckIfImNextToAnother(isPlayerOnePopped, isPlayerTwoPopped, isPlayerThreePopped, isPlayerFourPopped, base.Collider, this, _isLeft, this.Scene);
                 Global.IsPlayer4DeathBubbled = false;
+                movement.JumpButton.Enabled = true;
                 isPlayerOnePopped = false;
                 isPlayerTwoPopped = false;
                 isPlayerThreePopped = false;
@@ -2571,7 +2575,7 @@ namespace BubbleGame.entities
 
             if (firstTimer <= 0 && _amICollidingWithBubbles)
             {
-                angleInRadians = GetAngle(Otter.Rand.Float(0, 359));
+                bubbleAngleInRadians = GetAngle(Otter.Rand.Float(0, 359));
                 firstTimer = Rand.Int(100, 200);
             }
 
