@@ -463,6 +463,9 @@ namespace BubbleGame.entities.Enemies
                 _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
             }
 
+            if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
             if(_amICollidingWithBubbles)
             {
                 float offsetByThisAmount = _forcedBubbleSpeed * 7;
@@ -592,7 +595,7 @@ namespace BubbleGame.entities.Enemies
 
             if(firstTimer <= 0 && _amICollidingWithBubbles)
             {
-                angleInRadians = GetAngle(Rand.Float(0, 359));
+                bubbleAngleInRadians = GetAngle(Rand.Float(0, 359));
                 firstTimer = Rand.Int(100, 200);
             }
 
