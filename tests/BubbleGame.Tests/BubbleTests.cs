@@ -46,6 +46,25 @@ namespace BubbleGame.Tests
         }
 
         [Fact]
+        public void ABubblePushedOffAnotherThatIsThenGoneFloatsOnTheAirAgain()
+        {
+            StartLevel(1);
+            Harness.Run("wait 1\n");
+            GreenBubble bubble = new GreenBubble(300, 300), other = new GreenBubble(306, 300);
+            Global.GAME.Scene.Add(bubble);
+            Global.GAME.Scene.Add(other);
+            Harness.Run("wait 1\n");
+            other.RemoveSelf();
+            Harness.Run("wait 1\n");
+            float x = bubble.X, y = bubble.Y;
+
+            Harness.Run("wait 30\n");
+
+            // The air carries it a pixel a frame; the push off a bubble is 7.
+            Assert.True(Math.Abs(bubble.X - x) + Math.Abs(bubble.Y - y) <= 30, "pushed on to " + bubble.X + ", " + bubble.Y);
+        }
+
+        [Fact]
         public void PlayerWalkingIntoAFloatingBubblePopsIt()
         {
             StartLevel(1);

@@ -72,6 +72,9 @@ namespace BubbleGame.entities.bubbles
             }
 
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 float speed = forcedSpeed * 7;
 

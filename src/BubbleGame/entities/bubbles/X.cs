@@ -66,6 +66,9 @@ namespace BubbleGame.entities.bubbles
             }
 
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 var speed = forcedSpeed * 7;
                 X -= speed * (float)Math.Cos(angleInRadians);

@@ -65,6 +65,9 @@ namespace BubbleGame.entities.bubbles
             }
 
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 var move = forcedSpeed * 7f;
                 X -= move * (float)Math.Cos(angleInRadians); 

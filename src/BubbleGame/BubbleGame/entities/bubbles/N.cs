@@ -74,6 +74,9 @@ namespace BubbleGame.entities.bubbles
             }
 
             if (_amICollidingWithBubbles)
+                _amICollidingWithBubbles = Shared.AmICollidingWithOtherBubbles(Collider, X, Y);
+
+            if (_amICollidingWithBubbles)
             {
                 var _forcedSpeed = forcedSpeed * 7;
                 X -= _forcedSpeed * (float) Math.Cos(angleInRadians);
