@@ -1,3 +1,4 @@
+using System.Linq;
 using Otter;
 
 namespace BubbleGame.entities.items
@@ -10,6 +11,7 @@ namespace BubbleGame.entities.items
     public class Clover : Otter.Entity
     {
         private Spritemap<string> _spriteMap;
+        private bool _eaten;
 
         public Clover(float x, float y)
         {
@@ -86,7 +88,8 @@ namespace BubbleGame.entities.items
 
         void CheckIfAllAreGone()
         {
-            if (GetEntities<Clover>().Count <= 1) // We need to check if there's one clover left, otherwise the game won't finish the stage.
+            _eaten = true;
+            if (GetEntities<Clover>().Count(c => !c._eaten) == 0) // We need to check if every clover has been eaten, otherwise the game won't finish the stage.
             {
                 Scene.Add(new ui.PotionScores.PotionBackground(10, 10, true));
                 Global.IsMusicPotionThemeOver = true;

@@ -10,6 +10,7 @@ namespace BubbleGame.entities.items
     public class BlueNotBlueFlower : Entity
     {
         private Spritemap<string> _spriteMap;
+        private bool _eaten;
         public BlueNotBlueFlower(float x, float y) : base()
         {
             this.X = x;
@@ -86,7 +87,8 @@ namespace BubbleGame.entities.items
 
         private void CheckIfAllAreGone()
         {
-            if (GetEntities<BlueNotBlueFlower>().Count <= 1)
+            _eaten = true;
+            if (GetEntities<BlueNotBlueFlower>().Count(f => !f._eaten) == 0)
             {
                 Scene.Add(new PotionBackground(10, 10, true));
                 Global.IsMusicPotionThemeOver = true;

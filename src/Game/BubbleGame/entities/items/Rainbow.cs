@@ -10,6 +10,7 @@ namespace BubbleGame.entities.items
     public class Rainbow : Entity
     {
         private Spritemap<string> _spriteMap;
+        private bool _eaten;
         public Rainbow(float x, float y) : base()
         {
             this.X = x;
@@ -86,7 +87,8 @@ namespace BubbleGame.entities.items
 
         private void CheckIfAllAreGone()
         {
-            if (GetEntities<Rainbow>().Count <= 1)
+            _eaten = true;
+            if (GetEntities<Rainbow>().Count(r => !r._eaten) == 0)
             {
                 Scene.Add(new PotionBackground(10,10,true));
                 Global.IsMusicPotionThemeOver = true;
