@@ -183,6 +183,36 @@ namespace BubbleGame.Tests
             }
         }
 
+        [Fact]
+        public void AWhaleThatBreaksOutOfItsBubbleOffCentreInTheColumnOfLevelThirteenFliesAway()
+        {
+            StartLevel(13);
+            Harness.Run("wait 700\n");
+            Whale whale = Scene.GetEntities<Whale>().First();
+            foreach (Whale other in Scene.GetEntities<Whale>()) other.IsClock = other != whale;
+            Trap(whale);
+            typeof(Whale).GetField("angleInRadians", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(whale, 135 * System.Math.PI / 180);
+            Global.player.X = 100;
+            Global.player.Y = 441;
+
+            // Held in the column, pushed a little right of its middle, at the height of the platforms beside it.
+            float x = 0, y = 0;
+            int held = 0;
+            for (int frame = 0; frame < 3000; frame++)
+            {
+                Harness.Run("wait 1\n");
+                if (whale.IsTrapped)
+                {
+                    whale.X = 370;
+                    whale.Y = 128;
+                    continue;
+                }
+                held = System.Math.Abs(whale.X - x) < 12 && System.Math.Abs(whale.Y - y) < 12 ? held + 1 : 0;
+                if (held == 0) (x, y) = (whale.X, whale.Y);
+                Assert.True(held < 500, "held at " + whale.X + ", " + whale.Y);
+            }
+        }
+
         // At the inner edge of a top corner's block (rows 0-1 from the side wall in), flying down at angle (degrees).
         [Theory]
         [InlineData(669, 45)]
