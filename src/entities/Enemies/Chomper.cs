@@ -971,15 +971,14 @@ namespace BubbleGame.entities.Enemies
 
                 float angle = MathHelper.ToDegrees((float)angleInRadians);
 
-                Entity po = closestItem;
-                float diffP1 = po.X - X;
-                float ups = Math.Abs(po.Y - Y);
+                float xToTarget = closestItem.X - X;
+                float yToTarget = Math.Abs(closestItem.Y - Y);
                 if (angle < 0)
                 {
                     angle += 360;
                     angleInRadians = MathHelper.ToRadians(angle);
                 }
-                if (ups <= 16)
+                if (yToTarget <= 16)
                 {
                     if (angle >= 175 && angle <= 90)
                     {
@@ -1057,7 +1056,7 @@ namespace BubbleGame.entities.Enemies
                 }
                 if (angle > 5 && angle < 175)
                 {
-                    if (diffP1 > 0)
+                    if (xToTarget > 0)
                     {
                         if (IsAngry)
                             ChangeAnimTo("angryRight");
@@ -1077,7 +1076,7 @@ namespace BubbleGame.entities.Enemies
                         if (_numUps > 2)
                         {
                             _numUps = 0;
-                            if (diffP1 > 0)
+                            if (xToTarget > 0)
                             {
                                 _amIMovingLeft = false;
                                 _amIMovingRight = true;

@@ -898,9 +898,8 @@ namespace BubbleGame.entities.Enemies
                 angleInRadians = Math.Atan2(mePoint.Y - tgtPoint.Y, mePoint.X - tgtPoint.X);
 
                 float angleInDegrees = MathHelper.ToDegrees((float)angleInRadians);
-                Entity closestPlayer = closestItem;
-                float xToPlayer = closestPlayer.X - this.X;
-                float yDist = Math.Abs(closestPlayer.Y - this.Y);
+                float xToPlayer = closestItem.X - this.X;
+                float yDist = Math.Abs(closestItem.Y - this.Y);
 
                 if (angleInDegrees < 0)
                 {

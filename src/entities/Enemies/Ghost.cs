@@ -1072,9 +1072,8 @@ namespace BubbleGame.entities.Enemies
                 angleInRadians = Math.Atan2(myLoc.Y - itemloc.Y, myLoc.X - itemloc.X);
                 float angle = MathHelper.ToDegrees((float)angleInRadians);
 
-                Entity tempPlayer = closestItem;
-                float PlayerXDistance = tempPlayer.X - X;
-                float PlayerYDistance = Math.Abs(tempPlayer.Y - Y);
+                float PlayerXDistance = closestItem.X - X;
+                float PlayerYDistance = Math.Abs(closestItem.Y - Y);
 
                 if (angle < 0)
                 {

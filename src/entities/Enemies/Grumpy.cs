@@ -1082,9 +1082,8 @@ namespace BubbleGame.entities.Enemies
 
                 float angle = MathHelper.ToDegrees((float)angleInRadians);
 
-                Entity player = closestItem;
-                float xDif = player.X - X;
-                float yDif = Math.Abs(player.Y - Y);
+                float xDif = closestItem.X - X;
+                float yDif = Math.Abs(closestItem.Y - Y);
 
                 if (angle < 0)
                 {

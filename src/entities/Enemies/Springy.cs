@@ -978,10 +978,9 @@ namespace BubbleGame.entities.Enemies
 
                 var angle = MathHelper.ToDegrees((float)angleInRadians);
 
-                var player = closestItem;
-                var distanceX = player.X - X;
+                var distanceX = closestItem.X - X;
 
-                var distanceY = Math.Abs(player.Y - Y);
+                var distanceY = Math.Abs(closestItem.Y - Y);
 
 
                 if (angle < 0)
