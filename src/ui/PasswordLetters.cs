@@ -41,7 +41,7 @@ namespace BubbleGame.ui
             }
 
             var controller = Global.PlayerSession.Controller;
-            var collider = Collider.Collide(X, Y, 11);
+            var collider = Collider.Collide(X, Y, (int)Global.Type.MENUBUBBLE);
             if (collider != null && controller.Button("P1Up").Pressed)
             {
                 if (c == "b" || c == "B")

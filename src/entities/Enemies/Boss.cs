@@ -249,7 +249,7 @@ namespace BubbleGame.entities.Enemies
 
                     #region get popped by bubbles
 
-                    var _collBubble = Collider.Collide((int)X, (int)Y, 1);
+                    var _collBubble = Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER);
 
                     if ((_collBubble != null) && !Global.IsPlayerDeathBubbled)
                     {
@@ -273,7 +273,7 @@ namespace BubbleGame.entities.Enemies
                         }
                     }
 
-                    var _collBubble2 = Collider.Collide((int)X, (int)Y, 3);
+                    var _collBubble2 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER2);
 
                     if ((_collBubble2 != null) && !Global.IsPlayer2DeathBubbled)
                     {
@@ -297,7 +297,7 @@ namespace BubbleGame.entities.Enemies
                         }
                     }
 
-                    var _collBubble3 = Collider.Collide((int)X, (int)Y, 5);
+                    var _collBubble3 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER3);
                     if ((_collBubble3 != null) && !Global.IsPlayer3DeathBubbled)
                     {
                         Player3 _Player3 = _collBubble3.Entity as Player3;
@@ -320,7 +320,7 @@ namespace BubbleGame.entities.Enemies
                         }
                     }
 
-                    var _collBubble4 = Collider.Collide((int)X, (int)Y, 7);
+                    var _collBubble4 = Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER4);
 
                     if ((_collBubble4 != null) && !Global.IsPlayer4DeathBubbled)
                     {
@@ -427,11 +427,11 @@ namespace BubbleGame.entities.Enemies
                         float _nextXUnits = Math.Abs(velocity.X) + 2;
                         float _nextYUnits = Math.Abs(velocity.Y) + 2;
 
-                        Collider _collUp = Collide((int)X, (int)Y - _nextYUnits, 82);
-                        Collider _collDown = Collide((int)X, (int)Y + _nextYUnits, 82);
-                        Collider _collLeft = Collide((int)X - _nextXUnits, (int)Y, 82);
-                        Collider _collRight = Collide((int)X + _nextXUnits, (int)Y, 82);
-                        Collider _coll = Collide((int)X, (int)Y, 82);
+                        Collider _collUp = Collide((int)X, (int)Y - _nextYUnits, (int)Global.Type.BOSSWALLS);
+                        Collider _collDown = Collide((int)X, (int)Y + _nextYUnits, (int)Global.Type.BOSSWALLS);
+                        Collider _collLeft = Collide((int)X - _nextXUnits, (int)Y, (int)Global.Type.BOSSWALLS);
+                        Collider _collRight = Collide((int)X + _nextXUnits, (int)Y, (int)Global.Type.BOSSWALLS);
+                        Collider _coll = Collide((int)X, (int)Y, (int)Global.Type.BOSSWALLS);
 
 						if (_collUp != null || _collDown != null || _collLeft != null || _collRight != null) { ChangeDirection2(_collLeft, _collRight, _collUp, _collDown, _coll); }
                         else
@@ -539,7 +539,7 @@ namespace BubbleGame.entities.Enemies
                 {
                     #region get zapped, lightning bolt, little bolt
 
-                    var _thunderBolt = Collider.Collide((int)X, (int)Y, 40);
+                    var _thunderBolt = Collider.Collide((int)X, (int)Y, (int)Global.Type.LITTLELIGHTNINGBOLT);
 
                     if(_thunderBolt != null)
                     {
@@ -952,7 +952,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            Collider coll = c.Collide((int)X, (int)Y, 82);
+            Collider coll = c.Collide((int)X, (int)Y, (int)Global.Type.BOSSWALLS);
 
             if (coll != null)
             {
@@ -964,7 +964,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingRight(int speed, Collider c)
         {
-            Collider coll = c.Collide((int)X + speed, (int)Y, 82);
+            Collider coll = c.Collide((int)X + speed, (int)Y, (int)Global.Type.BOSSWALLS);
 
             if (coll != null)
             {
@@ -976,7 +976,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingLeft(int speed, Collider c)
         {
-            Collider coll = c.Collide((int)X - speed, (int)Y, 82);
+            Collider coll = c.Collide((int)X - speed, (int)Y, (int)Global.Type.BOSSWALLS);
 
             if (coll != null)
             {
@@ -988,7 +988,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingUp(int speed, Collider c)
         {
-            Collider coll = c.Collide((int)X, (int)Y - speed, 82);
+            Collider coll = c.Collide((int)X, (int)Y - speed, (int)Global.Type.BOSSWALLS);
 
             if (coll != null)
             {
@@ -1000,7 +1000,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingDown(int speed, Collider c)
         {
-            Collider coll = c.Collide((int)X, (int)Y + speed, 82);
+            Collider coll = c.Collide((int)X, (int)Y + speed, (int)Global.Type.BOSSWALLS);
 
             if (coll != null)
             {
@@ -1012,7 +1012,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmINearARightHole(int speed, Collider c)
         {
-            Collider coll = c.Collide((int)X + speed, (int)Y + 4, 82);
+            Collider coll = c.Collide((int)X + speed, (int)Y + 4, (int)Global.Type.BOSSWALLS);
 
             if (coll != null)
             {
@@ -1024,7 +1024,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmINearALeftHole(int speed, Collider c)
         {
-            Collider coll = c.Collide((int)X - speed, (int)Y + 4, 82);
+            Collider coll = c.Collide((int)X - speed, (int)Y + 4, (int)Global.Type.BOSSWALLS);
 
             if (coll != null)
             {
@@ -1045,7 +1045,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirUp(Collider c)
         {
-            var coll = c.Collide(X, Y, 23);
+            var coll = c.Collide(X, Y, (int)Global.Type.AIRUP);
 
             if(coll != null) { return true; }
 
@@ -1054,7 +1054,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirRight(Collider c)
         {
-            var coll = c.Collide(X, Y, 21);
+            var coll = c.Collide(X, Y, (int)Global.Type.AIRRIGHT);
 
             if (coll != null) { return true; }
 
@@ -1063,7 +1063,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirLeft(Collider c)
         {
-            var coll = c.Collide(X, Y, 22);
+            var coll = c.Collide(X, Y, (int)Global.Type.AIRLEFT);
 
             if (coll != null) { return true; }
 
@@ -1072,7 +1072,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirDown(Collider c)
         {
-            var coll = c.Collide(X, Y, 24);
+            var coll = c.Collide(X, Y, (int)Global.Type.AIRDOWN);
 
             if (coll != null) { return true; }
 

@@ -609,7 +609,7 @@ namespace BubbleGame.entities.Enemies
 
             if (!IsTrapped)
             {
-                Collider collide = base.Collider.Collide((float)((int)this.X), (float)((int)this.Y), 13);
+                Collider collide = base.Collider.Collide((float)((int)this.X), (float)((int)this.Y), (int)Global.Type.FIREDBUBBLEGREEN);
                 if (collide != null)
                 {
                     this.IsTrapped = true;
@@ -620,7 +620,7 @@ namespace BubbleGame.entities.Enemies
                     ((FiredBubble)collide.Entity).Destroy();
                 }
 
-                Collider anotherCoolBubble = base.Collider.Collide((float)((int)this.X), (float)((int)this.Y), 14);
+                Collider anotherCoolBubble = base.Collider.Collide((float)((int)this.X), (float)((int)this.Y), (int)Global.Type.FIREDBUBBLECYAN);
                 if (anotherCoolBubble != null)
                 {
                     this.IsTrapped = true;
@@ -631,7 +631,7 @@ namespace BubbleGame.entities.Enemies
                     ((FiredBubble2)anotherCoolBubble.Entity).Destroy();
                 }
 
-                Collider purpleBubbleCollider = base.Collider.Collide((float)((int)this.X), (float)((int)this.Y), 16);
+                Collider purpleBubbleCollider = base.Collider.Collide((float)((int)this.X), (float)((int)this.Y), (int)Global.Type.FIREDBUBBLEPURPLE);
                 if (purpleBubbleCollider != null)
                 {
                     this.IsTrapped = true;
@@ -642,7 +642,7 @@ namespace BubbleGame.entities.Enemies
                     ((FiredBubble3)purpleBubbleCollider.Entity).Destroy();
                 }
 
-                Collider orangeThing = base.Collider.Collide((float)((int)this.X), (float)((int)this.Y), 15);
+                Collider orangeThing = base.Collider.Collide((float)((int)this.X), (float)((int)this.Y), (int)Global.Type.FIREDBUBBLEORANGE);
                 if (orangeThing != null)
                 {
                     this.IsTrapped = true;
@@ -1042,7 +1042,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((float)(int)this.X, (float)(int)this.Y, 9) != null)
+            if (c.Collide((float)(int)this.X, (float)(int)this.Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1051,7 +1051,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingRight(int speed, Collider c)
         {
-            if (c.Collide((float)((int)this.X + speed), (float)(int)this.Y, 9) != null)
+            if (c.Collide((float)((int)this.X + speed), (float)(int)this.Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1060,7 +1060,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingLeft(int speed, Collider c)
         {
-            if (c.Collide((float)((int)this.X - speed), (float)(int)this.Y, 9) != null)
+            if (c.Collide((float)((int)this.X - speed), (float)(int)this.Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1069,7 +1069,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingUp(int speed, Collider c)
         {
-            if (c.Collide((float)(int)this.X, (float)((int)this.Y - speed), 9) != null)
+            if (c.Collide((float)(int)this.X, (float)((int)this.Y - speed), (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1078,7 +1078,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingDown(int speed, Collider c)
         {
-            if (c.Collide((float)(int)this.X, (float)((int)this.Y + speed), 9) != null)
+            if (c.Collide((float)(int)this.X, (float)((int)this.Y + speed), (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1087,7 +1087,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmINearARightHole(int speed, Collider c)
         {
-            if (c.Collide((float)((int)this.X + speed), (float)((int)this.Y + 4), 9) != null)
+            if (c.Collide((float)((int)this.X + speed), (float)((int)this.Y + 4), (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1096,7 +1096,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmINearALeftHole(int speed, Collider c)
         {
-            if (c.Collide((float)((int)this.X - speed), (float)((int)this.Y + 4), 9) != null)
+            if (c.Collide((float)((int)this.X - speed), (float)((int)this.Y + 4), (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -1112,7 +1112,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirUp(Collider c)
         {
-            if (c.Collide(X, Y, 23) != null)
+            if (c.Collide(X, Y, (int)Global.Type.AIRUP) != null)
             {
                 return true;
             }
@@ -1121,7 +1121,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirRight(Collider c)
         {
-            if (c.Collide(X, Y, 21) != null)
+            if (c.Collide(X, Y, (int)Global.Type.AIRRIGHT) != null)
             {
                 return true;
             }
@@ -1130,7 +1130,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirLeft(Collider c)
         {
-            if (c.Collide(X, Y, 22) != null)
+            if (c.Collide(X, Y, (int)Global.Type.AIRLEFT) != null)
             {
                 return true;
             }
@@ -1139,7 +1139,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirDown(Collider c)
         {
-            if (c.Collide(X, Y, 24) != null)
+            if (c.Collide(X, Y, (int)Global.Type.AIRDOWN) != null)
             {
                 return true;
             }

@@ -346,7 +346,7 @@ namespace BubbleGame.entities.Enemies
 
             if(!IsTrapped)
             {
-                Collider bubble1 = Collider.Collide((int)X, (int)Y, 13);
+                Collider bubble1 = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEGREEN);
 
                 if(bubble1 != null)
                 {
@@ -358,7 +358,7 @@ namespace BubbleGame.entities.Enemies
                     ((bubbles.FiredBubble)bubble1.Entity).Destroy();
                 }
 
-                Collider bubble2 = Collider.Collide((int)X, (int)Y, 14);
+                Collider bubble2 = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLECYAN);
 
                 if(bubble2 != null)
                 {
@@ -370,7 +370,7 @@ namespace BubbleGame.entities.Enemies
                     ((bubbles.FiredBubble2)bubble2.Entity).Destroy();
                 }
 
-                Collider bubble3 = Collider.Collide((int)X, (int)Y, 16);
+                Collider bubble3 = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEPURPLE);
 
                 if(bubble3 != null)
                 {
@@ -382,7 +382,7 @@ namespace BubbleGame.entities.Enemies
                     ((bubbles.FiredBubble3)bubble3.Entity).Destroy();
                 }
 
-                Collider bubble4 = Collider.Collide((int)X, (int)Y, 15);
+                Collider bubble4 = Collider.Collide((int)X, (int)Y, (int)Global.Type.FIREDBUBBLEORANGE);
 
                 if(bubble4 != null)
                 {
@@ -636,7 +636,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            if(c.Collide((int)X, (int)Y, 9) != null)
+            if(c.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -646,7 +646,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingRight(int speed, Collider c)
         {
-            if(c.Collide((int)X + speed, (int)Y, 9) != null)
+            if(c.Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -656,7 +656,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingLeft(int speed, Collider c)
         {
-            if(c.Collide((int)X - speed, (int)Y, 9) != null)
+            if(c.Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -666,7 +666,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingUp(int speed, Collider c)
         {
-            if(c.Collide((int)X, (int)Y - speed, 9) != null)
+            if(c.Collide((int)X, (int)Y - speed, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -676,7 +676,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingDown(int speed, Collider c)
         {
-            if(c.Collide((int)X, (int)Y + speed, 9) != null)
+            if(c.Collide((int)X, (int)Y + speed, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -686,7 +686,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmINearARightHole(int speed, Collider c)
         {
-            if(c.Collide((int)X + speed, (int)Y + 4, 9) != null)
+            if(c.Collide((int)X + speed, (int)Y + 4, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -696,7 +696,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmINearALeftHole(int speed, Collider c)
         {
-            if(c.Collide((int)X - speed, (int)Y + 4, 9) != null)
+            if(c.Collide((int)X - speed, (int)Y + 4, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }
@@ -715,7 +715,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirUp(Collider c)
         {
-            if(c.Collide(X, Y, 23) != null)
+            if(c.Collide(X, Y, (int)Global.Type.AIRUP) != null)
             {
                 return true;
             }
@@ -725,7 +725,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirRight(Collider c)
         {
-            if(c.Collide(X, Y, 21) != null)
+            if(c.Collide(X, Y, (int)Global.Type.AIRRIGHT) != null)
             {
                 return true;
             }
@@ -735,7 +735,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirLeft(Collider c)
         {
-            if(c.Collide(X, Y, 22) != null)
+            if(c.Collide(X, Y, (int)Global.Type.AIRLEFT) != null)
             {
                 return true;
             }
@@ -745,7 +745,7 @@ namespace BubbleGame.entities.Enemies
 
         public bool AmICollidingWithAirDown(Collider c)
         {
-            if(c.Collide(X, Y, 24) != null)
+            if(c.Collide(X, Y, (int)Global.Type.AIRDOWN) != null)
             {
                 return true;
             }

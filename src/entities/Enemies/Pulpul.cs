@@ -285,7 +285,7 @@ namespace BubbleGame.entities.Enemies
 
             if (this.IsTrapped == false)
             {
-                Collider col1 = this.Collider.Collide((int)this.X, (int)this.Y, 13);
+                Collider col1 = this.Collider.Collide((int)this.X, (int)this.Y, (int)Global.Type.FIREDBUBBLEGREEN);
                 if (col1 != null)
                 {
                     this.IsTrapped = true;
@@ -296,7 +296,7 @@ namespace BubbleGame.entities.Enemies
                     ((FiredBubble)col1.Entity).Destroy();
                 }
 
-                Collider col2 = this.Collider.Collide((int)this.X, (int)this.Y, 14);
+                Collider col2 = this.Collider.Collide((int)this.X, (int)this.Y, (int)Global.Type.FIREDBUBBLECYAN);
                 if (col2 != null)
                 {
                     this.IsTrapped = true;
@@ -307,7 +307,7 @@ namespace BubbleGame.entities.Enemies
                     ((FiredBubble2)col2.Entity).Destroy();
                 }
 
-                Collider col3 = this.Collider.Collide((int)this.X, (int)this.Y, 16);
+                Collider col3 = this.Collider.Collide((int)this.X, (int)this.Y, (int)Global.Type.FIREDBUBBLEPURPLE);
                 if (col3 != null)
                 {
                     this.IsTrapped = true;
@@ -318,7 +318,7 @@ namespace BubbleGame.entities.Enemies
                     ((FiredBubble3)col3.Entity).Destroy();
                 }
 
-                Collider col4 = this.Collider.Collide((int)this.X, (int)this.Y, 15);
+                Collider col4 = this.Collider.Collide((int)this.X, (int)this.Y, (int)Global.Type.FIREDBUBBLEORANGE);
                 if (col4 != null)
                 {
                     this.IsTrapped = true;

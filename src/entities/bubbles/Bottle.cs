@@ -85,7 +85,7 @@ namespace BubbleGame.entities.bubbles
 
             if (_isLeft)
             {
-                if (Collide((int)X - speed, (int)Y, 9) != null)
+                if (Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID) != null)
                 {
                     _isLeft = false;
                     ChangeAnimTo("right");
@@ -93,7 +93,7 @@ namespace BubbleGame.entities.bubbles
             }
             else
             {
-                if (Collide((int)X + speed, (int)Y, 9) != null)
+                if (Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID) != null)
                 {
                     _isLeft = true;
                     ChangeAnimTo("left");
@@ -125,7 +125,7 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((int)X, (int)Y, 9) != null)
+            if (c.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }

@@ -96,17 +96,17 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            return c.Collide((int)X, (int)Y, 9) != null;
+            return c.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null;
         }
 
         public bool AmICollidingWithWallsLeft(Collider c)
         {
-            return c.Collide((int)X - Global.PlayerBubbleSpeed, (int)Y, 9) != null;
+            return c.Collide((int)X - Global.PlayerBubbleSpeed, (int)Y, (int)Global.Type.SOLID) != null;
         }
 
         public bool AmICollidingWithWallsRight(Collider c)
         {
-            return c.Collide((int)X + Global.PlayerBubbleSpeed, (int)Y, 9) != null;
+            return c.Collide((int)X + Global.PlayerBubbleSpeed, (int)Y, (int)Global.Type.SOLID) != null;
         }
 
         public void Destroy()

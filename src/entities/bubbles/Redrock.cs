@@ -66,14 +66,14 @@ namespace BubbleGame.entities.bubbles
 
             if(_isLeft)
             {
-                if(Collide((int)X - speed, (int)Y, 9) != null)
+                if(Collide((int)X - speed, (int)Y, (int)Global.Type.SOLID) != null)
                 {
                     ChangeAnimTo("death");
                 }
             }
             else
             {
-                if (Collide((int)X + speed, (int)Y, 9) != null)
+                if (Collide((int)X + speed, (int)Y, (int)Global.Type.SOLID) != null)
                 {
                     ChangeAnimTo("death");
                 }
@@ -100,7 +100,7 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithWalls(Collider c)
         {
-            if (c.Collide((int)X, (int)Y, 9) != null)
+            if (c.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
             {
                 return true;
             }

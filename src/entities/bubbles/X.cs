@@ -208,22 +208,22 @@ namespace BubbleGame.entities.bubbles
 
         public bool AmICollidingWithAirUp(Collider c)
         {
-            return c.Collide(X, Y, 23) != null;
+            return c.Collide(X, Y, (int)Global.Type.AIRUP) != null;
         }
 
         public bool AmICollidingWithAirRight(Collider c)
         {
-            return c.Collide(X, Y, 21) != null;
+            return c.Collide(X, Y, (int)Global.Type.AIRRIGHT) != null;
         }
 
         public bool AmICollidingWithAirLeft(Collider c)
         {
-            return c.Collide(X, Y, 22) != null;
+            return c.Collide(X, Y, (int)Global.Type.AIRLEFT) != null;
         }
 
         public bool AmICollidingWithAirDown(Collider c)
         {
-            return c.Collide(X, Y, 24) != null;
+            return c.Collide(X, Y, (int)Global.Type.AIRDOWN) != null;
         }
 
         public void Destroy()

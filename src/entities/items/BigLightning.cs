@@ -54,7 +54,7 @@ namespace BubbleGame.entities.items
             if (Global.LightningCounter <= 2)
             {
 
-                Collider hitChomper = Collide((int)X, (int)Y, 25);
+                Collider hitChomper = Collide((int)X, (int)Y, (int)Global.Type.ENEMY);
                 if (hitChomper != null)
                 {
 
@@ -71,7 +71,7 @@ namespace BubbleGame.entities.items
 
 
 
-                Collider hitGhost = Collide((int)X, (int)Y, 26);
+                Collider hitGhost = Collide((int)X, (int)Y, (int)Global.Type.ENEMYGHOST);
                 if (hitGhost != null)
                 {
                     Ghost g = (Ghost)hitGhost.Entity;
@@ -84,7 +84,7 @@ namespace BubbleGame.entities.items
                     AwardPlayerPoints();
                 }
 
-                Collider hitSpringy = Collide((int)X, (int)Y, 27);
+                Collider hitSpringy = Collide((int)X, (int)Y, (int)Global.Type.SPRINGY);
                 if (hitSpringy != null)
                 {
                     Springy s = (Springy)hitSpringy.Entity;
@@ -96,7 +96,7 @@ namespace BubbleGame.entities.items
                     AwardPlayerPoints();
                 }
 
-                Collider hitGrumpy = Collide((int)X, (int)Y, 28);
+                Collider hitGrumpy = Collide((int)X, (int)Y, (int)Global.Type.GRUMPY);
                 if (hitGrumpy != null)
                 {
                     Grumpy gr = (Grumpy)hitGrumpy.Entity;
@@ -109,7 +109,7 @@ namespace BubbleGame.entities.items
                     AwardPlayerPoints();
                 }
 
-                Collider hitPulpul = Collide((int)X, (int)Y, 29);
+                Collider hitPulpul = Collide((int)X, (int)Y, (int)Global.Type.PULPUL);
                 if (hitPulpul != null)
                 {
                     Pulpul p = (Pulpul)hitPulpul.Entity;
@@ -124,7 +124,7 @@ namespace BubbleGame.entities.items
 
                 }
 
-                Collider hitWhale = Collide((int)X, (int)Y, 30);
+                Collider hitWhale = Collide((int)X, (int)Y, (int)Global.Type.WHALE);
                 if (hitWhale != null)
                 {
                     Whale w = (Whale)hitWhale.Entity;
@@ -138,7 +138,7 @@ namespace BubbleGame.entities.items
                     AwardPlayerPoints();
                 }
 
-                Collider hitInvader = Collide((int)X, (int)Y, 31);
+                Collider hitInvader = Collide((int)X, (int)Y, (int)Global.Type.INVADER);
                 if (hitInvader != null)
                 {
                     Invader i = (Invader)hitInvader.Entity;
@@ -154,7 +154,7 @@ namespace BubbleGame.entities.items
 
                 }
 
-                Collider hitDrunk = Collide((int)X, (int)Y, 32);
+                Collider hitDrunk = Collide((int)X, (int)Y, (int)Global.Type.DRUNK);
                 if (hitDrunk != null)
                 {
                     Drunk d = (Drunk)hitDrunk.Entity;

@@ -29,13 +29,13 @@ namespace BubbleGame.entities.items
             base.Update();
             if (Global.ArePotionItemsAdded)
             {
-                if (base.Collider.Collide((int)X, (int)Y, 9) != null)
+                if (base.Collider.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
                 {
                     Destroy();
                 }
 
                 //player1
-                if (base.Collider.Collide((int)X, (int)Y, 1) != null)
+                if (base.Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER) != null)
                 {
                     PlayEatSound();
 
@@ -47,7 +47,7 @@ namespace BubbleGame.entities.items
                     Destroy();
                 }
                 //2
-                if (base.Collider.Collide((int)X, (int)Y, 3) != null)
+                if (base.Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER2) != null)
                 {
                     PlayEatSound();
 
@@ -59,7 +59,7 @@ namespace BubbleGame.entities.items
                     Destroy();
                 }
                 //3
-                if (base.Collider.Collide((int)X, (int)Y, 5) != null)
+                if (base.Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER3) != null)
                 {
                     PlayEatSound();
 
@@ -71,7 +71,7 @@ namespace BubbleGame.entities.items
                     Destroy();
                 }
                 //4
-                if (base.Collider.Collide((int)X, (int)Y, 7) != null)
+                if (base.Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER4) != null)
                 {
                     PlayEatSound();
 

@@ -67,7 +67,7 @@ namespace BubbleGame.entities.items
             if(Global.AppleCounter <= 3)
             {
 
-                Collider hitChomper = Collide((int)X, (int)Y, 25);
+                Collider hitChomper = Collide((int)X, (int)Y, (int)Global.Type.ENEMY);
                 if (hitChomper != null)
                 {
 
@@ -80,7 +80,7 @@ namespace BubbleGame.entities.items
 
 
 
-                Collider hitGhost = Collide((int)X, (int)Y, 26);
+                Collider hitGhost = Collide((int)X, (int)Y, (int)Global.Type.ENEMYGHOST);
                 if (hitGhost != null)
                 {
                     Ghost g = (Ghost)hitGhost.Entity;
@@ -93,7 +93,7 @@ namespace BubbleGame.entities.items
                     AwardPlayerPoints();
                 }
 
-                Collider hitSpringy = Collide((int)X, (int)Y, 27);
+                Collider hitSpringy = Collide((int)X, (int)Y, (int)Global.Type.SPRINGY);
                 if (hitSpringy != null)
                 {
                     Springy s = (Springy)hitSpringy.Entity;
@@ -105,7 +105,7 @@ namespace BubbleGame.entities.items
                     AwardPlayerPoints();
                 }
 
-                Collider hitGrumpy = Collide((int)X, (int)Y, 28);
+                Collider hitGrumpy = Collide((int)X, (int)Y, (int)Global.Type.GRUMPY);
                 if (hitGrumpy != null)
                 {
                     Grumpy gr = (Grumpy)hitGrumpy.Entity;
@@ -119,7 +119,7 @@ namespace BubbleGame.entities.items
                     AwardPlayerPoints();
                 }
 
-                Collider hitPulpul = Collide((int)X, (int)Y, 29);
+                Collider hitPulpul = Collide((int)X, (int)Y, (int)Global.Type.PULPUL);
                 if (hitPulpul != null)
                 {
                     Pulpul p = (Pulpul)hitPulpul.Entity;
@@ -131,7 +131,7 @@ namespace BubbleGame.entities.items
                     AwardPlayerPoints();
                 }
 
-                Collider hitWhale = Collide((int)X, (int)Y, 30);
+                Collider hitWhale = Collide((int)X, (int)Y, (int)Global.Type.WHALE);
                 if (hitWhale != null)
                 {
                     Whale w = (Whale)hitWhale.Entity;
@@ -143,7 +143,7 @@ namespace BubbleGame.entities.items
                     AwardPlayerPoints();
                 }
 
-                Collider hitInvader = Collide((int)X, (int)Y, 31);
+                Collider hitInvader = Collide((int)X, (int)Y, (int)Global.Type.INVADER);
                 if (hitInvader != null)
                 {
                     Invader i = (Invader)hitInvader.Entity;
@@ -155,7 +155,7 @@ namespace BubbleGame.entities.items
                     AwardPlayerPoints();
                 }
 
-                Collider hitDrunk = Collide((int)X, (int)Y, 32);
+                Collider hitDrunk = Collide((int)X, (int)Y, (int)Global.Type.DRUNK);
                 if (hitDrunk != null)
                 {
                     Drunk d = (Drunk)hitDrunk.Entity;

@@ -35,7 +35,7 @@ namespace BubbleGame.entities.items
                 ChangeAnimTo("main");
 
 
-                if (base.Collider.Collide((int)X, (int)Y, 1) != null)
+                if (base.Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER) != null)
                 {
                     SoundManager.PlayRequestedSound("_five", 0.5f);
 
@@ -50,7 +50,7 @@ namespace BubbleGame.entities.items
                     Hide();
                 }
 
-                if (base.Collider.Collide((int)X, (int)Y, 3) != null)
+                if (base.Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER2) != null)
                 {
                     SoundManager.PlayRequestedSound("_five", 0.5f);
 
@@ -64,7 +64,7 @@ namespace BubbleGame.entities.items
                    
                     Hide();
                 }
-                if (base.Collider.Collide((int)X, (int)Y, 5) != null)
+                if (base.Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER3) != null)
                 {
                     SoundManager.PlayRequestedSound("_five", 0.5f);
 
@@ -78,7 +78,7 @@ namespace BubbleGame.entities.items
 
                     Hide();
                 }
-                if (base.Collider.Collide((int)X, (int)Y, 7) != null)
+                if (base.Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER4) != null)
                 {
                     SoundManager.PlayRequestedSound("_five", 0.5f);
 

@@ -43,7 +43,7 @@ namespace BubbleGame.entities.items
             {
                 // We will only kill if we see that an Enemy is detected.
                 // Why? Because special states can't be applied on normal regular enemies or special items.
-                foreach (Collider enemyFound in Collider.CollideList(X, Y, 25))
+                foreach (Collider enemyFound in Collider.CollideList(X, Y, (int)Global.Type.ENEMY))
                 {
                     if (enemyFound is Otter.Collider)
                     {
@@ -72,7 +72,7 @@ namespace BubbleGame.entities.items
                     }
                 }
 
-                foreach (Collider ghostFound in Collider.CollideList(X, Y, 26))
+                foreach (Collider ghostFound in Collider.CollideList(X, Y, (int)Global.Type.ENEMYGHOST))
                 {
                     if (ghostFound is Otter.Collider)
                     {
@@ -100,7 +100,7 @@ namespace BubbleGame.entities.items
                     }
                 }
 
-                foreach (Collider springyFound in Collider.CollideList(X, Y, 27))
+                foreach (Collider springyFound in Collider.CollideList(X, Y, (int)Global.Type.SPRINGY))
                 {
                     if (springyFound is Otter.Collider)
                     {
@@ -128,7 +128,7 @@ namespace BubbleGame.entities.items
                     }
                 }
 
-                foreach (Collider grumpyFound in Collider.CollideList(X, Y, 28))
+                foreach (Collider grumpyFound in Collider.CollideList(X, Y, (int)Global.Type.GRUMPY))
                 {
                     if (grumpyFound is Otter.Collider)
                     {
@@ -156,7 +156,7 @@ namespace BubbleGame.entities.items
                     }
                 }
 
-                foreach (Collider pulpulFound in Collider.CollideList(X, Y, 29))
+                foreach (Collider pulpulFound in Collider.CollideList(X, Y, (int)Global.Type.PULPUL))
                 {
                     if (pulpulFound is Otter.Collider)
                     {
@@ -184,7 +184,7 @@ namespace BubbleGame.entities.items
                     }
                 }
 
-                foreach (Collider whaleFound in Collider.CollideList(X, Y, 30))
+                foreach (Collider whaleFound in Collider.CollideList(X, Y, (int)Global.Type.WHALE))
                 {
                     if (whaleFound is Otter.Collider)
                     {
@@ -212,7 +212,7 @@ namespace BubbleGame.entities.items
                     }
                 }
 
-                foreach (Collider invaderFound in Collider.CollideList(X, Y, 31))
+                foreach (Collider invaderFound in Collider.CollideList(X, Y, (int)Global.Type.INVADER))
                 {
                     if (invaderFound is Otter.Collider)
                     {
@@ -240,7 +240,7 @@ namespace BubbleGame.entities.items
                     }
                 }
 
-                foreach (Collider DrunkFound in Collider.CollideList(X, Y, 32))
+                foreach (Collider DrunkFound in Collider.CollideList(X, Y, (int)Global.Type.DRUNK))
                 {
                     if (DrunkFound is Otter.Collider)
                     {

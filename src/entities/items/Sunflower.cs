@@ -35,12 +35,12 @@ namespace BubbleGame.entities.items
 
             if (Global.ArePotionItemsAdded)
             {
-                if (Collider.Collide((int)X, (int)Y, 9) != null)
+                if (Collider.Collide((int)X, (int)Y, (int)Global.Type.SOLID) != null)
                 {
                     Destroy();
                 }
 
-                if (Collider.Collide((int)X, (int)Y, 1) != null)
+                if (Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER) != null)
                 {
                     PlayEatSound();
 
@@ -51,7 +51,7 @@ namespace BubbleGame.entities.items
                     Destroy();
                 }
 
-                if (Collider.Collide((int)X, (int)Y, 3) != null)
+                if (Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER2) != null)
                 {
                     PlayEatSound();
 
@@ -62,7 +62,7 @@ namespace BubbleGame.entities.items
                     Destroy();
                 }
 
-                if (Collider.Collide((int)X, (int)Y, 5) != null)
+                if (Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER3) != null)
                 {
                     PlayEatSound();
 
@@ -73,7 +73,7 @@ namespace BubbleGame.entities.items
                     Destroy();
                 }
 
-                if (Collider.Collide((int)X, (int)Y, 7) != null)
+                if (Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER4) != null)
                 {
                     PlayEatSound();
 

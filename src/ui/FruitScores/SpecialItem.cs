@@ -141,7 +141,7 @@ namespace BubbleGame.ui.FruitScores
             }
             if (_deathTimer > 0)
             {
-                if (Collider.Collide((int)X, (int)Y, 1) != null)
+                if (Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER) != null)
                 {
                     PlayItemSound(_spriteMap.CurrentAnim);
                     _itemValues.TryGetValue(_spriteMap.CurrentAnim, out _score);
@@ -150,7 +150,7 @@ namespace BubbleGame.ui.FruitScores
                     ActivateItem(_spriteMap.CurrentAnim, 1);
                     Destroy();
                 }
-                if (Collider.Collide((int)X, (int)Y, 3) != null)
+                if (Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER2) != null)
                 {
                     PlayItemSound(_spriteMap.CurrentAnim);
                     _itemValues.TryGetValue(_spriteMap.CurrentAnim, out _score);
@@ -159,7 +159,7 @@ namespace BubbleGame.ui.FruitScores
                     ActivateItem(_spriteMap.CurrentAnim, 2);
                     Destroy();
                 }
-                if (Collider.Collide((int)X, (int)Y, 5) != null)
+                if (Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER3) != null)
                 {
                     PlayItemSound(_spriteMap.CurrentAnim);
                     _itemValues.TryGetValue(_spriteMap.CurrentAnim, out _score);
@@ -169,7 +169,7 @@ namespace BubbleGame.ui.FruitScores
                     Destroy();
                 }
 
-                if (Collider.Collide((int)X, (int)Y, 7) != null)
+                if (Collider.Collide((int)X, (int)Y, (int)Global.Type.PLAYER4) != null)
                 {
                     PlayItemSound(_spriteMap.CurrentAnim);
                     _itemValues.TryGetValue(_spriteMap.CurrentAnim, out _score);
