@@ -9,7 +9,7 @@ namespace BubbleGame.entities
             X = x;
             Y = y;
 
-            SetHitbox(colliderx, collidery, new int[] { 82 });
+            SetHitbox(colliderx, collidery, new int[] { (int)Global.Type.BOSSWALLS });
         }
 
         public override void Render()

@@ -17,7 +17,7 @@ namespace BubbleGame.ui
             c = charToDisplay;
             x_ = x;
 
-            SetHitbox(16, 16, 12);
+            SetHitbox(16, 16, (int)Global.Type.PASSWORDLETTERS);
 
             sprite = new Spritemap<string>("assets/gfx/ui/WhiteNumbers.png", 10, 10);
             addSprites();

@@ -15,7 +15,7 @@ namespace BubbleGame.ui
             c = charToDisplay;
             x_ = x;
 
-            SetHitbox(16, 16, 80);
+            SetHitbox(16, 16, (int)Global.Type.PRESSKEYNUMBERS);
 
             sprite = new Spritemap<string>("assets/gfx/ui/WhiteNumbers.png", 10, 10);
             addSprites();

@@ -15,7 +15,7 @@ namespace BubbleGame.ui
          this.Y = y;
          this.c = charToDisplay;
          this.x_ = x;
-         this.SetHitbox(5, 5, 85);
+         this.SetHitbox(5, 5, (int)Global.Type.SMALLNUMBERS);
          this.sprite = new Spritemap<string>("assets/gfx/ui/SmallWhiteNumbers.png", 5, 5);
          this.addSprites();
          this.sprite.Play("12", true);

@@ -229,9 +229,9 @@ namespace BubbleGame.entities.Enemies
                     ActualMovement.Speed.X = 0;
                     ActualMovement.Speed.Y = 0;
 
-                    if (ActualMovement.CollisionsSolid.Contains(82))
+                    if (ActualMovement.CollisionsSolid.Contains((int)Global.Type.BOSSWALLS))
                     {
-                        ActualMovement.RemoveCollision(82);
+                        ActualMovement.RemoveCollision((int)Global.Type.BOSSWALLS);
                     }
 
                     movement.Speed.X = 0;
@@ -239,9 +239,9 @@ namespace BubbleGame.entities.Enemies
 
                     Movement.Freeze = false;
 
-                    if (movement.CollisionsSolid.Contains(82))
+                    if (movement.CollisionsSolid.Contains((int)Global.Type.BOSSWALLS))
                     {
-                        movement.RemoveCollision(82);
+                        movement.RemoveCollision((int)Global.Type.BOSSWALLS);
                     }
 
                     movement.Acceleration[AccelType.Air] = 0;
@@ -366,9 +366,9 @@ namespace BubbleGame.entities.Enemies
 
                         if (IsStunned == true)
                         {
-                            if (!movement.CollisionsSolid.Contains(82))
+                            if (!movement.CollisionsSolid.Contains((int)Global.Type.BOSSWALLS))
                             {
-                                movement.AddCollision(82);
+                                movement.AddCollision((int)Global.Type.BOSSWALLS);
                             }
 
                             movement.Gravity = 10;
@@ -438,9 +438,9 @@ namespace BubbleGame.entities.Enemies
                         {
                             _changeDirection = true;
 
-							if (!AmICollidingWithWalls(Collider) && !ActualMovement.CollisionsSolid.Contains(82))
+							if (!AmICollidingWithWalls(Collider) && !ActualMovement.CollisionsSolid.Contains((int)Global.Type.BOSSWALLS))
 							{
-                                ActualMovement.AddCollision(82);
+                                ActualMovement.AddCollision((int)Global.Type.BOSSWALLS);
                             }
                         }
 
@@ -568,9 +568,9 @@ namespace BubbleGame.entities.Enemies
                 ActualMovement.Speed.X = 0;
                 ActualMovement.Speed.Y = 0;
 
-                if (ActualMovement.CollisionsSolid.Contains(82))
+                if (ActualMovement.CollisionsSolid.Contains((int)Global.Type.BOSSWALLS))
                 {
-                    ActualMovement.RemoveCollision(82);
+                    ActualMovement.RemoveCollision((int)Global.Type.BOSSWALLS);
                 }
 
                 movement.Speed.X = 0;
@@ -578,9 +578,9 @@ namespace BubbleGame.entities.Enemies
 
                 Movement.Freeze = false;
 
-                if (movement.CollisionsSolid.Contains(82))
+                if (movement.CollisionsSolid.Contains((int)Global.Type.BOSSWALLS))
                 {
-                    movement.RemoveCollision(82);
+                    movement.RemoveCollision((int)Global.Type.BOSSWALLS);
                 }
 
                 movement.Acceleration[AccelType.Air] = 0;
@@ -781,9 +781,9 @@ namespace BubbleGame.entities.Enemies
                 {
                     angleInRadians = _abandonShipAngle;
 
-                    if (ActualMovement.CollisionsSolid.Contains(82))
+                    if (ActualMovement.CollisionsSolid.Contains((int)Global.Type.BOSSWALLS))
                     {
-                        ActualMovement.RemoveCollision(82);
+                        ActualMovement.RemoveCollision((int)Global.Type.BOSSWALLS);
                     }
                 }
             }

@@ -187,9 +187,9 @@ namespace BubbleGame.entities.Enemies
                 movement.Speed.Y = 0;
 
                 Movement.Freeze = false;
-                if (((Movement)movement).CollisionsSolid.Contains(9))
+                if (((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                 {
-                    ((Movement)movement).RemoveCollision(9);
+                    ((Movement)movement).RemoveCollision((int)Global.Type.SOLID);
                 }
                 movement.Acceleration[AccelType.Air] = 0;
                 movement.Gravity = 0;
@@ -199,9 +199,9 @@ namespace BubbleGame.entities.Enemies
             {
                 if (Y < destinY)
                 {
-                    if (((Movement)movement).CollisionsSolid.Contains(9))
+                    if (((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        ((Movement)movement).RemoveCollision(9);
+                        ((Movement)movement).RemoveCollision((int)Global.Type.SOLID);
                     }
                     movement.Speed.X = 0;
                     movement.Acceleration[AccelType.Air] = 0;
@@ -211,9 +211,9 @@ namespace BubbleGame.entities.Enemies
                 if (Y >= destinY)
                 {
                     _amIInPosition = true;
-                    if (!((Movement)movement).CollisionsSolid.Contains(9))
+                    if (!((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        ((Movement)movement).AddCollision(9);
+                        ((Movement)movement).AddCollision((int)Global.Type.SOLID);
                     }
                 }
             }
@@ -234,9 +234,9 @@ namespace BubbleGame.entities.Enemies
 
                     if (IsFlashingHeart)
                     {
-                        if (!((Movement)movement).CollisionsSolid.Contains(9))
+                        if (!((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                         {
-                            ((Movement)movement).AddCollision(9);
+                            ((Movement)movement).AddCollision((int)Global.Type.SOLID);
                         }
                         movement.Gravity = 10;
                     }
@@ -290,9 +290,9 @@ namespace BubbleGame.entities.Enemies
                         switch (rand)
                         {
                             case 1:
-                                if (((Movement)movement).CollisionsSolid.Contains(9))
+                                if (((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    ((Movement)movement).RemoveCollision(9);
+                                    ((Movement)movement).RemoveCollision((int)Global.Type.SOLID);
                                 }
                                 movement.Acceleration[AccelType.Air] = 0;
                                 movement.Acceleration[AccelType.Ground] = 0;
@@ -313,13 +313,13 @@ namespace BubbleGame.entities.Enemies
                                 }
                                 break;
                             case 2:
-                                if (!((Movement)movement).CollisionsSolid.Contains(9))
+                                if (!((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    ((Movement)movement).AddCollision(9);
+                                    ((Movement)movement).AddCollision((int)Global.Type.SOLID);
                                 }
                                 if (AmICollidingWithWalls(base.Collider))
                                 {
-                                    ((Movement)movement).RemoveCollision(9);
+                                    ((Movement)movement).RemoveCollision((int)Global.Type.SOLID);
                                 }
                                 movement.Acceleration[AccelType.Air] = 50;
                                 movement.Acceleration[AccelType.Ground] = 65;
@@ -378,13 +378,13 @@ namespace BubbleGame.entities.Enemies
                                 }
                                 break;
                             case 3:
-                                if (!((Movement)movement).CollisionsSolid.Contains(9))
+                                if (!((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    ((Movement)movement).AddCollision(9);
+                                    ((Movement)movement).AddCollision((int)Global.Type.SOLID);
                                 }
                                 if (AmICollidingWithWalls(base.Collider))
                                 {
-                                    ((Movement)movement).RemoveCollision(9);
+                                    ((Movement)movement).RemoveCollision((int)Global.Type.SOLID);
                                 }
                                 movement.Acceleration[AccelType.Air] = 50;
                                 movement.Acceleration[AccelType.Ground] = 65;
@@ -444,13 +444,13 @@ namespace BubbleGame.entities.Enemies
                                 }
                                 break;
                             case 4:
-                                if (!((Movement)movement).CollisionsSolid.Contains(9))
+                                if (!((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    ((Movement)movement).AddCollision(9);
+                                    ((Movement)movement).AddCollision((int)Global.Type.SOLID);
                                 }
                                 if (AmICollidingWithWalls(base.Collider))
                                 {
-                                    ((Movement)movement).RemoveCollision(9);
+                                    ((Movement)movement).RemoveCollision((int)Global.Type.SOLID);
                                 }
                                 movement.Acceleration[AccelType.Air] = 50;
                                 movement.Acceleration[AccelType.Ground] = 65;
@@ -493,13 +493,13 @@ namespace BubbleGame.entities.Enemies
                                 }
                                 break;
                             case 5:
-                                if (!((Movement)movement).CollisionsSolid.Contains(9))
+                                if (!((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    ((Movement)movement).AddCollision(9);
+                                    ((Movement)movement).AddCollision((int)Global.Type.SOLID);
                                 }
                                 if (AmICollidingWithWalls(base.Collider))
                                 {
-                                    ((Movement)movement).RemoveCollision(9);
+                                    ((Movement)movement).RemoveCollision((int)Global.Type.SOLID);
                                 }
                                 movement.Acceleration[AccelType.Ground] = 65;
                                 movement.Acceleration[AccelType.Air] = 50;
@@ -542,13 +542,13 @@ namespace BubbleGame.entities.Enemies
                                 }
                                 break;
                             case 6:
-                                if (!((Movement)movement).CollisionsSolid.Contains(9))
+                                if (!((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    ((Movement)movement).AddCollision(9);
+                                    ((Movement)movement).AddCollision((int)Global.Type.SOLID);
                                 }
                                 if (AmICollidingWithWalls(base.Collider))
                                 {
-                                    ((Movement)movement).RemoveCollision(9);
+                                    ((Movement)movement).RemoveCollision((int)Global.Type.SOLID);
                                 }
                                 movement.Acceleration[AccelType.Air] = 0;
                                 movement.Speed.X = 0;
@@ -556,9 +556,9 @@ namespace BubbleGame.entities.Enemies
                                 movement.Acceleration[AccelType.Ground] = 0;
                                 break;
                             default:
-                                if (!((Movement)movement).CollisionsSolid.Contains(9))
+                                if (!((Movement)movement).CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    ((Movement)movement).AddCollision(9);
+                                    ((Movement)movement).AddCollision((int)Global.Type.SOLID);
                                 }
                                 movement.Gravity = 10;
                                 if (!_limitMovement)

@@ -131,9 +131,9 @@ namespace BubbleGame.entities.Enemies
 
                 Movement.Freeze = false;
 
-                if (movement.CollisionsSolid.Contains(9))
+                if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                 {
-                    movement.RemoveCollision(9);
+                    movement.RemoveCollision((int)Global.Type.SOLID);
                 }
                 movement.Acceleration[AccelType.Air] = 0;
                 movement.Gravity = 0;
@@ -144,9 +144,9 @@ namespace BubbleGame.entities.Enemies
                 //DROP UNTIL I AM IN POSITION
                 if (Y < destinY)
                 {
-                    if (movement.CollisionsSolid.Contains(9))
+                    if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        movement.RemoveCollision(9);
+                        movement.RemoveCollision((int)Global.Type.SOLID);
                     }
                     movement.Speed.X = 0;
                     movement.Acceleration[AccelType.Air] = 0;
@@ -157,9 +157,9 @@ namespace BubbleGame.entities.Enemies
                 if (Y >= destinY)
                 {
                     _amIInPosition = true;
-                    if (!movement.CollisionsSolid.Contains(9))
+                    if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        movement.AddCollision(9);
+                        movement.AddCollision((int)Global.Type.SOLID);
                     }
                 }
             }
@@ -179,9 +179,9 @@ namespace BubbleGame.entities.Enemies
                     movement.Acceleration[AccelType.Ground] = 0;
                     if (IsFlashingHeart)
                     {
-                        if (!movement.CollisionsSolid.Contains(9))
+                        if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                         {
-                            movement.AddCollision(9);
+                            movement.AddCollision((int)Global.Type.SOLID);
                         }
 
                         movement.Gravity = 10;
@@ -238,9 +238,9 @@ namespace BubbleGame.entities.Enemies
                         switch (rand)
                         {
                             case (int)Move.up:
-                                if (movement.CollisionsSolid.Contains(9))
+                                if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    movement.RemoveCollision(9);
+                                    movement.RemoveCollision((int)Global.Type.SOLID);
                                 }
 
                                 movement.Acceleration[AccelType.Air] = 0;
@@ -259,14 +259,14 @@ namespace BubbleGame.entities.Enemies
                                 }
                                 break;
                             case (int)Move.right:
-                                if (!movement.CollisionsSolid.Contains(9))
+                                if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    movement.AddCollision(9);
+                                    movement.AddCollision((int)Global.Type.SOLID);
                                 }
 
                                 if (AmICollidingWithWalls(base.Collider))
                                 {
-                                    movement.RemoveCollision(9);
+                                    movement.RemoveCollision((int)Global.Type.SOLID);
                                 }
 
                                 movement.Acceleration[AccelType.Air] = 50;
@@ -325,14 +325,14 @@ namespace BubbleGame.entities.Enemies
                                 break;
 
                             case (int)Move.left:
-                                if (!movement.CollisionsSolid.Contains(9))
+                                if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    movement.AddCollision(9);
+                                    movement.AddCollision((int)Global.Type.SOLID);
                                 }
 
                                 if (AmICollidingWithWalls(base.Collider))
                                 {
-                                    movement.RemoveCollision(9);
+                                    movement.RemoveCollision((int)Global.Type.SOLID);
                                 }
 
                                 movement.Acceleration[AccelType.Air] = 50;
@@ -392,14 +392,14 @@ namespace BubbleGame.entities.Enemies
 
                             case (int)Move.downLeft:
 
-                                if (!movement.CollisionsSolid.Contains(9))
+                                if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    movement.AddCollision(9);
+                                    movement.AddCollision((int)Global.Type.SOLID);
                                 }
 
                                 if (AmICollidingWithWalls(base.Collider))
                                 {
-                                    movement.RemoveCollision(9);
+                                    movement.RemoveCollision((int)Global.Type.SOLID);
                                 }
                                 movement.Acceleration[AccelType.Air] = 50;
                                 movement.Acceleration[AccelType.Ground] = 65;
@@ -439,14 +439,14 @@ namespace BubbleGame.entities.Enemies
                                 break;
 
                             case (int)Move.downRight:
-                                if (!movement.CollisionsSolid.Contains(9))
+                                if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    movement.AddCollision(9);
+                                    movement.AddCollision((int)Global.Type.SOLID);
                                 }
 
                                 if (AmICollidingWithWalls(base.Collider))
                                 {
-                                    movement.RemoveCollision(9);
+                                    movement.RemoveCollision((int)Global.Type.SOLID);
                                 }
 
                                 movement.Acceleration[AccelType.Ground] = 65;
@@ -488,14 +488,14 @@ namespace BubbleGame.entities.Enemies
 
                             case (int)Move.falling:
 
-                                if (!movement.CollisionsSolid.Contains(9))
+                                if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    movement.AddCollision(9);
+                                    movement.AddCollision((int)Global.Type.SOLID);
                                 }
 
                                 if (AmICollidingWithWalls(base.Collider))
                                 {
-                                    movement.RemoveCollision(9);
+                                    movement.RemoveCollision((int)Global.Type.SOLID);
                                 }
 
                                 movement.Acceleration[AccelType.Air] = 0;
@@ -506,9 +506,9 @@ namespace BubbleGame.entities.Enemies
                                 break;
 
                             default:
-                                if (!movement.CollisionsSolid.Contains(9))
+                                if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                                 {
-                                    movement.AddCollision(9);
+                                    movement.AddCollision((int)Global.Type.SOLID);
                                 }
                                 movement.Gravity = 10;
 

@@ -59,9 +59,9 @@ namespace BubbleGame.entities.Enemies
                 movement.Speed.Y = 0;
                 Movement.Freeze = false;
 
-                if(movement.CollisionsSolid.Contains(9))
+                if(movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                 {
-                    movement.RemoveCollision(9);
+                    movement.RemoveCollision((int)Global.Type.SOLID);
                 }
 
                 movement.Acceleration[AccelType.Air] = 0;
@@ -73,9 +73,9 @@ namespace BubbleGame.entities.Enemies
             {
                 if(Y < destinY)
                 {
-                    if(movement.CollisionsSolid.Contains(9))
+                    if(movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        movement.RemoveCollision(9);
+                        movement.RemoveCollision((int)Global.Type.SOLID);
                     }
 
                     movement.Speed.X = 0;
@@ -86,9 +86,9 @@ namespace BubbleGame.entities.Enemies
                 if(Y >= destinY)
                 {
                     _amIInPosition = true;
-                    if(!movement.CollisionsSolid.Contains(9))
+                    if(!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        movement.AddCollision(9);
+                        movement.AddCollision((int)Global.Type.SOLID);
                     }
                 }
             }
@@ -107,9 +107,9 @@ namespace BubbleGame.entities.Enemies
                     movement.Acceleration[AccelType.Ground] = 0;
                     if(IsFlashingHeart)
                     {
-                        if(!movement.CollisionsSolid.Contains(9))
+                        if(!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                         {
-                            movement.AddCollision(9);
+                            movement.AddCollision((int)Global.Type.SOLID);
                         }
                         movement.Gravity = 10;
                     }
@@ -158,14 +158,14 @@ namespace BubbleGame.entities.Enemies
 
                     if(_amIMovingLeft)
                     {
-                        if(!movement.CollisionsSolid.Contains(9)) //if can't go through walls
+                        if(!movement.CollisionsSolid.Contains((int)Global.Type.SOLID)) //if can't go through walls
                         {
-                            movement.AddCollision(9);
+                            movement.AddCollision((int)Global.Type.SOLID);
                         }
 
                         if(AmICollidingWithWalls(Collider))
                         {
-                            movement.RemoveCollision(9);
+                            movement.RemoveCollision((int)Global.Type.SOLID);
                         }
 
                         movement.Acceleration[AccelType.Air] = 50;
@@ -222,14 +222,14 @@ namespace BubbleGame.entities.Enemies
                     }
                     else if(_amIMovingRight)
                     {
-                        if(!movement.CollisionsSolid.Contains(9)) //if can't go through walls
+                        if(!movement.CollisionsSolid.Contains((int)Global.Type.SOLID)) //if can't go through walls
                         {
-                            movement.AddCollision(9);
+                            movement.AddCollision((int)Global.Type.SOLID);
                         }
 
                         if(AmICollidingWithWalls(Collider))
                         {
-                            movement.RemoveCollision(9);
+                            movement.RemoveCollision((int)Global.Type.SOLID);
                         }
 
                         movement.Acceleration[AccelType.Ground] = 65;
@@ -286,14 +286,14 @@ namespace BubbleGame.entities.Enemies
                     }
                     else
                     {
-                        if(!movement.CollisionsSolid.Contains(9)) //if can't go through walls
+                        if(!movement.CollisionsSolid.Contains((int)Global.Type.SOLID)) //if can't go through walls
                         {
-                            movement.AddCollision(9);
+                            movement.AddCollision((int)Global.Type.SOLID);
                         }
 
                         if(AmICollidingWithWalls(Collider))
                         {
-                            movement.RemoveCollision(9);
+                            movement.RemoveCollision((int)Global.Type.SOLID);
                         }
 
                         movement.Acceleration[AccelType.Air] = 0;

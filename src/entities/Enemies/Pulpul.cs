@@ -109,18 +109,18 @@ namespace BubbleGame.entities.Enemies
                 ActualMovement.Freeze = true;
                 ActualMovement.Speed.X = 0;
                 ActualMovement.Speed.Y = 0;
-                if (ActualMovement.CollisionsSolid.Contains(9))
+                if (ActualMovement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                 {
-                    ActualMovement.RemoveCollision(9);
+                    ActualMovement.RemoveCollision((int)Global.Type.SOLID);
                 }
 
                 movement.Speed.X = 0;
                 movement.Speed.Y = 0;
                 this.Movement.Freeze = false;
 
-                if (movement.CollisionsSolid.Contains(9))
+                if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                 {
-                    movement.RemoveCollision(9);
+                    movement.RemoveCollision((int)Global.Type.SOLID);
                 }
                 movement.Acceleration[AccelType.Air] = 0;
                 movement.Gravity = 0f;
@@ -131,14 +131,14 @@ namespace BubbleGame.entities.Enemies
             {
                 if (this.Y < this.destinY)
                 {
-                    if (movement.CollisionsSolid.Contains(9))
+                    if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        movement.RemoveCollision(9);
+                        movement.RemoveCollision((int)Global.Type.SOLID);
                     }
 
-                    if (ActualMovement.CollisionsSolid.Contains(9))
+                    if (ActualMovement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        ActualMovement.RemoveCollision(9);
+                        ActualMovement.RemoveCollision((int)Global.Type.SOLID);
                     }
 
                     movement.Speed.X = 0;
@@ -151,14 +151,14 @@ namespace BubbleGame.entities.Enemies
                 {
                     this._amIInPosition = true;
 
-                    if (!movement.CollisionsSolid.Contains(9))
+                    if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        movement.AddCollision(9);
+                        movement.AddCollision((int)Global.Type.SOLID);
                     }
 
-                    if (!ActualMovement.CollisionsSolid.Contains(9))
+                    if (!ActualMovement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        ActualMovement.AddCollision(9);
+                        ActualMovement.AddCollision((int)Global.Type.SOLID);
                     }
                 }
             }
@@ -190,9 +190,9 @@ namespace BubbleGame.entities.Enemies
 
                     if (IsFlashingHeart)
                     {
-                        if (!movement.CollisionsSolid.Contains(9))
+                        if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                         {
-                            movement.AddCollision(9);
+                            movement.AddCollision((int)Global.Type.SOLID);
                         }
                         movement.Gravity = 10f;
                     }
@@ -245,9 +245,9 @@ namespace BubbleGame.entities.Enemies
 
                         if (!AmICollidingWithWalls(base.Collider))
                         {
-                            if (!ActualMovement.CollisionsSolid.Contains(9))
+                            if (!ActualMovement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                             {
-                                ActualMovement.AddCollision(9);
+                                ActualMovement.AddCollision((int)Global.Type.SOLID);
                             }
                         }
                     }
@@ -432,9 +432,9 @@ namespace BubbleGame.entities.Enemies
                 { 
                     angleInRadians = _abandonShipAngle;
 
-                    if (ActualMovement.CollisionsSolid.Contains(9))
+                    if (ActualMovement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        ActualMovement.RemoveCollision(9);
+                        ActualMovement.RemoveCollision((int)Global.Type.SOLID);
                     }
                 }
             }

@@ -49,7 +49,7 @@ namespace BubbleGame.entities.Enemies
             X = x;
             Y = y;
 
-            SetHitbox(14,14,35);
+            SetHitbox(14,14,(int)Global.Type.SKULLS);
             Collider.X = 1f;
             Collider.Y = 1f;
 

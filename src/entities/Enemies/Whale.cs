@@ -187,17 +187,17 @@ namespace BubbleGame.entities.Enemies
 
                 ActualMovement.Speed.X = 0;
                 ActualMovement.Speed.Y = 0;
-                if (ActualMovement.CollisionsSolid.Contains(9))
+                if (ActualMovement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                 {
-                    ActualMovement.RemoveCollision(9);
+                    ActualMovement.RemoveCollision((int)Global.Type.SOLID);
                 }
 
                 movement.Speed.X = 0;
                 movement.Speed.Y = 0;
                 Movement.Freeze = false;
-                if (movement.CollisionsSolid.Contains(9))
+                if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                 {
-                    movement.RemoveCollision(9);
+                    movement.RemoveCollision((int)Global.Type.SOLID);
                 }
                 movement.Acceleration[AccelType.Air] = 0;
                 movement.Gravity = 0;
@@ -208,13 +208,13 @@ namespace BubbleGame.entities.Enemies
             {
                 if (Y < destinY)
                 {
-                    if (movement.CollisionsSolid.Contains(9))
+                    if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        movement.RemoveCollision(9);
+                        movement.RemoveCollision((int)Global.Type.SOLID);
                     }
-                    if (ActualMovement.CollisionsSolid.Contains(9))
+                    if (ActualMovement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                     {
-                        ActualMovement.RemoveCollision(9);
+                        ActualMovement.RemoveCollision((int)Global.Type.SOLID);
                     }
 
                     movement.Speed.X = 0;
@@ -225,13 +225,13 @@ namespace BubbleGame.entities.Enemies
                 if (Y >= destinY)
                 {
                     _amIInPosition = true;
-                    if (movement.CollisionsSolid.Contains(9) == false)
+                    if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID) == false)
                     {
-                        movement.AddCollision(9);
+                        movement.AddCollision((int)Global.Type.SOLID);
                     }
-                    if (ActualMovement.CollisionsSolid.Contains(9) == false)
+                    if (ActualMovement.CollisionsSolid.Contains((int)Global.Type.SOLID) == false)
                     {
-                        ActualMovement.AddCollision(9);
+                        ActualMovement.AddCollision((int)Global.Type.SOLID);
                     }
                 }
             }
@@ -251,9 +251,9 @@ namespace BubbleGame.entities.Enemies
                     movement.Acceleration[AccelType.Ground] = 0;
                     if (IsFlashingHeart)
                     {
-                        if (movement.CollisionsSolid.Contains(9) == false)
+                        if (movement.CollisionsSolid.Contains((int)Global.Type.SOLID) == false)
                         {
-                            movement.AddCollision(9);
+                            movement.AddCollision((int)Global.Type.SOLID);
                         }
 
                         movement.Gravity = 10;

@@ -42,7 +42,7 @@ namespace BubbleGame.entities.bubbles
                 speed *= 2;
             }
 
-            SetHitbox(8, 8, 63);
+            SetHitbox(8, 8, (int)Global.Type.BOTTLE);
             this.Collider.X = 4;
             this.Collider.Y = 4;
 

@@ -36,7 +36,7 @@ namespace BubbleGame.entities.bubbles
             firstTimer = -1;
             bubbleTimer = -1;
 
-            SetHitbox(16, 16, 51);
+            SetHitbox(16, 16, (int)Global.Type.D);
 
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
             _spriteMap.Add("main", new[] { 53 }, 10, 10);
@@ -132,7 +132,7 @@ namespace BubbleGame.entities.bubbles
             }
             else if (isBubbleDead == true && three == true || isPlayerOnePopped || isPlayerTwoPopped || isPlayerThreePopped || isPlayerFourPopped)
             {
-                Collider.RemoveTag(51);
+                Collider.RemoveTag((int)Global.Type.D);
                 if (isPlayerOnePopped == false && isPlayerTwoPopped == false && isPlayerThreePopped == false && isPlayerFourPopped == false)
                 {
                     three = false;

@@ -36,7 +36,7 @@ namespace BubbleGame.entities.bubbles
             firstTimer = -1;
             bubbleTimer = -1;
 
-            SetHitbox(16, 16, 49);
+            SetHitbox(16, 16, (int)Global.Type.EGREEN);
 
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
             _spriteMap.Add("main", new[] { 51 }, 10, 10);
@@ -133,7 +133,7 @@ namespace BubbleGame.entities.bubbles
             }
             else if (isBubbleDead == true && three == true || isPlayerOnePopped || isPlayerTwoPopped || isPlayerThreePopped || isPlayerFourPopped)
             {
-                Collider.RemoveTag(49);
+                Collider.RemoveTag((int)Global.Type.EGREEN);
                 if (isPlayerOnePopped == false && isPlayerTwoPopped == false && isPlayerThreePopped == false && isPlayerFourPopped == false)
                 {
                     three = false;

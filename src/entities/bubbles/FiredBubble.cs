@@ -26,7 +26,7 @@ namespace BubbleGame.entities.bubbles
             _isLeft = isLeft;
             _isLightning = isLightning;
 
-            SetHitbox(8, 8, 13);
+            SetHitbox(8, 8, (int)Global.Type.FIREDBUBBLEGREEN);
             Collider.X = 5;
             Collider.Y = 5;
 

@@ -26,7 +26,7 @@ namespace BubbleGame.entities.bubbles
             _isLeft = isLeft;
             _isLightning = isLightning;
 
-            SetHitbox(8, 8, 14);
+            SetHitbox(8, 8, (int)Global.Type.FIREDBUBBLECYAN);
             Collider.X = 5;
             Collider.Y = 5;
 

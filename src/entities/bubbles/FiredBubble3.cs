@@ -26,7 +26,7 @@ namespace BubbleGame.entities.bubbles
             _isLeft = isLeft;
             _isLightning = isLightning;
 
-            SetHitbox(8, 8, new int[] { 16 });
+            SetHitbox(8, 8, new int[] { (int)Global.Type.FIREDBUBBLEPURPLE });
             Collider.X = 5;
             Collider.Y = 5;
 

@@ -26,7 +26,7 @@ namespace BubbleGame.entities.bubbles
             _isLeft = isLeft;
             _isLightning = isLightning;
 
-            SetHitbox(8, 8, new int[] { 15 });
+            SetHitbox(8, 8, new int[] { (int)Global.Type.FIREDBUBBLEORANGE });
             Collider.X = 5;
             Collider.Y = 5;
 

@@ -36,7 +36,7 @@ namespace BubbleGame.entities.bubbles
             X = x;
             Y = y;
 
-            SetHitbox(16, 16, 17);
+            SetHitbox(16, 16, (int)Global.Type.GREENBUBBLE);
 
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
             _spriteMap.Add("main", new[] { 3 }, 10, 10);
@@ -141,7 +141,7 @@ namespace BubbleGame.entities.bubbles
             else if ((isBubbleDead && three) ||
                      isPlayerOnePopped || isPlayerTwoPopped || isPlayerThreePopped || isPlayerFourPopped)
             {
-                Collider.RemoveTag(17);
+                Collider.RemoveTag((int)Global.Type.GREENBUBBLE);
 
                 if (isPlayerOnePopped || isPlayerTwoPopped || isPlayerThreePopped || isPlayerFourPopped)
                 {

@@ -40,7 +40,7 @@ namespace BubbleGame.entities.bubbles
             _whichPlayer = whichPlayer;
             _isBossLevel = Global.IsBossLevel;
 
-            SetHitbox(16, 16, 39);
+            SetHitbox(16, 16, (int)Global.Type.LIGHTNINGBUBBLE);
 
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
             _spriteMap.Add("main", new[] { 37 }, 10, 10);
@@ -145,7 +145,7 @@ namespace BubbleGame.entities.bubbles
             else if ((isBubbleDead && three) ||
                   isPlayerOnePopped || isPlayerTwoPopped || isPlayerThreePopped || isPlayerFourPopped)
             {
-                Collider.RemoveTag(39);
+                Collider.RemoveTag((int)Global.Type.LIGHTNINGBUBBLE);
 
                 if (isPlayerOnePopped || isPlayerTwoPopped || isPlayerThreePopped || isPlayerFourPopped)
                 {

@@ -30,7 +30,7 @@ namespace BubbleGame.entities.bubbles
                 speed *= 2;
             }
 
-            SetHitbox(8,8,62);
+            SetHitbox(8,8,(int)Global.Type.REDROCK);
             this.Collider.X = 4;
             this.Collider.Y = 4;
 

@@ -36,7 +36,7 @@ namespace BubbleGame.entities.bubbles
             X = x;
             Y = y;
 
-            SetHitbox(16, 16, 47);
+            SetHitbox(16, 16, (int)Global.Type.X);
 
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
             _spriteMap.Add("main", new[] { 49 }, 10, 10);
@@ -140,7 +140,7 @@ namespace BubbleGame.entities.bubbles
             }
             else if ((isBubbleDead && three) || (isPlayerOnePopped || isPlayerTwoPopped || isPlayerThreePopped || isPlayerFourPopped))
             {
-                Collider.RemoveTag(47);
+                Collider.RemoveTag((int)Global.Type.X);
 
                 if (isPlayerOnePopped || isPlayerTwoPopped || isPlayerThreePopped || isPlayerFourPopped)
                 {

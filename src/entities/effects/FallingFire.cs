@@ -25,7 +25,7 @@ namespace BubbleGame.entities.effects
             X = x;
             Y = y;
             _isLeft = isLeft;
-            SetHitbox(8, 8, 44);
+            SetHitbox(8, 8, (int)Global.Type.FIRE);
             Collider.X = 4;
             Collider.Y = 4;
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
@@ -40,7 +40,7 @@ namespace BubbleGame.entities.effects
             movement.VariableJumpHeight = false;
             movement.JumpsMax = 1;
             movement.SpeedScale = 100;
-            movement.AddCollision(9);
+            movement.AddCollision((int)Global.Type.SOLID);
             movement.AddBubbleCollision(17);
             AddComponents(axis, movement, button);
             
@@ -78,15 +78,15 @@ namespace BubbleGame.entities.effects
 
             if (AmICollidingWithWalls(Collider) && _first)
             {
-             movement.RemoveCollision(9);
+             movement.RemoveCollision((int)Global.Type.SOLID);
             }
             else if (!AmICollidingWithWalls(Collider) && _first)
             {
 
 
-                if (!movement.CollisionsSolid.Contains(9))
+                if (!movement.CollisionsSolid.Contains((int)Global.Type.SOLID))
                 {
-                    movement.AddCollision(9);
+                    movement.AddCollision((int)Global.Type.SOLID);
                 }
                 _first = false;
             }

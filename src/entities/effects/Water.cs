@@ -30,7 +30,7 @@ namespace BubbleGame.entities.effects
             X = x;
             Y = y;
             _isLeft = isLeft;
-            SetHitbox(8, 8, 43);
+            SetHitbox(8, 8, (int)Global.Type.WATER);
             Collider.X = 4;
             Collider.Y = 4;
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
@@ -45,7 +45,7 @@ namespace BubbleGame.entities.effects
             movement.VariableJumpHeight = false;
             movement.JumpsMax = 1;
             movement.SpeedScale = 100;
-            movement.AddCollision(9);
+            movement.AddCollision((int)Global.Type.SOLID);
             movement.AddBubbleCollision(17);
             AddComponents(axis, movement, button);
 

@@ -7,7 +7,7 @@ namespace BubbleGame.entities.extend {
             X = x;
             Y = y;
 
-            SetHitbox(colliderx, collidery, 9);
+            SetHitbox(colliderx, collidery, (int)Global.Type.SOLID);
         }
 
         public override void Render() {

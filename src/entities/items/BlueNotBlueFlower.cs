@@ -15,7 +15,7 @@ namespace BubbleGame.entities.items
         {
             this.X = x;
             this.Y = y;
-            SetHitbox(14, 14, new int[] { 37 });
+            SetHitbox(14, 14, new int[] { (int)Global.Type.POTIONITEM });
             base.Collider.X = 1;
             base.Collider.Y = 1;
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESItemsPng.png", 16, 16);

@@ -18,7 +18,7 @@ namespace BubbleGame.entities.items
             X = x;
             Y = y;
 
-            SetHitbox(14, 14, 37);
+            SetHitbox(14, 14, (int)Global.Type.POTIONITEM);
             Collider.X = 1; // This was added because otherwise the Clover would rounded down when colliding
             Collider.Y = 1; // with the left or top part of the Bubble. Needed for the next Clover scene.
 

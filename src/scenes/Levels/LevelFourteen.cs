@@ -133,7 +133,7 @@ namespace BubbleGame.scenes.Levels
             layerThree7 = new Tilemap("assets/gfx/originalNesStuff/NesTiles.png", _width, _height, 8, 8);
             layerFour7 = new Tilemap("assets/gfx/originalNesStuff/NesTiles.png", _width, _height, 8, 8);
 
-            grid = new GridCollider(_width, _height, 8, 8, 9);
+            grid = new GridCollider(_width, _height, 8, 8, (int)Global.Type.SOLID);
             Entity ent = new Entity(0, 0, null, grid);
             Add(ent);
 
@@ -199,10 +199,10 @@ namespace BubbleGame.scenes.Levels
 
             }
 
-            right = new GridCollider(_width, _height, 16, 16, 21);
-            left = new GridCollider(_width, _height, 16, 16, 22);
-            up = new GridCollider(_width, _height, 16, 16, 23);
-            down = new GridCollider(_width, _height, 16, 16, 24);
+            right = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRRIGHT);
+            left = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRLEFT);
+            up = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRUP);
+            down = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRDOWN);
 
             Entity airright = new Entity(0, 0, layerAirRight, right);
             Entity airleft = new Entity(0, 0, layerAirLeft, left);

@@ -142,7 +142,7 @@ namespace BubbleGame.scenes.Levels {
 
 
 //GRID
-			grid = new GridCollider(_width, _height, 8, 8, 9);
+			grid = new GridCollider(_width, _height, 8, 8, (int)Global.Type.SOLID);
 			Entity entity = new Entity(0, 0, null, grid);
 			Add(entity);
 
@@ -194,10 +194,10 @@ namespace BubbleGame.scenes.Levels {
 
 
 			//FIRST GRID FIRST AIRMAP
-			right = new GridCollider(_width, _height, 16, 16, 21);
-			left = new GridCollider(_width, _height, 16, 16, 22);
-			up = new GridCollider(_width, _height, 16, 16, 23);
-			down = new GridCollider(_width, _height, 16, 16, 24);
+			right = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRRIGHT);
+			left = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRLEFT);
+			up = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRUP);
+			down = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRDOWN);
 
 			Entity entRight = new Entity(0, 0, layerAirRight, right);
 			Entity entLeft = new Entity(0, 0, layerAirLeft, left);

@@ -91,7 +91,7 @@ namespace BubbleGame.scenes.Levels
             layerFour7 = new Tilemap("assets/gfx/originalNesStuff/NesTiles.png", _width, _height, 8, 8);
 
             #region GridColliders and Entities
-            grid = new GridCollider(_width, _height, 8, 8, 9);
+            grid = new GridCollider(_width, _height, 8, 8, (int)Global.Type.SOLID);
             var roomOne = new Entity(0, 0, null, grid);
             Add(roomOne);
 
@@ -148,10 +148,10 @@ namespace BubbleGame.scenes.Levels
                 }
             }
 
-            right = new GridCollider(_width, _height, 16, 16, 21);
-            left = new GridCollider(_width, _height, 16, 16, 22);
-            up = new GridCollider(_width, _height, 16, 16, 23);
-            down = new GridCollider(_width, _height, 16, 16, 24);
+            right = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRRIGHT);
+            left = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRLEFT);
+            up = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRUP);
+            down = new GridCollider(_width, _height, 16, 16, (int)Global.Type.AIRDOWN);
 
             var airRight = new Entity(0, 0, layerAirRight, right);
             var airLeft = new Entity(0, 0, layerAirLeft, left);

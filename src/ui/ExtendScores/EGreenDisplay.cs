@@ -20,7 +20,7 @@ namespace BubbleGame.ui.ExtendScores
             _isPlayerThree = isPlayerThree;
             _isPlayerFour = isPlayerFour;
 
-            SetHitbox(16, 16, new int[] { 55 });
+            SetHitbox(16, 16, new int[] { (int)Global.Type.EGREENDISPLAY });
 
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
             _spriteMap.Add("egreen", new int[] { 51 }, 1, 1);

@@ -20,7 +20,7 @@ namespace BubbleGame.ui.ExtendScores
             _isPlayerThree = isPlayerThree;
             _isPlayerFour = isPlayerFour;
 
-            SetHitbox(16, 16, new int[] { 56 });
+            SetHitbox(16, 16, new int[] { (int)Global.Type.NDISPLAY });
 
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESBubblesPng.png", 16, 16);
             _spriteMap.Add("n", new int[] { 52 }, 1, 1);

@@ -37,7 +37,7 @@ namespace BubbleGame.ui.FruitScores
 
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESItemsPng.png", 16, 16);
 
-            SetHitbox(14, 14, new int[] { 33 });
+            SetHitbox(14, 14, new int[] { (int)Global.Type.FRUIT });
 
             Collider.X = 1;
             Collider.Y = 1;

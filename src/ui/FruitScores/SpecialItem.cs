@@ -31,7 +31,7 @@ namespace BubbleGame.ui.FruitScores
             X = x - 32;
             Y = y;
             _spriteMap = new Spritemap<string>("assets/gfx/originalNesStuff/NESItemsPng.png", 16, 16);
-            SetHitbox(14, 14, 33);
+            SetHitbox(14, 14, (int)Global.Type.FRUIT);
             Collider.X = 1;
             Collider.Y = 1;
             movement = new PlatformingMovement(100, 10000, 100);
@@ -45,7 +45,7 @@ namespace BubbleGame.ui.FruitScores
             movement.VariableJumpHeight = false;
             movement.JumpsMax = 1;
             movement.SpeedScale = 300;
-            movement.AddCollision(9);
+            movement.AddCollision((int)Global.Type.SOLID);
             movement.AddBubbleCollision(17);
 
             AddComponents(horizontalAxis, movement);

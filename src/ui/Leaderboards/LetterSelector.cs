@@ -24,7 +24,7 @@ namespace BubbleGame.ui.Leaderboards
             c = charToDisplay;
             x_ = x;
             Location = location;
-            SetHitbox(8, 8, 75);
+            SetHitbox(8, 8, (int)Global.Type.LETTERSELECTOR);
             Collider.X = 2;
             Collider.Y = 2;
             sprite = new Spritemap<string>("assets/gfx/ui/WhiteNumbers.png", 10, 10);

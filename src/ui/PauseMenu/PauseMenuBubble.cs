@@ -10,7 +10,7 @@ namespace BubbleGame.ui.PauseMenu
         {
             X = x;
             Y = y;
-            SetHitbox(16, 16, 11);
+            SetHitbox(16, 16, (int)Global.Type.MENUBUBBLE);
             _spriteMap = new Spritemap<string>("assets/gfx/ui/menububble.png", 16, 16);
             _spriteMap.Add("move", new int[] { 0 }, new float[] { 1f, 1f });
             Graphic = _spriteMap;
