@@ -113,8 +113,9 @@ namespace BubbleGame.Tests
 
             // Player two jumps into the bubble from the floor under it.
             foreach (Chomper chomper in Global.GAME.Scene.GetEntities<Chomper>()) chomper.RemoveSelf();
+            Harness.Run("wait 1\n");
             Global.player2.X = player.X;
-            Harness.Run("wait 1\ndown Multiply\nwait 1\nup Multiply\nwait 150\n");
+            Harness.Run("down Multiply\nwait 1\nup Multiply\nwait 150\n");
             Assert.False(Global.IsPlayerDeathBubbled);
             Assert.Equal(OnTheFloor, player.Y);
 
