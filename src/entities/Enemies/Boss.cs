@@ -602,14 +602,14 @@ namespace BubbleGame.entities.Enemies
             }
         }
 
-        private void BounceDown(float angleInFrisbees, float degreesToChange)
+        private void BounceDown(float angleInDegrees, float degreesToChange)
         {
-            angleInRadians = MathHelper.ToRadians(angleInFrisbees - degreesToChange);
+            angleInRadians = MathHelper.ToRadians(angleInDegrees - degreesToChange);
         }
 
-        private void BounceUp(float angleInFrisbees, float degreesToChange)
+        private void BounceUp(float angleInDegrees, float degreesToChange)
         {
-            angleInRadians = MathHelper.ToRadians(angleInFrisbees + degreesToChange);
+            angleInRadians = MathHelper.ToRadians(angleInDegrees + degreesToChange);
         }
 
         public void GetRandomStartingAngle()

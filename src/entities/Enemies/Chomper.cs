@@ -626,24 +626,24 @@ namespace BubbleGame.entities.Enemies
                     }
                 }
             }
-            int _bTAOWX = 24;
+            int offScreen = 24;
             // Screen wrap
-            if (X < -_bTAOWX)
+            if (X < -offScreen)
             {
                 X = 711;
             }
             else if (X > 711)
             {
-                X = -_bTAOWX;
+                X = -offScreen;
             }
 
-            if (Y <= -_bTAOWX)
+            if (Y <= -offScreen)
             {
                 Y = 471;
             }
             else if (Y > 471)
             {
-                Y = -_bTAOWX + 1;
+                Y = -offScreen + 1;
             }
             if (IsTrapped)
             {
@@ -738,9 +738,9 @@ namespace BubbleGame.entities.Enemies
 
             if (_amICollidingWithBubbles)
             {
-                float _fSB = _forcedBubbleSpeed * 7;
-                X -= _fSB * (float)Math.Cos(bubbleAngleInRadians);
-                Y -= _fSB * (float)Math.Sin(bubbleAngleInRadians);
+                float pushDistance = _forcedBubbleSpeed * 7;
+                X -= pushDistance * (float)Math.Cos(bubbleAngleInRadians);
+                Y -= pushDistance * (float)Math.Sin(bubbleAngleInRadians);
             }
             if (Shared.AmICollidingWithAirLeft(
                 base.Collider,
@@ -883,23 +883,23 @@ namespace BubbleGame.entities.Enemies
             }
 
             // Screen wrap
-            int _bTAOWX = 24;
-            if (X < -_bTAOWX)
+            int offScreen = 24;
+            if (X < -offScreen)
             {
                 X = 711;
             }
             else if (X > 711)
             {
-                X = -_bTAOWX;
+                X = -offScreen;
             }
 
-            if (Y < -_bTAOWX)
+            if (Y < -offScreen)
             {
                 Y = 471;
             }
             else if (Y > 471)
             {
-                Y = -_bTAOWX;
+                Y = -offScreen;
             }
             if (Y < -20)
             {

@@ -1002,52 +1002,52 @@ namespace BubbleGame.entities.Enemies
         {
             if (!Global.IsPlayerDeathBubbled)
             {
-                foreach (Player horfer in GetEntities<Player>())
+                foreach (Player player in GetEntities<Player>())
                 {
-                    float distancer = Util.Distance(this, horfer);
-                    if (distancer <= closestDistanceItem)
+                    float distance = Util.Distance(this, player);
+                    if (distance <= closestDistanceItem)
                     {
-                        closestDistanceItem = distancer;
-                        closestItem = horfer;
+                        closestDistanceItem = distance;
+                        closestItem = player;
                     }
                 }
             }
 
             if (!Global.IsPlayer2DeathBubbled)
             {
-                foreach (Player2 horfer in GetEntities<Player2>())
+                foreach (Player2 player in GetEntities<Player2>())
                 {
-                    float distancer = Util.Distance(this, horfer);
-                    if (distancer <= closestDistanceItem)
+                    float distance = Util.Distance(this, player);
+                    if (distance <= closestDistanceItem)
                     {
-                        closestDistanceItem = distancer;
-                        closestItem = horfer;
+                        closestDistanceItem = distance;
+                        closestItem = player;
                     }
                 }
             }
 
             if (!Global.IsPlayer3DeathBubbled)
             {
-                foreach (Player3 horfer in GetEntities<Player3>())
+                foreach (Player3 player in GetEntities<Player3>())
                 {
-                    float distancer = Util.Distance(this, horfer);
-                    if (distancer <= closestDistanceItem)
+                    float distance = Util.Distance(this, player);
+                    if (distance <= closestDistanceItem)
                     {
-                        closestDistanceItem = distancer;
-                        closestItem = horfer;
+                        closestDistanceItem = distance;
+                        closestItem = player;
                     }
                 }
             }
 
             if (!Global.IsPlayer4DeathBubbled)
             {
-                foreach (Player4 horfer in GetEntities<Player4>())
+                foreach (Player4 player in GetEntities<Player4>())
                 {
-                    float distancer = Util.Distance(this, horfer);
-                    if (distancer <= closestDistanceItem)
+                    float distance = Util.Distance(this, player);
+                    if (distance <= closestDistanceItem)
                     {
-                        closestDistanceItem = distancer;
-                        closestItem = horfer;
+                        closestDistanceItem = distance;
+                        closestItem = player;
                     }
                 }
             }

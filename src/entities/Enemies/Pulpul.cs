@@ -480,9 +480,9 @@ namespace BubbleGame.entities.Enemies
 
             if (_amICollidingWithBubbles)
             {
-                float _float = _forcedBubbleSpeed * 7;
-                X -= _float * (float)Math.Cos(bubbleAngleInRadians);
-                Y -= _float * (float)Math.Sin(bubbleAngleInRadians);
+                float pushDistance = _forcedBubbleSpeed * 7;
+                X -= pushDistance * (float)Math.Cos(bubbleAngleInRadians);
+                Y -= pushDistance * (float)Math.Sin(bubbleAngleInRadians);
             }
 
             if (AmICollidingWithAirLeft(base.Collider))

@@ -696,10 +696,10 @@ namespace BubbleGame.entities.Enemies
 
             if (_amICollidingWithBubbles == true)
             {
-                var calc = _forcedBubbleSpeed * 7;
+                var pushDistance = _forcedBubbleSpeed * 7;
 
-                X -= calc * (float)(Math.Cos(bubbleAngleInRadians));
-                Y -= calc * (float)(Math.Sin(bubbleAngleInRadians));
+                X -= pushDistance * (float)(Math.Cos(bubbleAngleInRadians));
+                Y -= pushDistance * (float)(Math.Sin(bubbleAngleInRadians));
             }
 
             if (AmICollidingWithAirLeft(Collider))

@@ -405,14 +405,14 @@ namespace BubbleGame.entities.Enemies
             }
         }
 
-        private void BounceDown(float angleInFrisbees, float degreesToChange)
+        private void BounceDown(float angleInDegrees, float degreesToChange)
         {
-            angleInRadians = MathHelper.ToRadians(angleInFrisbees - degreesToChange);
+            angleInRadians = MathHelper.ToRadians(angleInDegrees - degreesToChange);
         }
 
-        private void BounceUp(float angleInFrisbees, float degreesToChange)
+        private void BounceUp(float angleInDegrees, float degreesToChange)
         {
-            angleInRadians = MathHelper.ToRadians(angleInFrisbees + degreesToChange);
+            angleInRadians = MathHelper.ToRadians(angleInDegrees + degreesToChange);
         }
 
         public void GetRandomStartingAngle()
@@ -599,13 +599,10 @@ namespace BubbleGame.entities.Enemies
 
             if (_amICollidingWithBubbles)
             {
-                var speedTimesFirstTimerOver1000 = _forcedBubbleSpeed * 7;
+                var pushDistance = _forcedBubbleSpeed * 7;
 
-                var bitOfMath = (float)Math.Cos(bubbleAngleInRadians);
-                var bitOfMathTwo = (float)Math.Sin(bubbleAngleInRadians);
-
-                X -= speedTimesFirstTimerOver1000 * bitOfMath;
-                Y -= speedTimesFirstTimerOver1000 * bitOfMathTwo;
+                X -= pushDistance * (float)Math.Cos(bubbleAngleInRadians);
+                Y -= pushDistance * (float)Math.Sin(bubbleAngleInRadians);
             }
 
 
