@@ -11,7 +11,7 @@ namespace BubbleGame.ui.ExtendScores
         bool _isPlayerThree;
         bool _isPlayerFour;
 
-        int _o = 80;
+        int _letterOffset = 80;
 
         public DDisplay(bool isPlayerOne, bool isPlayerTwo, bool isPlayerThree, bool isPlayerFour)
         {
@@ -38,7 +38,7 @@ namespace BubbleGame.ui.ExtendScores
                 if (_isPlayerOne == true)
                 {
                     X = Scene.CameraX + 0;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
             }
 
@@ -47,13 +47,13 @@ namespace BubbleGame.ui.ExtendScores
                 if (_isPlayerOne == true)
                 {
                     X = Scene.CameraX + 0;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
 
                 if (_isPlayerTwo == true)
                 {
                     X = Scene.CameraX + 704;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
             }
 
@@ -62,19 +62,19 @@ namespace BubbleGame.ui.ExtendScores
                 if (_isPlayerOne == true)
                 {
                     X = Scene.CameraX + 0;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
 
                 if (_isPlayerTwo == true)
                 {
-                    X = Scene.CameraX + 144 + _o;
+                    X = Scene.CameraX + 144 + _letterOffset;
                     Y = Scene.CameraY + 464;
                 }
 
                 if (_isPlayerThree == true)
                 {
                     X = Scene.CameraX + 704;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
             }
 
@@ -83,25 +83,25 @@ namespace BubbleGame.ui.ExtendScores
                 if (_isPlayerOne == true)
                 {
                     X = Scene.CameraX + 0;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
 
                 if (_isPlayerTwo == true)
                 {
-                    X = Scene.CameraX + 144 + _o;
+                    X = Scene.CameraX + 144 + _letterOffset;
                     Y = Scene.CameraY + 464;
                 }
 
                 if (_isPlayerThree == true)
                 {
-                    X = Scene.CameraX + 368 + _o;
+                    X = Scene.CameraX + 368 + _letterOffset;
                     Y = Scene.CameraY + 464;
                 }
 
                 if (_isPlayerFour == true)
                 {
                     X = Scene.CameraX + 704;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
             }
         }

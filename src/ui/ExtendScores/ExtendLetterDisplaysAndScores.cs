@@ -13,7 +13,7 @@ namespace BubbleGame.ui.ExtendScores {
 
         private bool _isPlayerFour;
 
-        private int _o = 32;
+        private int _letterOffset = 32;
 
         public TDisplay(bool isPlayerOne, bool isPlayerTwo, bool isPlayerThree, bool isPlayerFour) {
             _isPlayerOne = isPlayerOne;
@@ -32,57 +32,57 @@ namespace BubbleGame.ui.ExtendScores {
 
             if (Global.NumberOfPlayers == 1 && _isPlayerOne) {
                 X = Scene.CameraX + 0;
-                Y = Scene.CameraY + 340 + _o;
+                Y = Scene.CameraY + 340 + _letterOffset;
             }
 
             if (Global.NumberOfPlayers == 2) {
                 if (_isPlayerOne) {
                     X = Scene.CameraX + 0;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
 
                 if (_isPlayerTwo) {
                     X = Scene.CameraX + 704;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
             }
 
             if (Global.NumberOfPlayers == 3) {
                 if (_isPlayerOne) {
                     X = Scene.CameraX + 0;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
 
                 if (_isPlayerTwo) {
-                    X = Scene.CameraX + 144 + _o;
+                    X = Scene.CameraX + 144 + _letterOffset;
                     Y = Scene.CameraY + 464;
                 }
 
                 if (_isPlayerThree) {
                     X = Scene.CameraX + 704;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
             }
 
             if (Global.NumberOfPlayers == 4) {
                 if (_isPlayerOne) {
                     X = Scene.CameraX + 0;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
 
                 if (_isPlayerTwo) {
-                    X = Scene.CameraX + 144 + _o;
+                    X = Scene.CameraX + 144 + _letterOffset;
                     Y = Scene.CameraY + 464;
                 }
 
                 if (_isPlayerThree) {
-                    X = Scene.CameraX + 368 + _o;
+                    X = Scene.CameraX + 368 + _letterOffset;
                     Y = Scene.CameraY + 464;
                 }
 
                 if (_isPlayerFour) {
                     X = Scene.CameraX + 704;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
             }
         }
@@ -103,7 +103,7 @@ namespace BubbleGame.ui.ExtendScores {
 
         private bool _isPlayerFour;
 
-        private int _o = 16;
+        private int _letterOffset = 16;
 
         public XDisplay(bool isPlayerOne, bool isPlayerTwo, bool isPlayerThree, bool isPlayerFour) {
             _isPlayerOne = isPlayerOne;
@@ -122,57 +122,57 @@ namespace BubbleGame.ui.ExtendScores {
 
             if (Global.NumberOfPlayers == 1 && _isPlayerOne) {
                 X = Scene.CameraX + 0;
-                Y = Scene.CameraY + 340 + _o;
+                Y = Scene.CameraY + 340 + _letterOffset;
             }
 
             if (Global.NumberOfPlayers == 2) {
                 if (_isPlayerOne) {
                     X = Scene.CameraX + 0;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
 
                 if (_isPlayerTwo) {
                     X = Scene.CameraX + 704;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
             }
 
             if (Global.NumberOfPlayers == 3) {
                 if (_isPlayerOne) {
                     X = Scene.CameraX + 0;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
 
                 if (_isPlayerTwo) {
-                    X = Scene.CameraX + 144 + _o;
+                    X = Scene.CameraX + 144 + _letterOffset;
                     Y = Scene.CameraY + 464;
                 }
 
                 if (_isPlayerThree) {
                     X = Scene.CameraX + 704;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
             }
 
             if (Global.NumberOfPlayers == 4) {
                 if (_isPlayerOne) {
                     X = Scene.CameraX + 0;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
 
                 if (_isPlayerTwo) {
-                    X = Scene.CameraX + 144 + _o;
+                    X = Scene.CameraX + 144 + _letterOffset;
                     Y = Scene.CameraY + 464;
                 }
 
                 if (_isPlayerThree) {
-                    X = Scene.CameraX + 368 + _o;
+                    X = Scene.CameraX + 368 + _letterOffset;
                     Y = Scene.CameraY + 464;
                 }
 
                 if (_isPlayerFour) {
                     X = Scene.CameraX + 704;
-                    Y = Scene.CameraY + 340 + _o;
+                    Y = Scene.CameraY + 340 + _letterOffset;
                 }
             }
         }

@@ -10,7 +10,7 @@ namespace BubbleGame.ui.Leaderboards
         float x_ = 0;
         bool _switch = false;
         public int Location = 0;
-        int _sn;
+        int _spriteNumber;
         bool _setNumber = false;
         int _letterDelayer = 0;
         public bool NumberSet = true;
@@ -31,13 +31,13 @@ namespace BubbleGame.ui.Leaderboards
             addSprites();
             if (c == "A")
             {
-                _sn = 13;
+                _spriteNumber = 13;
                 sprite.Play("13");
                 NumberSet = false;
             }
             else
             {
-                _sn = 12;
+                _spriteNumber = 12;
                 sprite.Play("12");
                 NumberSet = true;
             }
@@ -117,44 +117,44 @@ namespace BubbleGame.ui.Leaderboards
                 if (_controller.Button("P2Up").Pressed)
                 {
                     _delay = 15;
-                    if (_sn >= 51)
+                    if (_spriteNumber >= 51)
                     {
-                        _sn = -1;
+                        _spriteNumber = -1;
                     }
-                    _sn++;
+                    _spriteNumber++;
                     SoundManager.PlayRequestedSound("_blowBubble", .3f);
-                    sprite.Play(_sn.ToString());
+                    sprite.Play(_spriteNumber.ToString());
                 }
                 if (_controller.Button("P2Up").Down && _delay <= 0 && _letterDelayer <= 0)
                 {
                     _letterDelayer = 10;
-                    if (_sn >= 51)
+                    if (_spriteNumber >= 51)
                     {
-                        _sn = -1;
+                        _spriteNumber = -1;
                     }
-                    _sn++;
-                    sprite.Play(_sn.ToString());
+                    _spriteNumber++;
+                    sprite.Play(_spriteNumber.ToString());
                 }
                 if (_controller.Button("P2Down").Pressed)
                 {
                     _delay = 15;
-                    if (_sn <= 0)
+                    if (_spriteNumber <= 0)
                     {
-                        _sn = 52;
+                        _spriteNumber = 52;
                     }
-                    _sn--;
+                    _spriteNumber--;
                     SoundManager.PlayRequestedSound("_differentBubbleSound", .2f);
-                    sprite.Play(_sn.ToString());
+                    sprite.Play(_spriteNumber.ToString());
                 }
                 if (_controller.Button("P2Down").Down && _delay <= 0 && _letterDelayer <= 0)
                 {
                     _letterDelayer = 10;
-                    if (_sn <= 0)
+                    if (_spriteNumber <= 0)
                     {
-                        _sn = 52;
+                        _spriteNumber = 52;
                     }
-                    _sn--;
-                    sprite.Play(_sn.ToString());
+                    _spriteNumber--;
+                    sprite.Play(_spriteNumber.ToString());
                 }
                 if (_delay > 0)
                 {

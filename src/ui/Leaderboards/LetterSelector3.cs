@@ -10,7 +10,7 @@ public class LetterSelector3 : Entity
     private bool _switch;
     public int Location;
     public string c = "";
-    private int _sn;
+    private int _spriteNumber;
     private int _delay = 15;
     public bool NumberSet = true;
     private bool _setNumber;
@@ -30,13 +30,13 @@ public class LetterSelector3 : Entity
         addSprites();
         if (c == "A")
         {
-            _sn = 13;
+            _spriteNumber = 13;
             sprite.Play("13");
             NumberSet = false;
         }
         else
         {
-            _sn = 12;
+            _spriteNumber = 12;
             sprite.Play("12");
             NumberSet = true;
         }
@@ -102,51 +102,51 @@ public class LetterSelector3 : Entity
             if (p.Button("P3Up").Pressed)
             {
                 _delay = 15;
-                if (_sn >= 51)
+                if (_spriteNumber >= 51)
                 {
-                    _sn = -1;
+                    _spriteNumber = -1;
                 }
 
-                _sn++;
+                _spriteNumber++;
                 SoundManager.PlayRequestedSound("_blowBubble", 0.3f);
-                sprite.Play(_sn.ToString());
+                sprite.Play(_spriteNumber.ToString());
             }
 
             if (p.Button("P3Up").Down && _delay <= 0 && _letterDelayer <= 0)
             {
                 _letterDelayer = 10;
-                if (_sn >= 51)
+                if (_spriteNumber >= 51)
                 {
-                    _sn = -1;
+                    _spriteNumber = -1;
                 }
 
-                _sn++;
-                sprite.Play(_sn.ToString());
+                _spriteNumber++;
+                sprite.Play(_spriteNumber.ToString());
             }
 
             if (p.Button("P3Down").Pressed)
             {
                 _delay = 15;
-                if (_sn <= 0)
+                if (_spriteNumber <= 0)
                 {
-                    _sn = 52;
+                    _spriteNumber = 52;
                 }
 
-                _sn--;
+                _spriteNumber--;
                 SoundManager.PlayRequestedSound("_differentBubbleSound", 0.2f);
-                sprite.Play(_sn.ToString());
+                sprite.Play(_spriteNumber.ToString());
             }
 
             if (p.Button("P3Down").Down && _delay <= 0 && _letterDelayer <= 0)
             {
                 _letterDelayer = 10;
-                if (_sn <= 0)
+                if (_spriteNumber <= 0)
                 {
-                    _sn = 52;
+                    _spriteNumber = 52;
                 }
 
-                _sn--;
-                sprite.Play(_sn.ToString());
+                _spriteNumber--;
+                sprite.Play(_spriteNumber.ToString());
             }
 
             if (_delay > 0) _delay--;

@@ -8,8 +8,8 @@ internal class RowScanner : Entity
 {
     private Spritemap<string> _spriteMap;
     private List<string> name = new List<string>();
-    private Session _cl;
-    private string _b;
+    private Session _board;
+    private string _boardName;
     public bool IsRowReady = true;
 
     public RowScanner(float x, float y)
@@ -46,26 +46,26 @@ internal class RowScanner : Entity
             var nametext = string.Join("", name);
             if (Global.NumberOfPlayers == 1)
             {
-                _cl = Global.LBD1;
-                _b = "LBD1";
+                _board = Global.LBD1;
+                _boardName = "LBD1";
             }
             else if (Global.NumberOfPlayers == 2)
             {
-                _cl = Global.LBD2;
-                _b = "LBD2";
+                _board = Global.LBD2;
+                _boardName = "LBD2";
             }
             else if (Global.NumberOfPlayers == 3)
             {
-                _cl = Global.LBD3;
-                _b = "LBD3";
+                _board = Global.LBD3;
+                _boardName = "LBD3";
             }
             else if (Global.NumberOfPlayers == 4)
             {
-                _cl = Global.LBD4;
-                _b = "LBD4";
+                _board = Global.LBD4;
+                _boardName = "LBD4";
             }
 
-            _cl.Data.Import("", true);
+            _board.Data.Import("", true);
 
             if (!Global.PlayerOneHighScoreIsSet) //if the highscore ISN'T set
             {
@@ -73,12 +73,12 @@ internal class RowScanner : Entity
                 var s1 = "";
                 for (var i = 1; i <= 20; i++)
                 {
-                    var s = _cl.Data.GetString(_b + "ScorePosition" + i);
-                    var n = _cl.Data.GetString(_b + "NamePosition" + i);
+                    var s = _board.Data.GetString(_boardName + "ScorePosition" + i);
+                    var n = _board.Data.GetString(_boardName + "NamePosition" + i);
                     if (Global.Score >= long.Parse(s) && !Global.PlayerOneHighScoreIsSet) //if the score is higher than one of the previous scores AND only run once
                     {
-                        _cl.Data.SetData(_b + "NamePosition" + i, nametext);
-                        _cl.Data.SetData(_b + "ScorePosition" + i, Global.Score);
+                        _board.Data.SetData(_boardName + "NamePosition" + i, nametext);
+                        _board.Data.SetData(_boardName + "ScorePosition" + i, Global.Score);
                         t1 = n;
                         s1 = s;
                         Global.PlayerOneOldHighScoreName = nametext;
@@ -86,8 +86,8 @@ internal class RowScanner : Entity
                     }
                     else if (Global.PlayerOneHighScoreIsSet) //shift the lower entries down one place
                     {
-                        _cl.Data.SetData(_b + "NamePosition" + i, t1);
-                        _cl.Data.SetData(_b + "ScorePosition" + i, s1);
+                        _board.Data.SetData(_boardName + "NamePosition" + i, t1);
+                        _board.Data.SetData(_boardName + "ScorePosition" + i, s1);
                         t1 = n;
                         s1 = s;
                     }
@@ -97,21 +97,21 @@ internal class RowScanner : Entity
             {
                 for (var i = 1; i <= 20; i++)
                 {
-                    var score = _cl.Data.GetString(_b + "ScorePosition" + i);
-                    if (Global.PlayerOneOldHighScoreName == _cl.Data.GetString(_b + "NamePosition" + i))
+                    var score = _board.Data.GetString(_boardName + "ScorePosition" + i);
+                    if (Global.PlayerOneOldHighScoreName == _board.Data.GetString(_boardName + "NamePosition" + i))
                     {
                         if (Global.Score != long.Parse(score))
                         {
                             break;
                         }
 
-                        _cl.Data.SetData(_b + "NamePosition" + i, nametext);
+                        _board.Data.SetData(_boardName + "NamePosition" + i, nametext);
                         break;
                     }
                 }
             }
 
-            _cl.Data.Export();
+            _board.Data.Export();
             Global.PlayerOneHighScoreSet = true;
             RemoveSelf();
         }

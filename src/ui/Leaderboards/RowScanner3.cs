@@ -13,8 +13,8 @@ namespace BubbleGame.ui.Leaderboards
         private Spritemap<string> _spriteMap;
         List<string> name = new List<string>();
 
-        Session _cl;
-        string _b;
+        Session _board;
+        string _boardName;
 
         public RowScanner3(float x, float y) : base()
         {
@@ -55,26 +55,26 @@ namespace BubbleGame.ui.Leaderboards
 
                 if (Global.NumberOfPlayers == 1)
                 {
-                    _cl = Global.LBD1;
-                    _b = "LBD1";
+                    _board = Global.LBD1;
+                    _boardName = "LBD1";
                 }
                 else if (Global.NumberOfPlayers == 2)
                 {
-                    _cl = Global.LBD2;
-                    _b = "LBD2";
+                    _board = Global.LBD2;
+                    _boardName = "LBD2";
                 }
                 else if (Global.NumberOfPlayers == 3)
                 {
-                    _cl = Global.LBD3;
-                    _b = "LBD3";
+                    _board = Global.LBD3;
+                    _boardName = "LBD3";
                 }
                 else if (Global.NumberOfPlayers == 4)
                 {
-                    _cl = Global.LBD4;
-                    _b = "LBD4";
+                    _board = Global.LBD4;
+                    _boardName = "LBD4";
                 }
 
-                _cl.Data.Import("", true);
+                _board.Data.Import("", true);
 
                 if (Global.PlayerThreeHighScoreIsSet == false)
                 {
@@ -83,12 +83,12 @@ namespace BubbleGame.ui.Leaderboards
 
                     for (int i = 1; i <= 20; i++)
                     {
-                        string checkedNumber = _cl.Data.GetString(_b + "ScorePosition" + i.ToString());
-                        string checkedName = _cl.Data.GetString(_b + "NamePosition" + i.ToString());
+                        string checkedNumber = _board.Data.GetString(_boardName + "ScorePosition" + i.ToString());
+                        string checkedName = _board.Data.GetString(_boardName + "NamePosition" + i.ToString());
                         if (Global.Score3 >= long.Parse(checkedNumber) && Global.PlayerThreeHighScoreIsSet == false)
                         {
-                            _cl.Data.SetData(_b + "NamePosition" + i.ToString(), joinedName);
-                            _cl.Data.SetData(_b + "ScorePosition" + i.ToString(), Global.Score3);
+                            _board.Data.SetData(_boardName + "NamePosition" + i.ToString(), joinedName);
+                            _board.Data.SetData(_boardName + "ScorePosition" + i.ToString(), Global.Score3);
 
                             hN = checkedName;
                             hS = checkedNumber;
@@ -98,8 +98,8 @@ namespace BubbleGame.ui.Leaderboards
                         }
                         else if (Global.PlayerThreeHighScoreIsSet)
                         {
-                            _cl.Data.SetData(_b + "NamePosition" + i.ToString(), hN);
-                            _cl.Data.SetData(_b + "ScorePosition" + i.ToString(), hS);
+                            _board.Data.SetData(_boardName + "NamePosition" + i.ToString(), hN);
+                            _board.Data.SetData(_boardName + "ScorePosition" + i.ToString(), hS);
 
                             hN = checkedName;
                             hS = checkedNumber;
@@ -110,21 +110,21 @@ namespace BubbleGame.ui.Leaderboards
                 {
                     for (int i = 1; i <= 20; i++)
                     {
-                        string checkedNumber = _cl.Data.GetString(_b + "ScorePosition" + i.ToString());
-                        if (Global.PlayerThreeOldHighScoreName == _cl.Data.GetString(_b + "NamePosition" + i.ToString()))
+                        string checkedNumber = _board.Data.GetString(_boardName + "ScorePosition" + i.ToString());
+                        if (Global.PlayerThreeOldHighScoreName == _board.Data.GetString(_boardName + "NamePosition" + i.ToString()))
                         {
-                            string checkedName = _cl.Data.GetString(_b + "NamePosition" + i.ToString());
+                            string checkedName = _board.Data.GetString(_boardName + "NamePosition" + i.ToString());
                             if (Global.Score3 != long.Parse(checkedNumber))
                             {
                                 break;
                             }
-                            _cl.Data.SetData(_b + "NamePosition" + i.ToString(), joinedName);
+                            _board.Data.SetData(_boardName + "NamePosition" + i.ToString(), joinedName);
                             break;
                         }
                     }
                 }
 
-                _cl.Data.Export("");
+                _board.Data.Export("");
 
                 Global.PlayerThreeHighScoreSet = true;
                 RemoveSelf();
