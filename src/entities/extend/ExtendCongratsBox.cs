@@ -11,7 +11,7 @@ namespace BubbleGame.entities.extend {
 
         private readonly int startX = 305;
         private readonly int startY = 233;
-        private readonly int _o = COLORCHANGERMAX;
+        private readonly int _letterSpacing = COLORCHANGERMAX;
 
         public ExtendCongratsBox(float x, float y, int sizeX, int sizeY) : base() {
             X = x;
@@ -33,20 +33,20 @@ namespace BubbleGame.entities.extend {
 
             if (colorChangerTimer <= 0) {
                 colorChangerTimer = COLORCHANGERMAX;
-                foreach(Collider numberToRemove in Collider.CollideList(X, Y, COLORCHANGERMAX)) {
+                foreach(Collider numberToRemove in Collider.CollideList(X, Y, (int)Global.Type.NUMBERS)) {
                     if (numberToRemove != null) {
                         ((BubbleGame.ui.Numbers)numberToRemove.Entity).RemoveSelf();
                     }
                 }
 
                 WriteWord(startX, startY, "N", Color.Random, 1, -10);
-                WriteWord(startX + _o, startY, "I", Color.Random, 1, -10);
-                WriteWord(startX + _o * 2, startY, "C", Color.Random, 1, -10);
-                WriteWord(startX + _o * 3, startY, "E", Color.Random, 1, -10);
-                WriteWord(startX + _o * 5, startY, "1", Color.Random, 1, -10);
-                WriteWord(startX + _o * 6, startY, "U", Color.Random, 1, -10);
-                WriteWord(startX + _o * 7, startY, "P", Color.Random, 1, -10);
-                WriteWord(startX + _o * 8, startY, "!", Color.Random, 1, -10);
+                WriteWord(startX + _letterSpacing, startY, "I", Color.Random, 1, -10);
+                WriteWord(startX + _letterSpacing * 2, startY, "C", Color.Random, 1, -10);
+                WriteWord(startX + _letterSpacing * 3, startY, "E", Color.Random, 1, -10);
+                WriteWord(startX + _letterSpacing * 5, startY, "1", Color.Random, 1, -10);
+                WriteWord(startX + _letterSpacing * 6, startY, "U", Color.Random, 1, -10);
+                WriteWord(startX + _letterSpacing * 7, startY, "P", Color.Random, 1, -10);
+                WriteWord(startX + _letterSpacing * 8, startY, "!", Color.Random, 1, -10);
 
                 if ((Global.NumberOfPlayers == 1) && !_onlyOneLife) {
                     _onlyOneLife = true;
