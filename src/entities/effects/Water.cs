@@ -46,7 +46,7 @@ namespace BubbleGame.entities.effects
             movement.JumpsMax = 1;
             movement.SpeedScale = 100;
             movement.AddCollision((int)Global.Type.SOLID);
-            movement.AddBubbleCollision(17);
+            movement.AddBubbleCollision((int)Global.Type.GREENBUBBLE);
             AddComponents(axis, movement, button);
 
             movement.Acceleration[AccelType.Air] = 25;

@@ -60,7 +60,7 @@ namespace BubbleGame.ui.FruitScores
             movement.SpeedScale = 300; //normal speed
 
             movement.AddCollision(new int[] { 9 });
-            movement.AddBubbleCollision(new int[] { 17 });
+            movement.AddBubbleCollision(new int[] { (int)Global.Type.GREENBUBBLE });
 
             AddComponents(ax, movement);
 

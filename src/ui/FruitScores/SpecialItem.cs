@@ -46,7 +46,7 @@ namespace BubbleGame.ui.FruitScores
             movement.JumpsMax = 1;
             movement.SpeedScale = 300;
             movement.AddCollision((int)Global.Type.SOLID);
-            movement.AddBubbleCollision(17);
+            movement.AddBubbleCollision((int)Global.Type.GREENBUBBLE);
 
             AddComponents(horizontalAxis, movement);
             movement.Acceleration[AccelType.Air] = 15;
