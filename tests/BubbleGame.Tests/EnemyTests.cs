@@ -245,6 +245,31 @@ namespace BubbleGame.Tests
             Assert.True(longest < 300, "outside the playfield for " + longest + " frames in a row");
         }
 
+        // Nothing in the rounds places a Springy: it is added here as a level adds its enemies.
+        [Fact]
+        public void AFreedSpringyLandsOnAPlatformAndHopsAlongItAndATrappedOneRidesTheAir()
+        {
+            StartLevel(1);
+            Harness.Run("wait 170\n");
+            Springy springy = new Springy();
+            springy.IsTrapped = false;
+            springy.X = 200;
+            springy.Y = 100;
+            Scene.Add(springy);
+            Harness.Run("wait 60\n");
+            Assert.Equal(161, springy.Y);
+            Harness.Run("wait 100\n");
+            Assert.True(springy.X < 120);
+
+            springy.RemoveSelf();
+            Springy trapped = new Springy();
+            trapped.X = 200;
+            trapped.Y = 300;
+            Scene.Add(trapped);
+            Harness.Run("wait 400\n");
+            Assert.True(trapped.X > 300 && trapped.Y < 60);
+        }
+
         [Fact]
         public void TheBossLevelStartsWithItsBossWhichLightningHurts()
         {

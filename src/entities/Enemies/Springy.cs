@@ -65,7 +65,7 @@ namespace BubbleGame.entities.Enemies
         bool three;
         bool _amICollidingWithBubbles;
         BasicMovement Movement;
-        float _forcedBubbleSpeed;
+        float _forcedBubbleSpeed = 2.5f;
         double bubbleAngleInRadians;
         double reverseAngleInRadians;
         int firstTimer;
@@ -80,15 +80,15 @@ namespace BubbleGame.entities.Enemies
         public bool isLeft;
         Collider bubbledEnemy;
 
-        private readonly int _jumpingTimerMax;
+        private readonly int _jumpingTimerMax = 10;
         private int _jumpingTimer;
         private bool _limitMovement;
         private int _numUps;
         private bool _jumping;
-        private readonly int _cW;
-        private readonly int _cH;
-        private readonly int _cOffsetX;
-        private readonly int _cOffsetY;
+        private readonly int _cW = 14;
+        private readonly int _cH = 14;
+        private readonly int _cOffsetX = 1;
+        private readonly int _cOffsetY = 1;
         public string ID;
 
         public Springy() : base()
